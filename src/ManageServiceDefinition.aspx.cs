@@ -4,7 +4,6 @@ namespace Welririx.Billing {
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
     using Welririx.UI.Web.Controls;
-    using Welririx.UI.Web.Controls.Framework;
 
     public class ManageServiceDefinition : Welririx.UI.Web.Controls.Page {
 

@@ -1,5 +1,4 @@
 using Welririx.UI.Web.Controls;
-using Welririx.Web.Controls.Consts;
 using System;
 
 namespace Welririx.Billing

@@ -1,7 +1,4 @@
-using Welririx.Security.Accounts;
-using Welririx.LocalizationManager;
 using System;
-using Welririx.Web.Controls.Consts;
 
 namespace Welririx.Billing
 {

@@ -1,0 +1,41 @@
+<%@ Page Language="c#" Inherits="Welririx.Billing.ServiceDefinitionQuantityField" %>
+<%@ Register TagPrefix="wx" Namespace="Welririx.UI.Web.Controls" Assembly="Welririx.Framework" %>
+<wx:NavigationBar id="navBar" runat="server">
+  <wx:Button id="button1" runat="server" />
+</wx:NavigationBar>
+<wx:GroupArea id="gaQuantityField" runat="server" Title="Quantity Field">
+  <wx:EditBox id="ebFieldTitle" runat="server" LabelText="Title" Required="true" />
+  <wx:EditBox id="ebQuantityFieldDescriptions" runat="server" LabelText="Description" />
+  <wx:EditBox id="ebQuantityFieldDefaultQuantity" runat="server" LabelText="Default quantity" Format="Numeric" />
+  <wx:EditBox id="ebQuantityFieldMinimumQuantity" runat="server" LabelText="Minimum quantity" Format="Numeric" />
+  <wx:EditBox id="ebQuantityFieldMaximumQuantity" runat="server" LabelText="Maximum quantity" Format="Numeric" />
+  <wx:EditBox id="ebPromptQuestion" runat="server" LabelText="Prompt question" />
+  <wx:DropDownBox id="ddPromptType" runat="server" LabelText="Prompt type">
+    <wx:DropDownItem id="ddiTextLink" runat="server" Text="Text Links" Value="TextLinks" />
+    <wx:DropDownItem id="ddiRadioButton" runat="server" Text="Radio Buttons" Value="RadioButtons" />
+    <wx:DropDownItem id="ddiShowAll" runat="server" Text="Show All" Value="NumericFields" />
+  </wx:DropDownBox>
+  <wx:UserControlContainer id="uccPromptType" runat="server" />
+</wx:GroupArea>
+<wx:Grid id="grdItemTypes" runat="server" PrimaryColumn="gcQuantityItemKey">
+  <wx:GridColumn id="gcQuantityItemKey" runat="server" HideAlways="true" />
+  <wx:GridColumn id="gcQuantityItemQuantityFieldKey" runat="server" HideAlways="true" />
+  <wx:GridColumn id="gcMin" runat="server" Header="Min" />
+  <wx:GridColumn id="gcMax" runat="server" Header="Max" />
+  <wx:GridColumn id="gcMode" runat="server" HideAlways="true" />
+  <wx:GridColumn id="gcQIDisplayOrder" runat="server" HideAlways="true" />
+</wx:Grid>
+<wx:GroupArea id="gaHelpLinks" runat="server" Title="Help Links">
+  <wx:Grid id="grdHelpLinks" runat="server" PrimaryColumn="gcQuantityFieldHelpKey">
+    <wx:GridColumn id="gcQuantityFieldHelpKey" runat="server" HideAlways="true" />
+    <wx:GridColumn id="gcQuantityFieldKey" runat="server" HideAlways="true" />
+    <wx:GridColumn id="gcKnowledgeBaseKey" runat="server" HideAlways="true" />
+    <wx:GridColumn id="gcDisplayOrder" runat="server" HideAlways="true" />
+  </wx:Grid>
+</wx:GroupArea>
+<wx:GroupArea id="gaMoveOutSetup" runat="server" Title="Move-out Setup">
+  <wx:EditBox id="ebMoveOutNotes" runat="server" LabelText="Notes" Format="MultiLine" />
+  <wx:GroupArea id="gaQFMoveOutHelp" runat="server">
+    <wx:Grid id="grdMoveOutHelpLink" runat="server" />
+  </wx:GroupArea>
+</wx:GroupArea>
