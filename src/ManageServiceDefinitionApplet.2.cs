@@ -2,21 +2,10 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Welririx.Core;
-using Welririx.Core.Security;
 using Welririx.Core.Business;
-using Welririx.Drawing;
-using Welririx.UI.Web.Definitions;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.Controls.Grid;
 using Welririx.UI.Web.Events;
-using Welririx.UI.Web.Rendering;
-using Welririx.WebDiagram.Definitions;
-using Welririx.WebDiagram;
-using Welririx.Utilities;
-using Welririx.Utilities.LookupCollections;
-using Welririx.Utilities.ExternalSource;
-using Welririx.UI.Web.ThemeMaster;
 
 namespace Welririx.Billing
 {

@@ -1,18 +1,9 @@
 using System;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Definition;
-using Welririx.Security;
-using Welririx.Utility;
-using Welririx.Utility.Types;
-using Welririx.WorkFlow;
-using Welririx.WorkFlow.Steps;
-using Welririx.WorkFlow.Policies;
-using Welririx.WorkFlow.Definition;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.UI.DataBinding;
 
 namespace Welririx.Billing
 {

@@ -4,17 +4,8 @@ using System.Web.UI;
 using System.Data;
 using System.Web.UI.WebControls;
 using Welririx.Core.Business;
-using Welririx.EXL.CustomerServices;
-using Welririx.PL.Common;
 using Welririx.UI.Web;
-using Welririx.UI.ValueObject;
-using Welririx.UI.ControlObject;
-using Welririx.UI.Web.ControlObject;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.ValueObject;
-using Welririx.UI.Web.Filters;
-using Welririx.Security;
-using Welririx.Authorization;
 namespace Welririx.Billing
 {
 	public partial class ManageServiceDefinitionApplet : ChildVisualApplet

@@ -6,7 +6,6 @@ using Welririx.Core.Business;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.CRM;
-using Welririx.CMS;
 using Welririx.WorkManagement;
 
 namespace Welririx.Billing

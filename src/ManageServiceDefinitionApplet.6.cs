@@ -2,14 +2,8 @@ using System;
 using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Session;
-using Welririx.Core.Validation;
-using Welririx.CRM.BusinessRules;
-using Welririx.CRM.BusinessRules.Interfaces;
-using Welririx.Messages;
 using Welririx.UI;
 using Welririx.UI.Web;
-using Welririx.UI.Web.AppletControls;
 using Welririx.UI.Web.Controls;
 
 namespace Welririx.Billing

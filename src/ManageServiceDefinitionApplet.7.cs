@@ -3,7 +3,6 @@ using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
-using Welririx.UI.Data;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
@@ -13,7 +12,6 @@ namespace Welririx.Billing
     {
         #region Private member variables
 
-        private const string m_SERVICETYPEDropDown = "ddServiceType";
         #endregion Private member variables
 
         #region Private Methods

@@ -3,12 +3,9 @@ namespace Welririx.Billing
   using System;
   using Welririx.Core;
   using Welririx.Core.Business;
-  using Welririx.Core.UnitOfWork;
-  using Welririx.Security;
   using Welririx.UI.Web;
   using Welririx.UI.Web.Controls;
   using Welririx.UI.Web.Events;
-  using Welririx.UI.Web.Validation;
   using System.Data;
 
   public partial class ManageServiceDefinitionApplet : Welririx.UI.Web.ChildVisualApplet

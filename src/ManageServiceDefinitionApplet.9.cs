@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.ServerApplication;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
 using Welririx.WorkManagement;
@@ -268,7 +267,7 @@ namespace Welririx.Billing
         public Result OnSelectForOwnerCheckBox()
         {
             Result l_rResult = (Result)Welririx.Core.Result.Success;
-            IServiceOptions l_soServiceOption = CompList.GetByID(this.m_SERVICEOPTION) as IServiceOptions;
+            IServiceOptions l_soServiceOption = CompList.GetByID(m_SERVICEOPTION) as IServiceOptions;
             if (l_soServiceOption != null)
             {
                 if (l_soServiceOption.IsForOwners)
@@ -319,14 +318,14 @@ namespace Welririx.Billing
             //get the current text value
             if (VContext.SourceID.Contains(_standardMoveInWorkOrderEditBox))  
             {
-                l_sCurrText = (string)GetControlValContaining(_standardMoveInWorkOrderEditBox);
-                l_sActivityCode = (string)GetControlValContaining(m_MOVEINWORKORDERACTIVITYEditBox);
+                l_sCurrText = (string)GetControlValueContaining(_standardMoveInWorkOrderEditBox);
+                l_sActivityCode = (string)GetControlValueContaining(m_MOVEINWORKORDERACTIVITYEditBox);
                 l_sCtrlId = GetDecoratedName(_standardMoveInWorkOrderEditBox);
             }
             else
             {
-                l_sCurrText = (string)GetControlValContaining(_standardMoveOutWorkOrderEditBox);
-                l_sActivityCode = (string)GetControlValContaining(m_MOVEOUTWORKORDERACTIVITYEditBox);
+                l_sCurrText = (string)GetControlValueContaining(_standardMoveOutWorkOrderEditBox);
+                l_sActivityCode = (string)GetControlValueContaining(m_MOVEOUTWORKORDERACTIVITYEditBox);
                 l_sCtrlId = GetDecoratedName(_standardMoveOutWorkOrderEditBox);
             }
 
@@ -366,7 +365,7 @@ namespace Welririx.Billing
                 int stdwoKey = (int)parameters[0];
                 String selectedText = parameters[1].ToString();
 
-                IServiceOptions l_soServiceOption = (IServiceOptions)CompList.GetByID(this.m_SERVICEOPTION);
+                IServiceOptions l_soServiceOption = (IServiceOptions)CompList.GetByID(m_SERVICEOPTION);
                 if (l_soServiceOption != null)
                 {
                     // Move-in or move-out is decided from the source control again, matching how
@@ -406,7 +405,7 @@ namespace Welririx.Billing
             bool retVal = true;
 
             String activityCode = "";
-            IServiceOptions l_soServiceOption = (IServiceOptions)CompList.GetByID(this.m_SERVICEOPTION);
+            IServiceOptions l_soServiceOption = (IServiceOptions)CompList.GetByID(m_SERVICEOPTION);
             if (l_soServiceOption != null)
             {
                 if (standardWorkOrderCtrlId == GetDecoratedName(_standardMoveInWorkOrderEditBox))

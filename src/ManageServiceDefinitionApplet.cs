@@ -3,16 +3,11 @@ using System.Web ;
 
 using Welririx.Core ;
 using Welririx.Core.Business ;
-using Welririx.UI.Utility ;
 using Welririx.UI.Web ;
 using Welririx.UI.Web.Events ;
-using Welririx.UI.Web.Formatting ;
-using Welririx.Core.Security ;
 
 using Welririx.UI.Web.Controls ;
-using Welririx.UI.Web.ServerControls ;
 
-using Welririx.Core.Security.Constants;
 
 namespace Welririx.Billing
 {

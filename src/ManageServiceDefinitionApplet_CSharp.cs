@@ -6,9 +6,7 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.Core;
-using Welririx.Core.Classes;
 using Welririx.Core.Business;
-using Welririx.Core.ServerApplication;
 using Welririx.CRM;
 using Welririx.WorkManagement;
 using IComponent = Welririx.Core.Business.IComponent;
@@ -390,7 +388,7 @@ namespace Welririx.Billing
             string sMessage = NullDefault.StringDefault;
 
             /// LoadLocalString the message that corresponds to the messageId 
-            result += Strings.LoadLocalString(ref sMessage, this, p_sMessageID);
+            result += ServerApplication.Strings.LoadLocalString(ref sMessage, this, p_sMessageID);
 
             /// validate if the local string could be loaded
             if (result.IsSuccess)

@@ -23,7 +23,7 @@ namespace Welririx.Core.Business
     {
         Result Load();
         bool IsLoaded { get; }
-        void SetOrderBy(string property, OrderByDirection direction);
+        Result SetOrderBy(string property, OrderByDirection direction);
     }
 }
 

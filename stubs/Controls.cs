@@ -14,6 +14,16 @@ namespace Welririx.UI.Web.Controls
     public class Page : System.Web.UI.Page
     {
         public string ImagePath { get { return "~/Images/"; } }
+
+        /// <summary>The applet whose request this page stands for.</summary>
+        public Welririx.UI.Web.VisualApplet Owner { get; internal set; }
+
+        /// <summary>Performs a client command on the controls of the owner's open views.</summary>
+        public Result AddCommand(ClientCommand command)
+        {
+            command.Apply(Owner);
+            return Result.Success;
+        }
     }
 
     public class EditBox : WebControl
@@ -92,7 +102,44 @@ namespace Welririx.UI.Web.Controls
 
     public class Splitter : WebControl { }
 
-    public class Tree : WebControl { }
+    /// <summary>A tree under one root node (id "Root" unless the markup names another).</summary>
+    public class Tree : WebControl
+    {
+        private TreeNodeWeb m_root;
+        public Tree() { Selection = new TreeSelectionState(); RootNodeId = "Root"; }
+        public string RootNodeId { get; set; }
+        public TreeNodeWeb Root { get { return m_root ?? (m_root = new TreeNodeWeb(RootNodeId, RootNodeId)); } }
+        public TreeSelectionState Selection { get; private set; }
+
+        public TreeNodeWeb FindNode(string nodeId) { return Find(Root, nodeId); }
+
+        private static TreeNodeWeb Find(TreeNodeWeb node, string nodeId)
+        {
+            if (node.NodeId == nodeId) return node;
+            return node.Children.Select(c => Find(c, nodeId)).FirstOrDefault(n => n != null);
+        }
+
+        /// <summary>Adds a node under its parent, in place of a node with the same id.</summary>
+        public void AddNode(string parentNodeId, TreeNodeWeb node)
+        {
+            TreeNodeWeb parent = FindNode(parentNodeId);
+            if (parent == null) return;
+            parent.Children.RemoveAll(n => n.NodeId == node.NodeId);
+            parent.Children.Add(node);
+        }
+
+        public void DeleteNode(string nodeId)
+        {
+            TreeNodeWeb node = FindNode(nodeId);
+            if (node == null) return;
+            foreach (TreeNodeWeb n in All(Root)) n.Children.Remove(node);
+        }
+
+        private static IEnumerable<TreeNodeWeb> All(TreeNodeWeb node)
+        {
+            return new[] { node }.Concat(node.Children.SelectMany(All));
+        }
+    }
 
     /// <summary>Holds the user control that SwapView puts in it.</summary>
     public class UserControlContainer : WebControl { }
@@ -131,12 +178,42 @@ namespace Welririx.UI.Web.Controls
         public string PrimaryColumn { get; set; }
         public DataTable Data { get; private set; }
         public DataTable SubDataSource { get; set; }
+        private GridState m_state;
+        public GridState State { get { return m_state ?? (m_state = new GridState(this)); } }
 
         public Result AddData(DataTable data) { return AddData(data, true); }
 
         public Result AddData(DataTable data, bool clear)
         {
             Data = data;
+            return Result.Success;
+        }
+
+        /// <summary>A row edit of the user: it changes the grid's rows and is posted in its state.</summary>
+        public Result Edit(string action, string key, IDictionary<string, string> cells)
+        {
+            if (Data == null) Data = new DataTable();
+            string keyColumn = PrimaryColumn ?? (Columns.Count > 0 ? Columns[0].ID : "key");
+            if (!Data.Columns.Contains(keyColumn)) Data.Columns.Add(keyColumn);
+            DataRow row = Data.Rows.Cast<DataRow>().FirstOrDefault(r => Converter.CastToString(r[keyColumn]) == key);
+            if (action == "delete")
+            {
+                if (row == null) return new Result(this, 1, ResultSeverity.Error, "No row " + key + " in " + ID);
+                row.Delete();
+                Data.AcceptChanges();
+                State.DeletedKeys.Add(key);
+                return Result.Success;
+            }
+            if (action == "add") { row = Data.NewRow(); row[keyColumn] = Welririx.Core.Data.DataStore.FromText(key, Data.Columns[keyColumn].DataType); Data.Rows.Add(row); }
+            else if (action != "change" || row == null) return new Result(this, 1, ResultSeverity.Error, "Cannot " + action + " row " + key + " of " + ID);
+            foreach (KeyValuePair<string, string> cell in cells)
+            {
+                if (!Data.Columns.Contains(cell.Key)) Data.Columns.Add(cell.Key);
+                row[cell.Key] = (object)Welririx.Core.Data.DataStore.FromText(cell.Value, Data.Columns[cell.Key].DataType) ?? DBNull.Value;
+            }
+            GridState.GridRow posted = new GridState.GridRow(row);
+            (action == "add" ? State.AddedRows : State.UpdatedRows).Add(posted);
+            State.EditorRow = posted;
             return Result.Success;
         }
 

@@ -1,0 +1,341 @@
+// Stand-in for the maker's applet host (not the real framework): the open views, one request per
+// user action, message boxes, and the binding of controls to the components along their Bind paths.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Welririx.Core;
+using CheckBox = Welririx.UI.Web.Controls.CheckBox;
+using Label = Welririx.UI.Web.Controls.Label;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Events;
+
+namespace Welririx.UI.Web
+{
+    /// <summary>Runs applets for one user: the host hands it the user's actions and shows what it holds.</summary>
+    public class AppletRuntime
+    {
+        public class View
+        {
+            public VisualApplet Applet;
+            public Control Root;
+            public string Url;
+            public bool Modal;
+        }
+
+        internal class PendingView
+        {
+            public readonly VisualApplet Applet; public readonly string Url, Title; public readonly bool Modal;
+            public PendingView(VisualApplet applet, string url, bool modal, string title) { Applet = applet; Url = url; Modal = modal; Title = title; }
+        }
+
+        public class MessageBox
+        {
+            public readonly VisualApplet Applet; public readonly string Text; public readonly EventDelegate OnAnswer; public readonly VisualContext Context;
+            public MessageBox(VisualApplet applet, string text, EventDelegate onAnswer, VisualContext context) { Applet = applet; Text = text; OnAnswer = onAnswer; Context = context; }
+        }
+
+        public AppletRuntime(User user)
+        {
+            User = user;
+            Views = new List<View>();
+            Messages = new List<string>();
+            ValidationMessages = new List<string>();
+            Log = new List<string>();
+            Boxes = new List<MessageBox>();
+            Pending = new List<PendingView>();
+            Applets = new List<VisualApplet>();
+        }
+
+        public User User { get; private set; }
+        public List<View> Views { get; private set; }
+        public List<string> Messages { get; private set; }
+        public List<string> ValidationMessages { get; private set; }
+        /// <summary>The views that opened, were swapped in or closed.</summary>
+        public List<string> Log { get; private set; }
+        public List<MessageBox> Boxes { get; private set; }
+        public string Title { get; internal set; }
+        public string Focus { get; internal set; }
+        internal List<PendingView> Pending { get; private set; }
+        internal List<VisualApplet> Applets { get; private set; }
+        private string m_source = "";
+
+        public View OpenView { get { return Views.LastOrDefault(); } }
+
+        /// <summary>Starts an applet as the host does: SetDefaultValues, InitView, then its page loads.</summary>
+        public Result Start(string appletTypeName)
+        {
+            Type type = ViewLoader.FindType(appletTypeName);
+            if (type == null) return new Result(this, 1, ResultSeverity.Error, "No applet " + appletTypeName);
+            return Request(() => StartApplet((VisualApplet)Activator.CreateInstance(type), new object[0]));
+        }
+
+        internal Result StartApplet(VisualApplet applet, object[] args)
+        {
+            applet.Runtime = this;
+            Applets.Add(applet);
+            Result result = applet.SetDefaultValues();
+            if (!result.IsSuccess) return result;
+            if (args.Length == 0) return result + applet.InitView();
+            MethodInfo init = applet.GetType().GetMethods().FirstOrDefault(m => m.Name == "InitView" && Fits(m.GetParameters(), args));
+            if (init == null) return result + new Result(this, 1, ResultSeverity.Error, applet.GetType().Name + " has no InitView for " + args.Length + " arguments");
+            return result + (Result)init.Invoke(applet, args);
+        }
+
+        private static bool Fits(ParameterInfo[] parameters, object[] args)
+        {
+            if (parameters.Length != args.Length) return false;
+            for (int i = 0; i < args.Length; i++)
+                if (args[i] == null ? parameters[i].ParameterType.IsValueType : !parameters[i].ParameterType.IsInstanceOfType(args[i])) return false;
+            return true;
+        }
+
+        /// <summary>Runs a public handler by name: params object[] handlers get the arguments, others none.</summary>
+        public static Result Invoke(VisualApplet applet, string methodName, object[] args)
+        {
+            MethodInfo method = applet.GetType().GetMethods().Where(m => m.Name == methodName && !m.IsStatic)
+                .OrderByDescending(m => m.GetParameters().Length).FirstOrDefault();
+            if (method == null) return new Result(applet, 1, ResultSeverity.Error, applet.GetType().Name + " has no handler " + methodName);
+            object[] call = method.GetParameters().Length == 0 ? null : new object[] { args ?? new object[0] };
+            try { return method.Invoke(applet, call) as Result ?? Result.Success; }
+            catch (TargetInvocationException e) { throw new InvalidOperationException(methodName + " failed: " + e.InnerException.Message, e.InnerException); }
+        }
+
+        #region user actions
+        private VisualApplet Active { get { return OpenView == null ? null : OpenView.Applet; } }
+
+        private Control FindInOpenView(string controlId)
+        {
+            return ControlValues.Descendants(OpenView.Root).FirstOrDefault(c => c.ID == controlId || ControlValues.ClientId(c) == controlId);
+        }
+
+        /// <summary>The user types into a control of the open view (or ticks a box).</summary>
+        public Result Set(string controlId, string value)
+        {
+            Control c = FindInOpenView(controlId);
+            if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId + " in the open view");
+            EditBox box = c as EditBox;
+            if (box != null) box.Type(value); else ControlValues.Set(c, value);
+            Touch(c);
+            return Result.Success;
+        }
+
+        /// <summary>The user selects a node of the open view's tree.</summary>
+        public Result SelectNode(string nodeId)
+        {
+            Tree tree = ControlValues.Descendants(OpenView.Root).OfType<Tree>().FirstOrDefault();
+            if (tree == null || tree.FindNode(nodeId) == null) return new Result(this, 1, ResultSeverity.Error, "No tree node " + nodeId);
+            tree.Selection.ActionNodeId = nodeId;
+            m_source = ControlValues.ClientId(tree);
+            return Result.Success;
+        }
+
+        /// <summary>The user adds, changes or deletes a row of a grid of the open view.</summary>
+        public Result EditGrid(string gridId, string action, string key, IDictionary<string, string> cells)
+        {
+            Grid grid = FindInOpenView(gridId) as Grid;
+            if (grid == null) return new Result(this, 1, ResultSeverity.Error, "No grid " + gridId + " in the open view");
+            Result result = grid.Edit(action, key, cells);
+            Touch(grid);
+            return result;
+        }
+
+        private void Touch(Control c)
+        {
+            m_source = ControlValues.ClientId(c);
+            if (Active != null) Active.IsClean = false;
+        }
+
+        /// <summary>The user action that the page routes to a handler of the open view's applet.</summary>
+        public Result Raise(string handler, params object[] args)
+        {
+            VisualApplet applet = Active;
+            if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No open view");
+            return Request(() =>
+            {
+                applet.VContext = new VisualContext(applet.InstanceId, applet.Page, null, applet, applet.VContext.Moniker, null, null) { SourceID = m_source };
+                ControlValues.Post(applet);
+                return Invoke(applet, handler, args);
+            });
+        }
+
+        /// <summary>The user answers the open message box.</summary>
+        public Result Answer(string answer)
+        {
+            if (Boxes.Count == 0) return new Result(this, 1, ResultSeverity.Error, "No message box is open");
+            MessageBox box = Boxes[0];
+            Boxes.RemoveAt(0);
+            return Request(() =>
+            {
+                box.Applet.VContext = box.Context;
+                ControlValues.Post(box.Applet);
+                return box.OnAnswer.Handler(answer);
+            });
+        }
+
+        /// <summary>One request: the action, then the pages it opened load, then values go back to the controls.</summary>
+        private Result Request(Func<Result> action)
+        {
+            Messages.Clear();
+            ValidationMessages.Clear();
+            Log.Clear();
+            Result result = action();
+            while (Pending.Count > 0)
+            {
+                PendingView pending = Pending[0];
+                Pending.RemoveAt(0);
+                View view = new View { Applet = pending.Applet, Root = ViewLoader.Load(pending.Url), Url = pending.Url, Modal = pending.Modal };
+                Views.Add(view);
+                Log.Add("opened " + view.Root.ID + (pending.Modal ? " (modal" + (pending.Title == null ? "" : ": " + pending.Title) + ")" : ""));
+                result += pending.Applet.InitialLoad();
+                ControlValues.Fill(pending.Applet, view.Root);
+            }
+            foreach (VisualApplet applet in Applets.Where(a => a.PerformToWindow).ToList())
+            {
+                applet.PerformToWindow = false;
+                foreach (Control root in applet.ViewRoots) ControlValues.Fill(applet, root);
+            }
+            foreach (View v in Views)
+                foreach (Grid grid in ControlValues.Descendants(v.Root).OfType<Grid>()) grid.State.EndRequest();
+            return result;
+        }
+
+        /// <summary>Closes the applet's top view, or all its views.</summary>
+        internal void Close(VisualApplet applet, bool all)
+        {
+            foreach (View v in Views.Where(v => v.Applet == applet).Reverse().Take(all ? int.MaxValue : 1).ToList())
+            {
+                Views.Remove(v);
+                Log.Add("closed " + v.Root.ID);
+            }
+            Pending.RemoveAll(p => p.Applet == applet && all);
+            if (!Views.Any(v => v.Applet == applet)) { Applets.Remove(applet); applet.CleanUpStateSettings(); }
+        }
+        #endregion
+    }
+
+    /// <summary>What a control shows and posts, and its binding to the components.</summary>
+    public static class ControlValues
+    {
+        public static IEnumerable<Control> Descendants(Control root)
+        {
+            yield return root;
+            foreach (Control child in root.Controls)
+                foreach (Control c in Descendants(child)) yield return c;
+        }
+
+        /// <summary>The client id: the ids of the enclosing user controls, then the control's id, joined by "_".</summary>
+        public static string ClientId(Control control)
+        {
+            string id = control.ID ?? "";
+            for (Control p = control.Parent; p != null && !(p is System.Web.UI.Page); p = p.Parent)
+                if (p is UserControl && p.Parent != null) id = p.ID + "_" + id;
+            return id;
+        }
+
+        /// <summary>Disabled or hidden controls are not posted, as in a browser.</summary>
+        public static bool IsPosted(Control control)
+        {
+            for (Control c = control; c != null; c = c.Parent)
+            {
+                if (!c.Visible) return false;
+                WebControl w = c as WebControl;
+                if (w != null && !w.Enabled) return false;
+            }
+            return true;
+        }
+
+        public static object Get(Control c)
+        {
+            if (c is EditBox) return ((EditBox)c).Text ?? "";
+            if (c is CheckBox) return ((CheckBox)c).Checked;
+            if (c is DropDownBox) return ((DropDownBox)c).SelectedValue ?? "";
+            if (c is Label) return ((Label)c).Text ?? "";
+            if (c is Tree) return ((Tree)c).Selection;
+            if (c is Grid) return ((Grid)c).State;
+            return null;
+        }
+
+        public static void Set(Control c, object value)
+        {
+            string text = value is DateTime ? DateText((DateTime)value) : DataStore.ToText(value);
+            if (c is EditBox) ((EditBox)c).Text = text;
+            else if (c is CheckBox) ((CheckBox)c).Checked = Converter.StringToBoolean(text);
+            else if (c is DropDownBox) ((DropDownBox)c).SelectedValue = text;
+            else if (c is Label) ((Label)c).Text = text;
+        }
+
+        private static string DateText(DateTime date)
+        {
+            return date == NullDefault.DateTimeDefault ? "" : date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Sets an attribute by its property name; "Text" / "TextValue" set the value, "visible" / "enabled" those flags.</summary>
+        public static void SetAttribute(Control c, string attribute, object value)
+        {
+            string name = attribute.ToLowerInvariant();
+            if (name == "visible") { c.Visible = Converter.StringToBoolean(Converter.CastToString(value)); return; }
+            if (name == "text" || name == "textvalue") { Set(c, value); return; }
+            PropertyInfo p = c.GetType().GetProperty(attribute, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            object converted = p == null || !p.CanWrite ? null : p.PropertyType.IsInstanceOfType(value) ? value : DataStore.FromText(Converter.CastToString(value), p.PropertyType);
+            if (converted != null) p.SetValue(c, converted, null);
+            else if (c is WebControl) ((WebControl)c).Attributes[attribute] = Converter.CastToString(value);
+        }
+
+        private static string BindOf(Control c)
+        {
+            PropertyInfo p = c.GetType().GetProperty("Bind");
+            return p == null ? null : p.GetValue(c, null) as string;
+        }
+
+        /// <summary>The object that holds the last property of a Bind path, and that property.</summary>
+        private static object Resolve(VisualApplet applet, string bind, out PropertyInfo property)
+        {
+            property = null;
+            string[] parts = bind.Split('.');
+            object target = applet.CompList.GetByID(parts[0]);
+            for (int i = 1; target != null && i < parts.Length; i++)
+            {
+                property = target.GetType().GetProperty(parts[i]);
+                if (property == null) return null;
+                if (i < parts.Length - 1) target = property.GetValue(target, null);
+            }
+            return property == null ? null : target;
+        }
+
+        /// <summary>Component values to the bound controls of a view.</summary>
+        public static void Fill(VisualApplet applet, Control root)
+        {
+            foreach (Control c in Descendants(root))
+            {
+                string bind = BindOf(c);
+                PropertyInfo p = null;
+                object target = string.IsNullOrEmpty(bind) ? null : Resolve(applet, bind, out p);
+                if (target != null) Set(c, p.GetValue(target, null));
+            }
+        }
+
+        /// <summary>The posted values of the bound controls to the components.</summary>
+        public static void Post(VisualApplet applet)
+        {
+            foreach (Control c in applet.AllControls.ToList())
+            {
+                string bind = BindOf(c);
+                if (string.IsNullOrEmpty(bind) || c is Label || !IsPosted(c)) continue;
+                EditBox box = c as EditBox;
+                if (box != null && box.Format == EditBox.TextFormats.Static) continue;
+                PropertyInfo p;
+                object target = Resolve(applet, bind, out p);
+                if (target == null || !p.CanWrite) continue;
+                object value = DataStore.FromText(Converter.CastToString(Get(c)), p.PropertyType);
+                if (value != null) p.SetValue(target, value, null);
+            }
+        }
+    }
+}
