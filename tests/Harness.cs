@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using Welririx.Core;
+using Welririx.Core.Data;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Welririx.Billing.Tests
+{
+    /// <summary>Starts the program's main applet on a data file of the test's own, as the host does.</summary>
+    public static class Harness
+    {
+        public static AppletRuntime Start(string rows, string accessIds = "9939,9940,9941")
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<Data>" + rows + "</Data>");
+            DataStore.Open(file);
+            AppletRuntime runtime = new AppletRuntime(new User(accessIds));
+            Assert.True(runtime.Start("Welririx.Billing.ManageServiceDefinitionApplet").IsSuccess);
+            return runtime;
+        }
+
+        public static string Definition(int key, string service, string category)
+        {
+            return "<Welririx.Billing.ServiceDefinition><ServiceDefinitionKey>" + key + "</ServiceDefinitionKey><Service>" + service
+                + "</Service><ServiceCategory>" + category + "</ServiceCategory></Welririx.Billing.ServiceDefinition>";
+        }
+
+        public static string Option(int key, int definition, string district, string accountClass)
+        {
+            return "<Welririx.Billing.ServiceOptions><ServiceOptionsKey>" + key + "</ServiceOptionsKey><ServiceDefinition>" + definition
+                + "</ServiceDefinition><ServiceDistrict>" + district + "</ServiceDistrict><Class>" + accountClass
+                + "</Class><Availability>Optional</Availability><EffectiveDate>2020-01-01T00:00:00</EffectiveDate></Welririx.Billing.ServiceOptions>";
+        }
+
+        public static Tree Tree(AppletRuntime runtime)
+        {
+            return ControlValues.Descendants(runtime.Views[0].Root).OfType<Tree>().Single();
+        }
+
+        public static TreeNodeWeb Node(AppletRuntime runtime, string nodeId)
+        {
+            return Tree(runtime).FindNode(nodeId);
+        }
+
+        public static string[] Menu(AppletRuntime runtime, string nodeId)
+        {
+            return Node(runtime, nodeId).ContextMenu.Select(m => m.HandlerName).ToArray();
+        }
+
+        public static void Ok(Result result)
+        {
+            Assert.True(result.IsSuccess, string.Join("; ", result.Messages));
+        }
+    }
+}
