@@ -16,6 +16,8 @@ namespace Welririx.Billing.Example
 {
     public static class Program
     {
+        private static AppletRuntime.MessageBox s_shownBox;
+
         public static int Main()
         {
             AppletRuntime runtime = new AppletRuntime(new User());
@@ -48,7 +50,8 @@ namespace Welririx.Billing.Example
             foreach (string m in runtime.Messages) Console.WriteLine("message: " + m);
             foreach (string m in runtime.ValidationMessages) Console.WriteLine("validation: " + m);
             foreach (string m in runtime.Log) Console.WriteLine("view: " + m);
-            foreach (AppletRuntime.MessageBox box in runtime.Boxes.Take(1)) Console.WriteLine("message box (Yes/No): " + box.Text);
+            foreach (AppletRuntime.MessageBox box in runtime.Boxes.Take(1).Where(b => b != s_shownBox)) Console.WriteLine("message box (Yes/No): " + box.Text);
+            s_shownBox = runtime.Boxes.FirstOrDefault();
             if (!result.IsSuccess) foreach (string m in result.Messages) Console.WriteLine("error: " + m);
             if (runtime.OpenView == null) Console.WriteLine("view: none open; the program ends");
             runtime.Messages.Clear();

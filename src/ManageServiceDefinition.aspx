@@ -9,6 +9,7 @@
     <wx:UserControlContainer id="uccServiceDefinition" runat="server" />
   </wx:GroupBox>
 </wx:Splitter>
+<wx:Button id="btnSave" runat="server" Text="Save" />
 <wx:Button id="button1" runat="server" />
 <wx:Button id="button2" runat="server" />
 <wx:Button id="button3" runat="server" />

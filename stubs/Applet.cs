@@ -279,35 +279,35 @@ namespace Welririx.UI.Web
             return result;
         }
 
-        /// <summary>Closes all this applet's views and hands the values to the parent's callback.</summary>
+        /// <summary>Closes all this applet's modal views and hands the values to the parent's callback.</summary>
         public Result CloseModalView() { return CloseModalView(true); }
 
         public Result CloseModalView(bool flag, params object[] values)
         {
-            Runtime.Close(this, true);
+            Runtime.Close(this, true, true);
             if (ParentDelegate == null) return Result.Success;
             VisualApplet parent = ParentDelegate.Handler.Target as VisualApplet;
             if (parent != null && ParentContext != null) parent.VContext = ParentContext;
             return ParentDelegate.Handler(values ?? new object[0]);
         }
 
-        /// <summary>Closes this applet's top view and runs its handler of that name.</summary>
+        /// <summary>Closes this applet's top modal view and runs its handler of that name.</summary>
         public Result CloseModalView(string methodName)
         {
-            Runtime.Close(this, false);
+            Runtime.Close(this, false, true);
             return AppletRuntime.Invoke(this, methodName, new object[0]);
         }
 
-        /// <summary>Closes the top view and runs the handler on the applet with that instance id.</summary>
+        /// <summary>Closes the top modal view and runs the handler on the applet with that instance id.</summary>
         public Result CloseModalView(Guid instanceId, string monikerName, string methodName, params object[] args)
         {
-            Runtime.Close(this, false);
+            Runtime.Close(this, false, true);
             VisualApplet target = Runtime.Applets.FirstOrDefault(a => a.InstanceId == instanceId) ?? this;
             return AppletRuntime.Invoke(target, methodName, args);
         }
 
         /// <summary>Closes this applet's top view; no callback runs.</summary>
-        public Result CloseView(bool flag, params object[] values) { Runtime.Close(this, false); return Result.Success; }
+        public Result CloseView(bool flag, params object[] values) { Runtime.Close(this, false, false); return Result.Success; }
 
         public Result CloseWindow() { return CloseView(false); }
 

@@ -62,9 +62,11 @@ namespace Welririx.Core.Data
 
         internal static string ToText(object value)
         {
+            // An enum value goes by its first name, where several names share it.
+            if (value is Enum) return value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static).First(f => f.GetValue(null).Equals(value)).Name;
             if (value is DateTime) return ((DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
             IFormattable formattable = value as IFormattable;
-            return formattable != null && !(value is Enum) ? formattable.ToString(null, CultureInfo.InvariantCulture) : Converter.CastToString(value);
+            return formattable != null ? formattable.ToString(null, CultureInfo.InvariantCulture) : Converter.CastToString(value);
         }
 
         /// <summary>Text to a value of the type; null when the text does not fit the type.</summary>

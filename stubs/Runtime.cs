@@ -110,6 +110,13 @@ namespace Welririx.UI.Web
         #region user actions
         private VisualApplet Active { get { return OpenView == null ? null : OpenView.Applet; } }
 
+        /// <summary>An open message box takes the user's answer before anything else.</summary>
+        private Result Blocked()
+        {
+            if (Boxes.Count > 0) return new Result(this, 1, ResultSeverity.Error, "Answer the message box first: " + Boxes[0].Text);
+            return OpenView == null ? new Result(this, 1, ResultSeverity.Error, "No open view") : null;
+        }
+
         private Control FindInOpenView(string controlId)
         {
             return ControlValues.Descendants(OpenView.Root).FirstOrDefault(c => c.ID == controlId || ControlValues.ClientId(c) == controlId);
@@ -118,6 +125,7 @@ namespace Welririx.UI.Web
         /// <summary>The user types into a control of the open view (or ticks a box).</summary>
         public Result Set(string controlId, string value)
         {
+            if (Blocked() != null) return Blocked();
             Control c = FindInOpenView(controlId);
             if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId + " in the open view");
             EditBox box = c as EditBox;
@@ -129,6 +137,7 @@ namespace Welririx.UI.Web
         /// <summary>The user selects a node of the open view's tree.</summary>
         public Result SelectNode(string nodeId)
         {
+            if (Blocked() != null) return Blocked();
             Tree tree = ControlValues.Descendants(OpenView.Root).OfType<Tree>().FirstOrDefault();
             if (tree == null || tree.FindNode(nodeId) == null) return new Result(this, 1, ResultSeverity.Error, "No tree node " + nodeId);
             tree.Selection.ActionNodeId = nodeId;
@@ -139,6 +148,7 @@ namespace Welririx.UI.Web
         /// <summary>The user adds, changes or deletes a row of a grid of the open view.</summary>
         public Result EditGrid(string gridId, string action, string key, IDictionary<string, string> cells)
         {
+            if (Blocked() != null) return Blocked();
             Grid grid = FindInOpenView(gridId) as Grid;
             if (grid == null) return new Result(this, 1, ResultSeverity.Error, "No grid " + gridId + " in the open view");
             Result result = grid.Edit(action, key, cells);
@@ -146,17 +156,18 @@ namespace Welririx.UI.Web
             return result;
         }
 
+        /// <summary>The control is the source of the next action; an edit on the applet's own page makes it unclean.</summary>
         private void Touch(Control c)
         {
             m_source = ControlValues.ClientId(c);
-            if (Active != null) Active.IsClean = false;
+            if (!OpenView.Modal) Active.IsClean = false;
         }
 
         /// <summary>The user action that the page routes to a handler of the open view's applet.</summary>
         public Result Raise(string handler, params object[] args)
         {
+            if (Blocked() != null) return Blocked();
             VisualApplet applet = Active;
-            if (applet == null) return new Result(this, 1, ResultSeverity.Error, "No open view");
             return Request(() =>
             {
                 applet.VContext = new VisualContext(applet.InstanceId, applet.Page, null, applet, applet.VContext.Moniker, null, null) { SourceID = m_source };
@@ -194,6 +205,8 @@ namespace Welririx.UI.Web
                 Views.Add(view);
                 Log.Add("opened " + view.Root.ID + (pending.Modal ? " (modal" + (pending.Title == null ? "" : ": " + pending.Title) + ")" : ""));
                 result += pending.Applet.InitialLoad();
+                foreach (UserControl uc in ControlValues.Descendants(view.Root).OfType<UserControl>().Where(u => u != view.Root).ToList())
+                    result += pending.Applet.InitialLoad(uc.ID);
                 ControlValues.Fill(pending.Applet, view.Root);
             }
             foreach (VisualApplet applet in Applets.Where(a => a.PerformToWindow).ToList())
@@ -206,10 +219,10 @@ namespace Welririx.UI.Web
             return result;
         }
 
-        /// <summary>Closes the applet's top view, or all its views.</summary>
-        internal void Close(VisualApplet applet, bool all)
+        /// <summary>Closes the applet's top view, or all its views; modal ones only, when modalOnly.</summary>
+        internal void Close(VisualApplet applet, bool all, bool modalOnly)
         {
-            foreach (View v in Views.Where(v => v.Applet == applet).Reverse().Take(all ? int.MaxValue : 1).ToList())
+            foreach (View v in Views.Where(v => v.Applet == applet && (v.Modal || !modalOnly)).Reverse().Take(all ? int.MaxValue : 1).ToList())
             {
                 Views.Remove(v);
                 Log.Add("closed " + v.Root.ID);

@@ -48,11 +48,13 @@ namespace Welririx.UI.Web
 
             Type viewType = null;
             Dictionary<string, string> prefixes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, string> userControls = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (Match m in s_directive.Matches(markup))
             {
                 Dictionary<string, string> attrs = Attributes(m.Groups[2].Value);
                 string kind = m.Groups[1].Value.ToLowerInvariant();
-                if (kind == "register") prefixes[attrs["TagPrefix"]] = attrs["Namespace"];
+                if (kind == "register" && attrs.ContainsKey("Src")) userControls[attrs["TagPrefix"] + ":" + attrs["TagName"]] = attrs["Src"];
+                else if (kind == "register") prefixes[attrs["TagPrefix"]] = attrs["Namespace"];
                 else if ((kind == "page" || kind == "control") && attrs.ContainsKey("Inherits"))
                 {
                     viewType = FindType(attrs["Inherits"]);
@@ -72,11 +74,16 @@ namespace Welririx.UI.Web
                 bool form = m.Groups[2].Value == "" && m.Groups[3].Value.Equals("form", StringComparison.OrdinalIgnoreCase);
                 if (m.Groups[2].Value == "" && !form) continue;
                 if (m.Groups[1].Value == "/") { open.Pop(); continue; }
-                string ns = null;
-                if (!form && !prefixes.TryGetValue(m.Groups[2].Value, out ns)) throw new InvalidOperationException("Unknown tag prefix in " + m.Value);
-                Type type = form ? typeof(System.Web.UI.HtmlControls.HtmlForm) : FindType(ns + "." + m.Groups[3].Value);
-                if (type == null) throw new InvalidOperationException("Unknown control " + m.Value);
-                Control control = (Control)Activator.CreateInstance(type);
+                string ns = null, src;
+                Control control;
+                if (userControls.TryGetValue(m.Groups[2].Value + ":" + m.Groups[3].Value, out src)) control = Load("~/" + src);
+                else
+                {
+                    if (!form && !prefixes.TryGetValue(m.Groups[2].Value, out ns)) throw new InvalidOperationException("Unknown tag prefix in " + m.Value);
+                    Type type = form ? typeof(System.Web.UI.HtmlControls.HtmlForm) : FindType(ns + "." + m.Groups[3].Value);
+                    if (type == null) throw new InvalidOperationException("Unknown control " + m.Value);
+                    control = (Control)Activator.CreateInstance(type);
+                }
                 foreach (KeyValuePair<string, string> a in Attributes(m.Groups[4].Value)) SetAttribute(control, a.Key, a.Value);
                 open.Peek().Controls.Add(control);
                 if (m.Groups[5].Value != "/") open.Push(control);

@@ -38,7 +38,7 @@ namespace Welririx.Billing.Tests
 
         public static Tree Tree(AppletRuntime runtime)
         {
-            return ControlValues.Descendants(runtime.Views[0].Root).OfType<Tree>().Single();
+            return runtime.Views.Select(v => v.Root).Reverse().SelectMany(ControlValues.Descendants).OfType<Tree>().First();
         }
 
         public static TreeNodeWeb Node(AppletRuntime runtime, string nodeId)
@@ -49,6 +49,27 @@ namespace Welririx.Billing.Tests
         public static string[] Menu(AppletRuntime runtime, string nodeId)
         {
             return Node(runtime, nodeId).ContextMenu.Select(m => m.HandlerName).ToArray();
+        }
+
+        /// <summary>The rows of a table as the data file holds them.</summary>
+        public static System.Data.DataRow[] Saved(string table)
+        {
+            var data = new System.Data.DataSet();
+            data.ReadXml(DataStore.FileName);
+            var t = data.Tables["Welririx.Billing." + table];
+            return t == null ? new System.Data.DataRow[0] : t.Rows.Cast<System.Data.DataRow>().ToArray();
+        }
+
+        public static string[] Column(string table, string column)
+        {
+            return Saved(table).Select(r => r[column].ToString()).ToArray();
+        }
+
+        /// <summary>Selects a node and raises the handler that its click or menu item routes to.</summary>
+        public static Result Click(AppletRuntime runtime, string nodeId, string handler)
+        {
+            Ok(runtime.SelectNode(nodeId));
+            return runtime.Raise(handler);
         }
 
         public static void Ok(Result result)

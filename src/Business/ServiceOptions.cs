@@ -155,3 +155,42 @@ namespace Welririx.Billing
         public Result CopyFrom(IWASetup source) { CopyValues((WASetup)source); return Result.Success; }
     }
 }
+
+namespace Welririx.Billing
+{
+    /// <summary>A row of another module that uses a service option.</summary>
+    public abstract class ServiceUsage : Component
+    {
+        public int ServiceOptions { get; set; }
+    }
+
+    public abstract class ServiceUsageCollection<T> : ComponentCollection<T> where T : ServiceUsage, new()
+    {
+        /// <summary>Sets recordFound when a row uses the option.</summary>
+        protected Result CountFor(int serviceOptionsKey, ref bool recordFound)
+        {
+            Result result = LoadWhere(u => u.ServiceOptions == serviceOptionsKey);
+            recordFound = Count > 0;
+            return result;
+        }
+    }
+
+    public class AddressTemplateService : ServiceUsage { public int AddressTemplateServiceKey { get; set; } }
+    public class AddressService : ServiceUsage { public int AddressServiceKey { get; set; } }
+    public class AccountService : ServiceUsage { public int AccountServiceKey { get; set; } }
+
+    public class AddressTemplateServiceCollection : ServiceUsageCollection<AddressTemplateService>, IAddressTemplateServiceCollection
+    {
+        public Result GetAddressTemplateServiceCount(int serviceOptionsKey, ref bool recordFound) { return CountFor(serviceOptionsKey, ref recordFound); }
+    }
+
+    public class AddressServiceCollection : ServiceUsageCollection<AddressService>, IAddressServiceCollection
+    {
+        public Result GetAddressServiceCount(int serviceOptionsKey, ref bool recordFound) { return CountFor(serviceOptionsKey, ref recordFound); }
+    }
+
+    public class AccountServiceCollection : ServiceUsageCollection<AccountService>, IAccountServiceCollection
+    {
+        public Result GetAccountServiceCount(int serviceOptionsKey, ref bool recordFound) { return CountFor(serviceOptionsKey, ref recordFound); }
+    }
+}

@@ -9,5 +9,6 @@ namespace Welririx.EventMaintenance
     {
         public int HandlerKey { get; set; }
         public string HandlerDisplayName { get; set; }
+        protected override string KeyName { get { return "HandlerKey"; } }
     }
 }
