@@ -91,7 +91,7 @@ namespace Welririx.Billing.Example
             if (c is DropDownBox)
             {
                 DropDownBox dd = (DropDownBox)c;
-                return " = \"" + dd.SelectedValue + "\" of [" + string.Join(", ", dd.Items.Concat(dd.Controls.OfType<DropDownItem>()).Select(i => i.Value)) + "]";
+                return " = \"" + dd.SelectedValue + "\" of [" + string.Join(", ", dd.Items.Select(i => i.Value)) + "]";
             }
             if (c is Label) return " \"" + ((Label)c).Text + "\"" + (((Label)c).InfoViewer == null ? "" : " -> " + ((Label)c).InfoViewer) + (((Label)c).IsVisible ? "" : " (hidden)");
             if (c is Tree) return " (selected: " + ((Tree)c).Selection.ActionNodeId + ")";

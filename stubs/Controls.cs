@@ -86,6 +86,13 @@ namespace Welririx.UI.Web.Controls
         public string Bind { get; set; }
         public string LabelText { get; set; }
         public string SelectedValue { get; set; }
+
+        protected override void AddedControl(Control control, int index)
+        {
+            base.AddedControl(control, index);
+            DropDownItem item = control as DropDownItem;
+            if (item != null) m_items.Add(item);
+        }
     }
 
     public class GroupArea : WebControl

@@ -65,6 +65,8 @@ namespace Welririx.UI.Web
         internal List<PendingView> Pending { get; private set; }
         internal List<VisualApplet> Applets { get; private set; }
         private string m_source = "";
+        /// <summary>The controls the user changed since the last request: only these are posted.</summary>
+        private readonly HashSet<Control> m_changed = new HashSet<Control>();
 
         public View OpenView { get { return Views.LastOrDefault(); } }
 
@@ -128,6 +130,9 @@ namespace Welririx.UI.Web
             if (Blocked() != null) return Blocked();
             Control c = FindInOpenView(controlId);
             if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId + " in the open view");
+            DropDownBox dd = c as DropDownBox;
+            if (dd != null && dd.Items.Count > 0 && !dd.Items.Any(i => i.Value == value))
+                return new Result(this, 1, ResultSeverity.Error, value + " is not an option of " + controlId);
             EditBox box = c as EditBox;
             if (box != null) box.Type(value); else ControlValues.Set(c, value);
             Touch(c);
@@ -160,6 +165,7 @@ namespace Welririx.UI.Web
         private void Touch(Control c)
         {
             m_source = ControlValues.ClientId(c);
+            m_changed.Add(c);
             if (!OpenView.Modal) Active.IsClean = false;
         }
 
@@ -171,7 +177,7 @@ namespace Welririx.UI.Web
             return Request(() =>
             {
                 applet.VContext = new VisualContext(applet.InstanceId, applet.Page, null, applet, applet.VContext.Moniker, null, null) { SourceID = m_source };
-                ControlValues.Post(applet);
+                Post(applet);
                 return Invoke(applet, handler, args);
             });
         }
@@ -185,9 +191,15 @@ namespace Welririx.UI.Web
             return Request(() =>
             {
                 box.Applet.VContext = box.Context;
-                ControlValues.Post(box.Applet);
+                Post(box.Applet);
                 return box.OnAnswer.Handler(answer);
             });
+        }
+
+        private void Post(VisualApplet applet)
+        {
+            ControlValues.Post(applet, m_changed);
+            m_changed.Clear();
         }
 
         /// <summary>One request: the action, then the pages it opened load, then values go back to the controls.</summary>
@@ -334,10 +346,10 @@ namespace Welririx.UI.Web
             }
         }
 
-        /// <summary>The posted values of the bound controls to the components.</summary>
-        public static void Post(VisualApplet applet)
+        /// <summary>The posted values of the changed controls to the components along their Bind paths.</summary>
+        public static void Post(VisualApplet applet, ICollection<Control> changed)
         {
-            foreach (Control c in applet.AllControls.ToList())
+            foreach (Control c in applet.AllControls.Where(changed.Contains).ToList())
             {
                 string bind = BindOf(c);
                 if (string.IsNullOrEmpty(bind) || c is Label || !IsPosted(c)) continue;

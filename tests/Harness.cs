@@ -36,6 +36,21 @@ namespace Welririx.Billing.Tests
                 + "</Class><Availability>Optional</Availability><EffectiveDate>2020-01-01T00:00:00</EffectiveDate></Welririx.Billing.ServiceOptions>";
         }
 
+        /// <summary>A control of the open views, the top one first.</summary>
+        public static T Find<T>(AppletRuntime runtime, string id) where T : System.Web.UI.Control
+        {
+            return runtime.Views.Select(v => v.Root).Reverse().SelectMany(ControlValues.Descendants).OfType<T>().First(c => c.ID == id);
+        }
+
+        /// <summary>Opens an option of the tree in the option editor.</summary>
+        public static AppletRuntime OpenOption(string rows, string parentNode, string optionNode)
+        {
+            var runtime = Start(rows);
+            Ok(Click(runtime, parentNode, "OnClickStaticNodes"));
+            Ok(Click(runtime, optionNode, "OnClickServiceDefinitionNode"));
+            return runtime;
+        }
+
         public static Tree Tree(AppletRuntime runtime)
         {
             return runtime.Views.Select(v => v.Root).Reverse().SelectMany(ControlValues.Descendants).OfType<Tree>().First();

@@ -1,0 +1,11 @@
+<%@ Control Language="c#" %>
+<%@ Register TagPrefix="wx" Namespace="Welririx.UI.Web.Controls" Assembly="Welririx.Framework" %>
+<wx:GroupArea id="gagrdGarbageField" runat="server" Title="Garbage Fields">
+  <wx:Grid id="grdGarbageField" runat="server" PrimaryColumn="gcPrimaryKey">
+    <wx:GridColumn id="gcDisplayOrder" runat="server" HideAlways="true" />
+    <wx:GridColumn id="gcPrimaryKey" runat="server" HideAlways="true" />
+    <wx:GridColumn id="gcTitle" runat="server" Header="Title" />
+    <wx:GridColumn id="gcDescription" runat="server" Header="Description" />
+    <wx:GridColumn id="gcContents" runat="server" Header="Contents" />
+  </wx:Grid>
+</wx:GroupArea>
