@@ -322,6 +322,24 @@ namespace Welririx.UI.Web
             return Runtime.StartApplet(child, args ?? new object[0]);
         }
 
+        /// <summary>The generic search over the type at the end of the property path; onClose gets a GridState.</summary>
+        public Result OpenGenericSearchWindow(EventDelegate onClose, bool b1, bool b2, string moniker, string bind) { return OpenGenericSearchWindow(onClose, b1, b2, moniker, bind, null); }
+
+        public Result OpenGenericSearchWindow(EventDelegate onClose, bool b1, bool b2, string moniker, string bind, string title)
+        {
+            SearchApplet search = new SearchApplet { ParentDelegate = onClose, ParentContext = VContext };
+            Runtime.Attach(search);
+            return search.Open(moniker, bind, title);
+        }
+
+        /// <summary>A search whose picked value goes into the control that opened it.</summary>
+        public Result SystemPopupSearch(string moniker, string bind)
+        {
+            SearchApplet search = new SearchApplet { WriteBackTo = this, ParentContext = VContext };
+            Runtime.Attach(search);
+            return search.Open(moniker, bind, null);
+        }
+
         public Result OpenMessageBox(string text, CmdShowMessageBox.MessageBoxType type) { return OpenMessageBox(text, type, null); }
         public Result OpenMessageBox(string text, CmdShowMessageBox.MessageBoxType type, string title) { Runtime.Messages.Add(text); return Result.Success; }
 

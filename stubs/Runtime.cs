@@ -78,10 +78,15 @@ namespace Welririx.UI.Web
             return Request(() => StartApplet((VisualApplet)Activator.CreateInstance(type), new object[0]));
         }
 
-        internal Result StartApplet(VisualApplet applet, object[] args)
+        internal void Attach(VisualApplet applet)
         {
             applet.Runtime = this;
             Applets.Add(applet);
+        }
+
+        internal Result StartApplet(VisualApplet applet, object[] args)
+        {
+            Attach(applet);
             Result result = applet.SetDefaultValues();
             if (!result.IsSuccess) return result;
             if (args.Length == 0) return result + applet.InitView();
@@ -119,6 +124,12 @@ namespace Welririx.UI.Web
             return OpenView == null ? new Result(this, 1, ResultSeverity.Error, "No open view") : null;
         }
 
+        /// <summary>The user can act only on a control that the open view shows enabled.</summary>
+        private Result NotThere(string controlId)
+        {
+            return new Result(this, 1, ResultSeverity.Error, "No enabled control " + controlId + " is shown in the open view");
+        }
+
         private Control FindInOpenView(string controlId)
         {
             return ControlValues.Descendants(OpenView.Root).FirstOrDefault(c => c.ID == controlId || ControlValues.ClientId(c) == controlId);
@@ -129,7 +140,7 @@ namespace Welririx.UI.Web
         {
             if (Blocked() != null) return Blocked();
             Control c = FindInOpenView(controlId);
-            if (c == null) return new Result(this, 1, ResultSeverity.Error, "No control " + controlId + " in the open view");
+            if (c == null || !ControlValues.IsPosted(c)) return NotThere(controlId);
             DropDownBox dd = c as DropDownBox;
             if (dd != null && dd.Items.Count > 0 && !dd.Items.Any(i => i.Value == value))
                 return new Result(this, 1, ResultSeverity.Error, value + " is not an option of " + controlId);
@@ -174,6 +185,15 @@ namespace Welririx.UI.Web
         {
             if (Blocked() != null) return Blocked();
             VisualApplet applet = Active;
+            // "Handler@controlId": the control that raises it, such as an edit box's lookup button.
+            string[] parts = handler.Split('@');
+            if (parts.Length > 1)
+            {
+                Control source = FindInOpenView(parts[1]);
+                if (source == null || !ControlValues.IsPosted(source)) return NotThere(parts[1]);
+                m_source = ControlValues.ClientId(source);
+                handler = parts[0];
+            }
             return Request(() =>
             {
                 applet.VContext = new VisualContext(applet.InstanceId, applet.Page, null, applet, applet.VContext.Moniker, null, null) { SourceID = m_source };

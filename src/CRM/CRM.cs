@@ -1,6 +1,8 @@
 // The CRM module's parts that the service options refer to: knowledge-base articles and request types.
+using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.UI.Web;
 
 namespace Welririx.CRM
 {
@@ -23,5 +25,18 @@ namespace Welririx.CRM
 
         /// <summary>Loads the request type by its code.</summary>
         public Result LoadByID() { return LoadBy("Code", Code); }
+    }
+
+    /// <summary>Lists the request types whose code holds the text; closes with the picked code.</summary>
+    public class RequestTypeLookupApplet : SearchApplet
+    {
+        public Result InitView(string requestType) { return Open(typeof(RequestType), "Code", requestType, "Request Types"); }
+        protected override object[] CloseValues(DataRow row) { return new object[] { row["Code"] }; }
+    }
+
+    /// <summary>Lists the knowledge-base articles; closes with a GridState of the picked one.</summary>
+    public class CRMKnowledgeBaseSearchApplet : SearchApplet
+    {
+        public override Result InitView() { return Open(typeof(KnowledgeBase), "KnowledgeBaseKey", "", "Knowledge Base"); }
     }
 }

@@ -1,5 +1,8 @@
 // The Event Maintenance module's formula handler: the SR/WO generate condition of a service option.
+using System.Data;
+using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.UI.Web;
 
 namespace Welririx.EventMaintenance
 {
@@ -10,5 +13,16 @@ namespace Welririx.EventMaintenance
         public int HandlerKey { get; set; }
         public string HandlerDisplayName { get; set; }
         protected override string KeyName { get { return "HandlerKey"; } }
+    }
+
+    /// <summary>Lists the formulas; closes with the picked formula's key and its preview text.</summary>
+    public class FormulaPopupApplet : SearchApplet
+    {
+        public Result InitView(bool editable, string moniker, string eventName, int formulaKey, string title, int a6, int a7, int a8)
+        {
+            return Open(typeof(FormulaHandler), "HandlerKey", "", title);
+        }
+
+        protected override object[] CloseValues(DataRow row) { return new object[] { Converter.CastToInt(row["HandlerKey"]), Converter.CastToString(row["HandlerDisplayName"]) }; }
     }
 }

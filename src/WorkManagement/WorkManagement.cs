@@ -1,7 +1,10 @@
 // The Work Management module's parts that the service options refer to: work-order activities and
 // standard work orders.
+using System;
+using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.UI.Web;
 
 namespace Welririx.WorkManagement
 {
@@ -35,5 +38,33 @@ namespace Welririx.WorkManagement
 
         /// <summary>Loads the activity by its code.</summary>
         public Result LoadByID() { return LoadBy("ActivityCode", ActivityCode); }
+    }
+
+    /// <summary>Lists the work-order activities whose code holds the text; closes with the picked code.</summary>
+    public class ActivityDefnPopupApplet : SearchApplet
+    {
+        public Result InitView(string activityCode) { return Open(typeof(ActivityDefinition), "ActivityCode", activityCode, "Work Order Activities"); }
+        protected override object[] CloseValues(DataRow row) { return new object[] { row["ActivityCode"] }; }
+    }
+
+    /// <summary>Lists the activity's standard work orders whose name holds the text; closes with the key and the name.</summary>
+    public class StandardWorkOrderPopupApplet : SearchApplet
+    {
+        private string m_activityCode;
+
+        public Result InitView(string name, string activityCode)
+        {
+            m_activityCode = activityCode;
+            return Open(typeof(StandardWorkOrder), "StandardWorkOrderKey", name, "Standard Work Orders");
+        }
+
+        protected override bool Lists(DataRow row)
+        {
+            StandardWorkOrder order = new StandardWorkOrder();
+            order.Fill(row);
+            return order.Name.IndexOf(SearchText, StringComparison.OrdinalIgnoreCase) >= 0 && order.ValidActivity(m_activityCode);
+        }
+
+        protected override object[] CloseValues(DataRow row) { return new object[] { Converter.CastToInt(row["StandardWorkOrderKey"]), Converter.CastToString(row["Name"]) }; }
     }
 }
