@@ -7,7 +7,6 @@ using Welririx.Core.Business;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.Html;
 using System.Web;
 using Welririx.CRM;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 // Stand-in for the maker's Welririx.UI.Web.Events (not the real framework).
 using Welririx.Core;
+using Welririx.UI.Web;
 
 namespace Welririx.UI.Web.Events
 {
@@ -11,5 +12,8 @@ namespace Welririx.UI.Web.Events
     {
         public EventDelegate(EventProc handler) { Handler = handler; }
         public EventProc Handler { get; private set; }
+        /// <summary>The applet whose handler it is.</summary>
+        public VisualApplet AppletID { get { return Handler.Target as VisualApplet; } }
+        public Moniker Moniker { get { return new Moniker(Handler.Target.GetType().FullName); } }
     }
 }
