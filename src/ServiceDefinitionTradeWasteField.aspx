@@ -7,17 +7,19 @@
   <wx:Button id="Button3" runat="server" />
 </wx:NavigationBar>
 <wx:GroupArea id="gaTradeWasteType" runat="server" Title="Trade Waste Type">
-  <wx:EditBox id="ebTradeWasteType" runat="server" LabelText="Type" Required="true" />
-  <wx:EditBox id="ebTitle" runat="server" LabelText="Title" />
-  <wx:EditBox id="ebEffective" runat="server" LabelText="Effective" Format="Date" />
-  <wx:EditBox id="ebExpire" runat="server" LabelText="Expire" Format="Date" />
-  <wx:EditBox id="ebMinReading" runat="server" LabelText="Minimum reading" Format="Numeric" />
-  <wx:EditBox id="ebFixedRate" runat="server" LabelText="Fixed rate" Format="Numeric" />
+  <wx:EditBox id="ebTradeWasteType" runat="server" Bind="TradeWasteField.TradeWasteType.Code" LabelText="Type" Required="true" />
+  <wx:EditBox id="ebTitle" runat="server" Bind="TradeWasteField.TradeWasteType.Title" LabelText="Title" />
+  <wx:EditBox id="ebEffective" runat="server" Bind="TradeWasteField.TradeWasteType.EffectiveDate" LabelText="Effective" Format="Date" />
+  <wx:EditBox id="ebExpire" runat="server" Bind="TradeWasteField.TradeWasteType.ExpireDate" LabelText="Expire" Format="Date" />
+</wx:GroupArea>
+<wx:GroupArea id="gaBottomSpace" runat="server">
+  <wx:EditBox id="ebMinReading" runat="server" Bind="TradeWasteField.TradeWasteType.MinReading" LabelText="Minimum reading" Format="Numeric" />
+  <wx:EditBox id="ebFixedRate" runat="server" Bind="TradeWasteField.ResultValue" LabelText="Fixed rate" Format="Numeric" />
   <wx:Label id="lblOr" runat="server" Text="or" />
-  <wx:EditBox id="ebFlatCharge" runat="server" LabelText="Flat charge" Format="Numeric" />
-  <wx:EditBox id="ebDescription" runat="server" LabelText="Description" />
-  <wx:EditBox id="ebEPACategory" runat="server" LabelText="EPA category" />
-  <wx:EditBox id="ebDisposalArea" runat="server" LabelText="Disposal area" />
+  <wx:EditBox id="ebFlatCharge" runat="server" Bind="TradeWasteField.FlatCharge" LabelText="Flat charge" Format="Numeric" />
+  <wx:EditBox id="ebDescription" runat="server" Bind="TradeWasteField.TradeWasteType.Description" LabelText="Description" />
+  <wx:EditBox id="ebEPACategory" runat="server" Bind="TradeWasteField.TradeWasteType.EPACategory" LabelText="EPA category" />
+  <wx:EditBox id="ebDisposalArea" runat="server" Bind="TradeWasteField.TradeWasteType.DisposalArea" LabelText="Disposal area" />
 </wx:GroupArea>
 <wx:Grid id="gdTradeWasteType" runat="server" PrimaryColumn="gcTradeWasteFieldID">
   <wx:GridColumn id="gcTradeWasteFieldID" runat="server" HideAlways="true" />

@@ -198,7 +198,7 @@ namespace Welririx.UI.Web.Controls
         public Result AddData(DataTable data) { return AddData(data, true); }
         public Result AddData(DataTable data, bool clear) { return m_grid == null ? Result.Success : m_grid.AddData(data, clear); }
         public Result ClearData() { return m_grid == null ? Result.Success : m_grid.AddData(null); }
-        public Result Refresh(bool b) { return Result.Success; }
+        public Result Refresh(bool b) { return m_grid == null ? Result.Success : m_grid.Refresh(); }
 
         public Result SetCellValue(string rowId, GridColumn column, object value)
         {

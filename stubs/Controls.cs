@@ -190,11 +190,18 @@ namespace Welririx.UI.Web.Controls
 
         public Result AddData(DataTable data) { return AddData(data, true); }
 
+        /// <summary>The rows the server sends; the grid shows (and the user edits) a copy of them.</summary>
         public Result AddData(DataTable data, bool clear)
         {
-            Data = data;
+            m_served = data;
+            Data = data == null ? null : data.Copy();
             return Result.Success;
         }
+
+        private DataTable m_served;
+
+        /// <summary>Shows the rows last sent again, dropping the user's edits.</summary>
+        public Result Refresh() { return AddData(m_served); }
 
         /// <summary>A row edit of the user: it changes the grid's rows and is posted in its state.</summary>
         public Result Edit(string action, string key, IDictionary<string, string> cells)

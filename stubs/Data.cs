@@ -228,6 +228,30 @@ namespace Welririx.Core.Business
             }
         }
 
+        /// <summary>The stored components of a type that the filter takes.</summary>
+        public static List<T> Stored<T>(Func<T, bool> filter) where T : Component, new()
+        {
+            List<T> items = new List<T>();
+            DataTable table = DataStore.Table(typeof(T).FullName, false);
+            if (table == null) return items;
+            foreach (DataRow row in table.Rows)
+            {
+                if (row.RowState == DataRowState.Deleted) continue;
+                T item = new T();
+                item.Fill(row);
+                if (filter(item)) items.Add(item);
+            }
+            return items;
+        }
+
+        /// <summary>Deletes the stored components of a type that the filter takes.</summary>
+        public static Result DeleteStored<T>(Func<T, bool> filter) where T : Component, new()
+        {
+            Result result = Result.Success;
+            foreach (T item in Stored(filter)) result += item.Delete();
+            return result;
+        }
+
         /// <summary>Copies the plain properties and the component keys of another of the same type.</summary>
         protected void CopyValues(Component source)
         {
@@ -263,17 +287,7 @@ namespace Welririx.Core.Business
         protected Result LoadWhere(Func<T, bool> filter)
         {
             Items.Clear();
-            DataTable table = DataStore.Table(typeof(T).FullName, false);
-            if (table != null)
-            {
-                foreach (DataRow row in table.Rows)
-                {
-                    if (row.RowState == DataRowState.Deleted) continue;
-                    T item = new T();
-                    item.Fill(row);
-                    if (filter(item)) Items.Add(item);
-                }
-            }
+            Items.AddRange(Component.Stored(filter));
             if (m_orderBy != null)
             {
                 PropertyInfo p = typeof(T).GetProperty(m_orderBy);

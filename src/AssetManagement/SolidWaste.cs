@@ -4,7 +4,7 @@ using Welririx.Core.Business;
 
 namespace Welririx.AssetManagement.SolidWaste
 {
-    public interface IWasteContainerContentsCollection : IComponentCollection { string Code { get; set; } Result LoadByKey(); }
+    public interface IWasteContainerContentsCollection : IComponentCollection { string Code { get; set; } }
 
     public class WasteContainerContents : Component
     {
