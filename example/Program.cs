@@ -25,8 +25,9 @@ namespace Welririx.Billing.Example
             string line;
             while ((line = Console.ReadLine()) != null && runtime.OpenView != null)
             {
-                List<string> words = Regex.Matches(line, @"""([^""]*)""|(\S+)").Cast<Match>()
-                    .Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+                // Words; "a b" and name="a b" keep their spaces.
+                List<string> words = Regex.Matches(line, @"(?:([^\s""=]+)=)?""([^""]*)""|(\S+)").Cast<Match>()
+                    .Select(m => m.Groups[2].Success ? (m.Groups[1].Success ? m.Groups[1].Value + "=" : "") + m.Groups[2].Value : m.Groups[3].Value).ToList();
                 if (words.Count == 0 || words[0].StartsWith("#")) continue;
                 Console.WriteLine("> " + line);
                 string verb = words[0];

@@ -187,7 +187,7 @@ namespace Welririx.UI.Web.Controls
         /// <summary>The row open in the grid editor ("_EDITOR_RECORD_").</summary>
         public GridRow EditorRow { get; set; }
 
-        public DataView Data { get { return m_grid == null || m_grid.Data == null ? null : m_grid.Data.DefaultView; } }
+        public DataView Data { get { return m_grid == null ? null : (m_grid.Data ?? new DataTable()).DefaultView; } }
         public object DataSource { get { return Data; } }
 
         public IDictionary<string, GridColumn> Columns
@@ -206,8 +206,8 @@ namespace Welririx.UI.Web.Controls
             return Result.Success;
         }
 
-        /// <summary>Forgets the row edits once the request that posted them is over.</summary>
-        internal void EndRequest()
+        /// <summary>Forgets the user's row edits: the grid was edited again or refilled by the server.</summary>
+        internal void ClearEdits()
         {
             AddedRows.Clear(); UpdatedRows.Clear(); SelectedRows.Clear(); DeletedKeys.Clear(); SelectedKey = null;
         }

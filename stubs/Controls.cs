@@ -195,6 +195,7 @@ namespace Welririx.UI.Web.Controls
         {
             m_served = data;
             Data = data == null ? null : data.Copy();
+            State.ClearEdits();
             return Result.Success;
         }
 
@@ -207,6 +208,7 @@ namespace Welririx.UI.Web.Controls
         public Result Edit(string action, string key, IDictionary<string, string> cells)
         {
             if (Data == null) Data = new DataTable();
+            State.ClearEdits();
             string keyColumn = PrimaryColumn ?? (Columns.Count > 0 ? Columns[0].ID : "key");
             if (!Data.Columns.Contains(keyColumn)) Data.Columns.Add(keyColumn);
             DataRow row = Data.Rows.Cast<DataRow>().FirstOrDefault(r => Converter.CastToString(r[keyColumn]) == key);

@@ -112,13 +112,20 @@ namespace Welririx.Core.Business
 
         private bool HasKey { get { object key = KeyValue; return key is int ? (int)key > 1 : Converter.CastToString(key) != ""; } }
 
-        private IEnumerable<PropertyInfo> Columns
+        /// <summary>The properties a component has values in: plain read-write ones and components.</summary>
+        private IEnumerable<PropertyInfo> Properties
         {
             get
             {
                 return GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                     .Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && (IsPlain(p.PropertyType) ? p.CanWrite : typeof(Component).IsAssignableFrom(p.PropertyType) || typeof(IComponent).IsAssignableFrom(p.PropertyType)));
             }
+        }
+
+        /// <summary>The stored ones: all but those marked [XmlIgnore], which live on the page only.</summary>
+        private IEnumerable<PropertyInfo> Columns
+        {
+            get { return Properties.Where(p => !p.IsDefined(typeof(System.Xml.Serialization.XmlIgnoreAttribute), true)); }
         }
 
         private static bool IsPlain(Type t)
@@ -184,7 +191,7 @@ namespace Welririx.Core.Business
         /// <summary>Resets every property, the key too: "" for text, 0, false, and no date.</summary>
         public virtual Result Clear()
         {
-            foreach (PropertyInfo p in Columns)
+            foreach (PropertyInfo p in Properties)
             {
                 if (!IsPlain(p.PropertyType)) { IComponent nested = p.GetValue(this, null) as IComponent; if (nested != null) nested.Clear(); }
                 else if (p.PropertyType == typeof(string)) p.SetValue(this, NullDefault.StringDefault, null);

@@ -172,6 +172,15 @@ namespace Welririx.UI.Web
             return result;
         }
 
+        /// <summary>A value the client puts into a control, as if typed: it is posted with the next request.</summary>
+        internal void TypeInto(VisualApplet applet, string clientId, string value)
+        {
+            Control c = applet.FindByClientId(clientId);
+            if (c == null) return;
+            ControlValues.Set(c, value);
+            m_changed.Add(c);
+        }
+
         /// <summary>The control is the source of the next action; an edit on the applet's own page makes it unclean.</summary>
         private void Touch(Control c)
         {
@@ -185,13 +194,15 @@ namespace Welririx.UI.Web
         {
             if (Blocked() != null) return Blocked();
             VisualApplet applet = Active;
-            // "Handler@controlId": the control that raises it, such as an edit box's lookup button.
+            // "Handler@controlId": the control that raises it, such as an edit box's lookup button;
+            // "Handler@gridId!columnId" for the lookup of a grid's cell editor.
             string[] parts = handler.Split('@');
             if (parts.Length > 1)
             {
-                Control source = FindInOpenView(parts[1]);
-                if (source == null || !ControlValues.IsPosted(source)) return NotThere(parts[1]);
-                m_source = ControlValues.ClientId(source);
+                string[] cell = parts[1].Split('!');
+                Control source = FindInOpenView(cell[0]);
+                if (source == null || !ControlValues.IsPosted(source)) return NotThere(cell[0]);
+                m_source = ControlValues.ClientId(source) + (cell.Length > 1 ? "!" + cell[1] : "");
                 handler = parts[0];
             }
             return Request(() =>
@@ -246,8 +257,6 @@ namespace Welririx.UI.Web
                 applet.PerformToWindow = false;
                 foreach (Control root in applet.ViewRoots) ControlValues.Fill(applet, root);
             }
-            foreach (View v in Views)
-                foreach (Grid grid in ControlValues.Descendants(v.Root).OfType<Grid>()) grid.State.EndRequest();
             return result;
         }
 

@@ -82,7 +82,8 @@ namespace Welririx.UI.Web
             if (WriteBackTo != null)
             {
                 CloseView(false);
-                return WriteBackTo.SetControlValue(ParentContext.SourceID, row[KeyColumn]);
+                Runtime.TypeInto(WriteBackTo, ParentContext.SourceID, Converter.CastToString(row[KeyColumn]));
+                return Result.Success;
             }
             return CloseModalView(true, CloseValues(row));
         }

@@ -51,6 +51,34 @@ namespace Welririx.Billing.Tests
             return runtime;
         }
 
+        /// <summary>The rows a grid of the open views shows.</summary>
+        public static System.Data.DataRow[] Rows(AppletRuntime runtime, string gridId)
+        {
+            var data = Find<Grid>(runtime, gridId).Data;
+            return data == null ? new System.Data.DataRow[0] : data.Rows.Cast<System.Data.DataRow>().ToArray();
+        }
+
+        public static Result EditGrid(AppletRuntime runtime, string gridId, string action, string key, params string[] cells)
+        {
+            return runtime.EditGrid(gridId, action, key, cells.Select(c => c.Split(new[] { '=' }, 2)).ToDictionary(c => c[0], c => c[1]));
+        }
+
+        /// <summary>Sets each control of "id=value" pairs in turn.</summary>
+        public static void Type(AppletRuntime runtime, params string[] values)
+        {
+            foreach (string v in values) { var p = v.Split(new[] { '=' }, 2); Ok(runtime.Set(p[0], p[1])); }
+        }
+
+        /// <summary>The data file the repository ships, less its root element, for the lookups' rows.</summary>
+        public static string Shipped
+        {
+            get
+            {
+                string text = System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "ServiceDefinition.xml"));
+                return text.Substring(text.IndexOf("<Data>") + 6).Replace("</Data>", "");
+            }
+        }
+
         public static Tree Tree(AppletRuntime runtime)
         {
             return runtime.Views.Select(v => v.Root).Reverse().SelectMany(ControlValues.Descendants).OfType<Tree>().First();

@@ -8,7 +8,7 @@ namespace Welririx.Billing.Tests
     public class LookupTests
     {
         private static readonly string Data = Definition(2, "Water", "Address") + Option(4, 2, "", "RES").Replace("</Class>", "</Class><IsForOwners>True</IsForOwners>")
-            + System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "ServiceDefinition.xml")).Split(new[] { "<Data>", "</Data>" }, System.StringSplitOptions.None)[1];
+            + Shipped;
 
         private static IServiceOptions Options(Welririx.UI.Web.AppletRuntime runtime) { return (IServiceOptions)runtime.Views[0].Applet.CompList.GetByID("ServiceOptions"); }
 

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Xml.Serialization;
 using Welririx.Core;
 using Welririx.Core.Business;
 
@@ -16,7 +17,7 @@ namespace Welririx.Billing
 
         public int GarbageFieldKey { get; set; }
         public IServiceOptions ServiceOptions { get { return m_serviceOptions; } }
-        public string ActionMode { get; set; }
+        [XmlIgnore] public string ActionMode { get; set; }
         public int DisplayOrder { get; set; }
         public string Title { get; set; }
         public string Description { get; set; }
@@ -129,7 +130,7 @@ namespace Welririx.Billing
         public int DisplayOrder { get; set; }
         public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
         public string HelpLinkText { get; set; }
-        public string ActionMode { get; set; }
+        [XmlIgnore] public string ActionMode { get; set; }
         public override Result Delete() { return ActionMode == "ADD" ? Result.Success : base.Delete(); }
     }
 
@@ -148,7 +149,7 @@ namespace Welririx.Billing
         public int DisplayOrder { get; set; }
         public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
         public string HelpLinkText { get; set; }
-        public string ActionMode { get; set; }
+        [XmlIgnore] public string ActionMode { get; set; }
         public int LineType { get; set; }
         public override Result Delete() { return ActionMode == "ADD" ? Result.Success : base.Delete(); }
     }
@@ -169,7 +170,7 @@ namespace Welririx.Billing
         public int GarbageItemKey { get; set; }
         public IGarbageField GarbageField { get { return m_field; } }
         public int DisplayOrder { get; set; }
-        public string ActionMode { get; set; }
+        [XmlIgnore] public string ActionMode { get; set; }
         public double Capacity { get; set; }
         public string CapacityUOM { get; set; }
         public string Description { get; set; }
@@ -215,7 +216,7 @@ namespace Welririx.Billing
         public int DisplayOrder { get; set; }
         public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
         public string HelpLinkText { get; set; }
-        public string ActionMode { get; set; }
+        [XmlIgnore] public string ActionMode { get; set; }
     }
 
     public class GarbageItemHelpCollection : ComponentCollection<GarbageItemHelp>, IGarbageItemHelpCollection { }

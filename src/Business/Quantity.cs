@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Xml.Serialization;
 using Welririx.Core;
 using Welririx.Core.Business;
 
@@ -15,7 +16,7 @@ namespace Welririx.Billing
 
         public int QuantityFieldKey { get; set; }
         public IServiceOptions ServiceOptions { get { return m_serviceOptions; } }
-        public string Mode { get; set; }
+        [XmlIgnore] public string Mode { get; set; }
         public int DisplayOrder { get; set; }
         public string Title { get; set; }
         public string Description { get; set; }
@@ -120,7 +121,7 @@ namespace Welririx.Billing
         public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
         public int DisplayOrder { get; set; }
         public string HelpLinkText { get; set; }
-        public string Mode { get; set; }
+        [XmlIgnore] public string Mode { get; set; }
 
         internal void Take(int fieldKey, object knowledgeBaseKey, object displayOrder, object linkText)
         {
@@ -158,7 +159,7 @@ namespace Welririx.Billing
         public int QuantityItemKey { get; set; }
         public IQuantityField QuantityField { get { return m_field; } }
         public int DisplayOrder { get; set; }
-        public string Mode { get; set; }
+        [XmlIgnore] public string Mode { get; set; }
         public string Title { get; set; }
         public string Description { get; set; }
         public int DefaultQuantity { get; set; }

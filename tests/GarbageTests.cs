@@ -1,0 +1,184 @@
+using System.Linq;
+using Welririx.UI.Web;
+using Welririx.UI.Web.Controls;
+using Xunit;
+using static Welririx.Billing.Tests.Harness;
+
+namespace Welririx.Billing.Tests
+{
+    public class GarbageTests
+    {
+        private static readonly string Data = Definition(2, "Waste", "Address") + Shipped
+            + Option(4, 2, "", "RES").Replace("</Class>", "</Class><IsForOwners>True</IsForOwners><AssetType>GarbageRecycling</AssetType>");
+
+        private const string Field = "<Welririx.Billing.GarbageField><GarbageFieldKey>2</GarbageFieldKey><ServiceOptions>4</ServiceOptions><DisplayOrder>1</DisplayOrder><Title>Bins</Title><Contents>GENERAL</Contents><PromptType>TextLinks</PromptType></Welririx.Billing.GarbageField>"
+            + "<Welririx.Billing.GarbageItem><GarbageItemKey>5</GarbageItemKey><GarbageField>2</GarbageField><DisplayOrder>1</DisplayOrder><Description>240 litre</Description><IsDefault>True</IsDefault></Welririx.Billing.GarbageItem>"
+            + "<Welririx.Billing.GarbageItem><GarbageItemKey>6</GarbageItemKey><GarbageField>2</GarbageField><DisplayOrder>2</DisplayOrder><Description>120 litre</Description></Welririx.Billing.GarbageItem>";
+
+        private static AppletRuntime NewField(string rows)
+        {
+            var runtime = OpenOption(rows, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Raise("OnClickRowAddGarbageField"));
+            return runtime;
+        }
+
+        private static void AddItem(AppletRuntime runtime, params string[] values)
+        {
+            Ok(runtime.Raise("OnClickAddGarbageItem"));
+            Type(runtime, values);
+            Ok(runtime.Raise("OnSaveGarbageItem"));
+        }
+
+        [Fact]
+        public void AFieldWithTwoItemsAndAHelpLinkIsAddedToTheOption()
+        {
+            var runtime = NewField(Data);
+            Assert.Equal("ServiceDefinitionGarbageField", runtime.OpenView.Root.ID);
+            Type(runtime, "ebTitle=Bins", "ebContents=GENERAL");
+            AddItem(runtime, "ebDesc=240 litre", "ebCapacity=240", "ddbMeasurement=Litre", "chkDefaultIncrement=true");
+            AddItem(runtime, "ebDesc=120 litre", "ebCapacity=120");
+            Assert.Equal(new[] { "240 litre", "120 litre" }, Rows(runtime, "gdGarbageItems").Select(r => r["gcDescription"].ToString()));
+            Ok(EditGrid(runtime, "gdHelpLink", "add", "0", "gcLinkText=Bin sizes"));
+            Ok(runtime.Raise("OnClickKnowledgeBase@gdHelpLink!gcKnowledgeBase"));
+            Ok(runtime.Raise("OnSelectRow", "4"));
+            Ok(runtime.Raise("OnClickAddGarbageFieldHelp"));
+            Assert.Equal("Bin sizes", Rows(runtime, "gdHelpLink").Single()["gcKnowledgeBase"]);
+            Ok(runtime.Raise("OnSaveGarbageField"));
+
+            Assert.Equal("ManageServiceDefinition", runtime.OpenView.Root.ID);
+            Assert.Equal(new[] { "Bins" }, Rows(runtime, "grdGarbageField").Select(r => r["gcTitle"].ToString()));
+            var field = Saved("GarbageField").Single();
+            Assert.Equal("4", field["ServiceOptions"]);
+            var items = Saved("GarbageItem");
+            Assert.Equal(new[] { "240 litre", "120 litre" }, items.Select(r => r["Description"].ToString()));
+            Assert.All(items, i => Assert.Equal(field["GarbageFieldKey"], i["GarbageField"]));
+            Assert.Equal("Litre", items[0]["CapacityUOM"]);
+            var help = Saved("GarbageFieldHelp").Single();
+            Assert.Equal("4", help["KnowledgeBase"]);
+            Assert.Equal("Bin sizes", help["HelpLinkText"]);
+        }
+
+        [Fact]
+        public void AFieldIsChangedAndDeletedUnlessItIsTheLastOneOfAnOptionInUse()
+        {
+            var runtime = OpenOption(Data + Field, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Raise("OnClickRowChangeGarbageField", 2));
+            Assert.Equal("Bins", Find<EditBox>(runtime, "ebTitle").Text);
+            Assert.Equal(2, Rows(runtime, "gdGarbageItems").Length);
+            Type(runtime, "ebTitle=Wheelie bins");
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            Assert.Equal("Wheelie bins", Saved("GarbageField").Single()["Title"]);
+
+            Ok(EditGrid(runtime, "grdGarbageField", "delete", "2"));
+            Ok(runtime.Raise("OnClickRowDeleteGarbageField"));
+            Assert.Equal("DeleteGarbageFieldConfirmation", runtime.Boxes.Single().Text);
+            Ok(runtime.Answer("Yes"));
+            Assert.Empty(Saved("GarbageField"));
+            Assert.Empty(Saved("GarbageItem"));
+        }
+
+        [Fact]
+        public void TheLastFieldOfAnOptionAnAddressUsesIsKept()
+        {
+            var runtime = OpenOption(Data + Field + "<Welririx.Billing.AddressService><AddressServiceKey>2</AddressServiceKey><ServiceOptions>4</ServiceOptions></Welririx.Billing.AddressService>", "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(EditGrid(runtime, "grdGarbageField", "delete", "2"));
+            Ok(runtime.Raise("OnClickRowDeleteGarbageField"));
+            Ok(runtime.Answer("Yes"));
+            Assert.Contains("RemoveGarbageField", runtime.Messages);
+            Assert.Single(Saved("GarbageField"));
+        }
+
+        [Theory]
+        [InlineData("ebIncrementService=NOSUCH", "InvalidServiceRequest")]
+        [InlineData("ebIncrementService=BINADD;ebDecrementService=BINREMOVE", "BlankSwapServiceReq")]
+        [InlineData("ebContents=NOSUCH", "SelectContents")]
+        [InlineData("ebMinimumQuantity=3;ebMaximumQuantity=2", "GarbageFieldInvalidMinQty")]
+        [InlineData("ebPromptQuestion=How many bins?", "SelectDefaultFlag")]
+        public void SavingAFieldRefusesInvalidInputAndSavesNothing(string changes, string message)
+        {
+            var runtime = NewField(Data);
+            Type(runtime, "ebTitle=Bins", "ebContents=GENERAL");
+            AddItem(runtime, "ebDesc=240 litre");
+            Type(runtime, changes.Split(';'));
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            Assert.Contains(runtime.Messages.Concat(runtime.ValidationMessages), m => m.EndsWith(message));
+            Assert.Empty(Saved("GarbageField"));
+        }
+
+        [Fact]
+        public void SavingAnItemRefusesASecondDefaultAndItemsOverTheFieldsMaximum()
+        {
+            var runtime = NewField(Data);
+            Type(runtime, "ebTitle=Bins", "ebContents=GENERAL");
+            AddItem(runtime, "ebDesc=240 litre", "chkDefaultIncrement=true");
+            AddItem(runtime, "ebDesc=120 litre", "chkDefaultIncrement=true");
+            Assert.Contains("IsDefaultFlag", runtime.Messages);
+            Assert.Equal("ServiceDefinitionGarbageItem", runtime.OpenView.Root.ID);
+            Type(runtime, "chkDefaultIncrement=false", "ebMaxQty=5");
+            Ok(runtime.Raise("OnSaveGarbageItem"));
+            Type(runtime, "ebMaximumQuantity=3");
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            Assert.Contains("InvalidMaxQty", runtime.Messages);
+            Assert.Empty(Saved("GarbageField"));
+        }
+
+        [Fact]
+        public void ChangingThePromptTypeWithItemsAsksFirst()
+        {
+            var runtime = NewField(Data);
+            AddItem(runtime, "ebDesc=240 litre");
+            Type(runtime, "drpPromptType=NumericField");
+            Ok(runtime.Raise("OnClickPromptType"));
+            Assert.Equal("PromptType", runtime.Boxes.Single().Text);
+            Ok(runtime.Answer("No"));
+            Assert.Equal("TextLinks", Find<DropDownBox>(runtime, "drpPromptType").SelectedValue);
+            Type(runtime, "drpPromptType=NumericField");
+            Ok(runtime.Raise("OnClickPromptType"));
+            Ok(runtime.Answer("Yes"));
+            Assert.Equal("ServiceDefinitionRangeText", Find<UserControlContainer>(runtime, "uccText").Controls[0].ID);
+        }
+
+        [Fact]
+        public void TheRequestTypesAndContentsArePickedFromTheirLookups()
+        {
+            var runtime = NewField(Data);
+            Ok(runtime.Raise("OnRequestTypePopup@ebIncrementService"));
+            Ok(runtime.Raise("OnSelectRow", "BINADD"));
+            Assert.Equal("BINADD", ((IGarbageField)runtime.OpenView.Applet.CompList.GetByID("GarbageField")).IncrementRequestType.RequestType);
+            Ok(runtime.Raise("OnClickContentsPopup@ebContents"));
+            Ok(runtime.Raise("OnSelectRow", "RECYCLE"));
+            Assert.Equal("RECYCLE", Find<EditBox>(runtime, "ebContents").Text);
+        }
+
+        [Fact]
+        public void AnItemIsDeletedAfterItsConfirmationUnlessAnAddressHasIt()
+        {
+            var runtime = OpenOption(Data + Field + "<Welririx.Billing.AddressGarbageItem><AddressGarbageItemKey>2</AddressGarbageItemKey><GarbageItemKey>5</GarbageItemKey></Welririx.Billing.AddressGarbageItem>", "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Raise("OnClickRowChangeGarbageField", 2));
+            Ok(EditGrid(runtime, "gdGarbageItems", "delete", "5"));
+            Ok(runtime.Raise("OnClickDeleteGarbageItem"));
+            Assert.Equal("DeleteGarbageItemConfirm", runtime.Boxes.Single().Text);
+            Ok(runtime.Answer("Yes"));
+            Assert.Contains("VALIDATEGarbageItemForAddress", runtime.Messages);
+            Ok(EditGrid(runtime, "gdGarbageItems", "delete", "6"));
+            Ok(runtime.Raise("OnClickDeleteGarbageItem"));
+            Ok(runtime.Answer("Yes"));
+            Assert.Equal(new[] { "240 litre" }, Rows(runtime, "gdGarbageItems").Select(r => r["gcDescription"].ToString()));
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            Assert.Equal(new[] { "5" }, Column("GarbageItem", "GarbageItemKey"));
+        }
+
+        [Fact]
+        public void ClosingAnItemAsksAndLeavesItUnsaved()
+        {
+            var runtime = NewField(Data);
+            Ok(runtime.Raise("OnClickAddGarbageItem"));
+            Type(runtime, "ebDesc=240 litre");
+            Ok(runtime.Raise("OnClickGarbageItemClose"));
+            Assert.Equal("ConfirmClose", runtime.Boxes.Single().Text);
+            Ok(runtime.Answer("Yes"));
+            Assert.Equal("ServiceDefinitionGarbageField", runtime.OpenView.Root.ID);
+            Assert.Empty(Rows(runtime, "gdGarbageItems"));
+        }
+    }
+}
