@@ -2,11 +2,11 @@
 <%@ Register TagPrefix="wx" Namespace="Welririx.UI.Web.Controls" Assembly="Welririx.Framework" %>
 <wx:NavigationBar id="navBar" runat="server" />
 <wx:GroupArea id="gaItemType" runat="server" Title="Item Type">
-  <wx:EditBox id="ebTitle" runat="server" LabelText="Title" Required="true" />
-  <wx:EditBox id="ebFieldDescription" runat="server" LabelText="Description" />
-  <wx:EditBox id="ebDefaultQuantity" runat="server" LabelText="Default quantity" Format="Numeric" />
-  <wx:EditBox id="ebMinimumQuantity" runat="server" LabelText="Minimum quantity" Format="Numeric" />
-  <wx:EditBox id="ebMaximumQuantity" runat="server" LabelText="Maximum quantity" Format="Numeric" />
+  <wx:EditBox id="ebTitle" runat="server" LabelText="Title" Bind="QuantityItem.Title" Required="true" />
+  <wx:EditBox id="ebFieldDescription" runat="server" LabelText="Description" Bind="QuantityItem.Description" />
+  <wx:EditBox id="ebDefaultQuantity" runat="server" LabelText="Default quantity" Bind="QuantityItem.DefaultQuantity" Format="Numeric" />
+  <wx:EditBox id="ebMinimumQuantity" runat="server" LabelText="Minimum quantity" Bind="QuantityItem.MinumumQuantity" Format="Numeric" />
+  <wx:EditBox id="ebMaximumQuantity" runat="server" LabelText="Maximum quantity" Bind="QuantityItem.MaximumQuantity" Format="Numeric" />
 </wx:GroupArea>
 <wx:GroupArea id="gaMoveInSetup" runat="server" Title="Move-in Setup">
   <wx:UserControlContainer id="uccMoveInSetup" runat="server" />
@@ -17,5 +17,8 @@
     <wx:GridColumn id="gcQuantityItemKey" runat="server" HideAlways="true" />
     <wx:GridColumn id="gcKnowledgeBaseKey" runat="server" HideAlways="true" />
     <wx:GridColumn id="gcDisplayOrder" runat="server" HideAlways="true" />
+    <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" Required="true" />
+    <wx:GridColumn id="gcKnowledgeBaseDescription" runat="server" Header="Knowledge Base" />
+    <wx:GridColumn id="gcStatus" runat="server" HideAlways="true" />
   </wx:Grid>
 </wx:GroupArea>

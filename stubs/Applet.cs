@@ -145,8 +145,11 @@ namespace Welririx.UI.Web
         #endregion
 
         #region controls of the open views
-        /// <summary>The root controls of this applet's open views, the top one first.</summary>
-        internal IEnumerable<Control> ViewRoots { get { return Runtime.Views.Where(v => v.Applet == this).Reverse().Select(v => v.Root); } }
+        /// <summary>
+        /// The page the applet's request is about: its top open view. Controls of the pages below it
+        /// are in other windows, out of this request's reach.
+        /// </summary>
+        internal IEnumerable<Control> ViewRoots { get { return Runtime.Views.Where(v => v.Applet == this).Reverse().Take(1).Select(v => v.Root); } }
 
         internal IEnumerable<Control> AllControls { get { return ViewRoots.SelectMany(ControlValues.Descendants); } }
 

@@ -177,7 +177,7 @@ namespace Welririx.UI.Web.Controls
         public string PrimaryColumn { get; set; }
     }
 
-    public class Grid : WebControl
+    public class Grid : WebControl, INamingContainer
     {
         private readonly List<GridColumn> m_columns = new List<GridColumn>();
         public List<GridColumn> Columns { get { return m_columns; } }
