@@ -950,6 +950,8 @@ namespace Welririx.Billing
 									}
 									
 									l_drSFPromptQuestion.EndEdit();        												
+									// An added option was accepted when it was saved, so Delete only marks it; accepting drops it.
+									l_dtSFPromptQuestion.AcceptChanges();
 								}
 								else
 								{

@@ -52,11 +52,11 @@
 </wx:GroupArea>
 <wx:GroupArea id="gaServiceFields" runat="server" Title="Service Fields">
   <wx:EditBox id="ebFieldTitle1" runat="server" LabelText="Field 1" Format="Static" />
-  <wx:TextTemplate id="ttField1" runat="server"><wx:Label id="lblModifyField1" runat="server" /><wx:Label id="lblRemoveField1" runat="server" /></wx:TextTemplate>
+  <wx:TextTemplate id="ttField1" runat="server"><wx:Label id="lblModifyField1" runat="server" /><wx:Label id="lblRemoveField1" runat="server" Text="Remove Field" InfoViewer="OnRemoveServiceField1" /></wx:TextTemplate>
   <wx:EditBox id="ebFieldTitle2" runat="server" LabelText="Field 2" Format="Static" />
-  <wx:TextTemplate id="ttField2" runat="server"><wx:Label id="lblModifyField2" runat="server" /><wx:Label id="lblRemoveField2" runat="server" /></wx:TextTemplate>
+  <wx:TextTemplate id="ttField2" runat="server"><wx:Label id="lblModifyField2" runat="server" /><wx:Label id="lblRemoveField2" runat="server" Text="Remove Field" InfoViewer="OnRemoveServiceField2" /></wx:TextTemplate>
   <wx:EditBox id="ebFieldTitle3" runat="server" LabelText="Field 3" Format="Static" />
-  <wx:TextTemplate id="ttField3" runat="server"><wx:Label id="lblModifyField3" runat="server" /><wx:Label id="lblRemoveField3" runat="server" /></wx:TextTemplate>
+  <wx:TextTemplate id="ttField3" runat="server"><wx:Label id="lblModifyField3" runat="server" /><wx:Label id="lblRemoveField3" runat="server" Text="Remove Field" InfoViewer="OnRemoveServiceField3" /></wx:TextTemplate>
 </wx:GroupArea>
 <wx:GroupArea id="gaGarbageFields" runat="server" Title="Fields">
   <wx:CheckBox id="chkUseTradeWaste" runat="server" Text="Use trade waste" Bind="ServiceOptions.IsTradeWaste" />

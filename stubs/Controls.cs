@@ -220,12 +220,13 @@ namespace Welririx.UI.Web.Controls
                 State.DeletedKeys.Add(key);
                 return Result.Success;
             }
-            if (action == "add") { row = Data.NewRow(); row[keyColumn] = Welririx.Core.Data.DataStore.FromText(key, Data.Columns[keyColumn].DataType); Data.Rows.Add(row); }
+            // An added row is posted on its own: it joins the grid's rows when the server sends them again.
+            if (action == "add") { row = Data.Clone().NewRow(); row[keyColumn] = Welririx.Core.Data.DataStore.FromText(key, Data.Columns[keyColumn].DataType); }
             else if (action != "change" || row == null) return new Result(this, 1, ResultSeverity.Error, "Cannot " + action + " row " + key + " of " + ID);
             foreach (KeyValuePair<string, string> cell in cells)
             {
-                if (!Data.Columns.Contains(cell.Key)) Data.Columns.Add(cell.Key);
-                row[cell.Key] = (object)Welririx.Core.Data.DataStore.FromText(cell.Value, Data.Columns[cell.Key].DataType) ?? DBNull.Value;
+                if (!row.Table.Columns.Contains(cell.Key)) row.Table.Columns.Add(cell.Key);
+                row[cell.Key] = (object)Welririx.Core.Data.DataStore.FromText(cell.Value, row.Table.Columns[cell.Key].DataType) ?? DBNull.Value;
             }
             GridState.GridRow posted = new GridState.GridRow(row);
             (action == "add" ? State.AddedRows : State.UpdatedRows).Add(posted);

@@ -89,7 +89,7 @@ namespace Welririx.Billing
         {
             IServiceField field = serviceFieldNumber == 1 ? ServiceField1 : serviceFieldNumber == 2 ? ServiceField2 : ServiceField3;
             Result result = ((ServiceField)field).DeleteCascade();
-            field.ServiceFieldKey = NullDefault.IntDefault;
+            field.Clear();
             return result + Update();
         }
     }
