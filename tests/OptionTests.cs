@@ -99,6 +99,18 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ChangingTheAssetTypeAsksFirst()
+        {
+            var runtime = OpenOption(Data.Replace("</Class>", "</Class><AssetType>Meter</AssetType><IsForOwners>True</IsForOwners>"), "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Set("ddAsset", "None"));
+            Ok(runtime.Raise("OnChangeAssetType"));
+            Assert.Equal("ChangeAssetType", runtime.Boxes.Single().Text);
+            Ok(runtime.Answer("Yes"));
+            Ok(runtime.Raise("OnSaveServiceOption"));
+            Assert.Equal("None", Saved("AssetType"));
+        }
+
+        [Fact]
         public void TheFormsOwnHandlersEnableWhatGoesWithTheirBox()
         {
             var runtime = OpenOption(Data, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
