@@ -45,23 +45,26 @@ namespace Welririx.Billing.Tests
         }
 
         [Theory]
-        [InlineData("ebExpireDate=2019-06-30", "ServiceOptionPage_ebExpireDate: INVALIDExpireDate")]
-        [InlineData("ebExpireDate=2021-06-30", "ServiceOptionPage_ebExpireDate: INCORRECTExpireDate")]
-        [InlineData("ebMoveInRequest=NOSUCH", "ServiceOptionPage_ebMoveInRequest: InCorrectRequestType")]
-        [InlineData("ddServiceType=Quantity", "ServiceOptionPage_ddAsset: INCORRECTAsset1")]
-        [InlineData("chkForOwner=false", "ServiceOwnerRequired")]
-        [InlineData("ebEffectiveDate=", "ServiceOptionPage_ebEffectiveDate: Required")]
-        public void SavingRefusesInvalidInputAndSavesNothing(string change, string message)
+        [InlineData("", "ebExpireDate=2019-06-30", "ServiceOptionPage_ebExpireDate: INVALIDExpireDate")]
+        [InlineData("", "ebExpireDate=2021-06-30", "ServiceOptionPage_ebExpireDate: INCORRECTExpireDate")]
+        [InlineData("<Availability>NotSet</Availability>", "ebClass1=A", "ServiceOptionPage_ddAvailiability: INCORRECTAvailability")]
+        [InlineData("", "ebMoveInRequest=NOSUCH", "ServiceOptionPage_ebMoveInRequest: InCorrectRequestType")]
+        [InlineData("", "ddServiceType=Quantity", "ServiceOptionPage_ddAsset: INCORRECTAsset1")]
+        [InlineData("<AssetType>Meter</AssetType>", "ddServiceType=Ondemand", "ServiceOptionPage_ddAsset: INCORRECTAsset")]
+        [InlineData("<AssetType>Fee</AssetType><IsTradeWaste>True</IsTradeWaste><TradeWasteRate>Select</TradeWasteRate>", "ebClass1=A", "ServiceOptionPage_ddTradeWasteRate: InValidRateTypeSelected")]
+        [InlineData("", "chkForOwner=false", "ServiceOwnerRequired")]
+        [InlineData("", "ebEffectiveDate=", "ServiceOptionPage_ebEffectiveDate: Required")]
+        public void SavingRefusesInvalidInputAndSavesNothing(string stored, string change, string message)
         {
-            var runtime = OpenOption(Data, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
-            Ok(runtime.Set("ddAvailiability", "Required"));
+            var runtime = OpenOption(Data.Replace("<Availability>Optional</Availability>", "").Replace("</Class>", "</Class>" + stored), "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            if (!stored.Contains("NotSet")) Ok(runtime.Set("ddAvailiability", "Required"));
             Ok(runtime.Set("chkForOwner", "true"));
             var set = change.Split('=');
             Ok(runtime.Set(set[0], set[1]));
             Ok(runtime.Raise("OnSaveServiceOption"));
             Assert.Contains(message, runtime.ValidationMessages.Concat(runtime.Messages));
             Assert.DoesNotContain("RECORDSaved", runtime.Messages);
-            Assert.Equal("Optional", Saved("Availability"));
+            Assert.False(Harness.Saved("ServiceOptions").Single().Table.Columns.Contains("Code"));
         }
 
         [Fact]

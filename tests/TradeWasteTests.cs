@@ -37,8 +37,10 @@ namespace Welririx.Billing.Tests
             Assert.Equal("NA", Find<DropDownBox>(runtime, "ddTradeWasteRate").SelectedValue);
             Assert.False(Find<DropDownBox>(runtime, "ddTradeWasteRate").Enabled);
             Ok(runtime.Raise("OnAddTradeWasteField"));
-            Ok(runtime.Set("ebTradeWasteType", "FOOD"));
-            Ok(runtime.Raise("OnTextChangedTradeWasteType"));
+            Ok(runtime.Raise("onClickTradeWasteTypePopup"));
+            Assert.Equal(new[] { "FOOD", "GREASE", "OIL" }, Rows(runtime, "grdSearch").Select(r => r["Code"].ToString()));
+            Ok(runtime.Raise("OnSelectRow", "FOOD"));
+            Assert.Equal("FOOD", ((ITradeWasteField)runtime.OpenView.Applet.CompList.GetByID("TradeWasteField")).TradeWasteType.Code);
             Assert.False(Find<EditBox>(runtime, "ebTitle").Enabled);
             Ok(runtime.Set("ebFixedRate", "12.5"));
             Ok(runtime.Raise("OnAddSubCategory"));
