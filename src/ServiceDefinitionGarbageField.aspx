@@ -42,7 +42,7 @@
       <wx:GridColumn id="gcGarbageFieldKey" runat="server" HideAlways="true" />
       <wx:GridColumn id="gcDisplayOrder" runat="server" HideAlways="true" />
       <wx:GridColumn id="gcDescriptionCode" runat="server" HideAlways="true" />
-      <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" Required="true" />
+      <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" />
       <wx:GridColumn id="gcKnowledgeBase" runat="server" Header="Knowledge Base" />
     </wx:Grid>
   </wx:GroupArea>

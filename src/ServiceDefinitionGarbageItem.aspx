@@ -28,7 +28,7 @@
     <wx:GridColumn id="gcGarbageItemKey" runat="server" HideAlways="true" />
     <wx:GridColumn id="gcKnowledgeBaseKey" runat="server" HideAlways="true" />
     <wx:GridColumn id="gcDisplayOrder" runat="server" HideAlways="true" />
-    <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" Required="true" />
+    <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" />
     <wx:GridColumn id="gcKnowledgeBaseDesc" runat="server" Header="Knowledge Base" />
     <wx:GridColumn id="gcMode" runat="server" HideAlways="true" />
   </wx:Grid>

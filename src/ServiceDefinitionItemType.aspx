@@ -17,7 +17,7 @@
     <wx:GridColumn id="gcQuantityItemKey" runat="server" HideAlways="true" />
     <wx:GridColumn id="gcKnowledgeBaseKey" runat="server" HideAlways="true" />
     <wx:GridColumn id="gcDisplayOrder" runat="server" HideAlways="true" />
-    <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" Required="true" />
+    <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" />
     <wx:GridColumn id="gcKnowledgeBaseDescription" runat="server" Header="Knowledge Base" />
     <wx:GridColumn id="gcStatus" runat="server" HideAlways="true" />
   </wx:Grid>

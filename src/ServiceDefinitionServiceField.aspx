@@ -44,7 +44,7 @@
     <wx:Grid id="gdHelpLinks" runat="server" PrimaryColumn="gcServiceFieldHelpLinkKey">
       <wx:GridColumn id="gcHelpLinksId" runat="server" HideAlways="true" />
       <wx:GridColumn id="gcServiceFieldHelpLinkKey" runat="server" HideAlways="true" />
-      <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" Required="true" />
+      <wx:GridColumn id="gcLinkText" runat="server" Header="Link Text" />
       <wx:GridColumn id="gcKnowledgeBaseDescription" runat="server" Header="Knowledge Base" />
       <wx:GridColumn id="gcKnowledgeBaseKey" runat="server" HideAlways="true" />
       <wx:GridColumn id="gcDisplayOrder" runat="server" HideAlways="true" />

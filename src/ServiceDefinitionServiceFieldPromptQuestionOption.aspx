@@ -7,7 +7,7 @@
   <wx:CheckBox id="cbDefaultToThisOption" runat="server" Text="Default to this option" />
   <wx:Label id="lblHelpLinksForOption" runat="server" Text="Help links for this option" />
   <wx:Grid id="gdPromptQuestionOptionHelpLinks" runat="server" PrimaryColumn="gcRBHelpLinkKey">
-    <wx:GridColumn id="gcRBHelpLinkText" runat="server" Header="Link Text" Required="true" />
+    <wx:GridColumn id="gcRBHelpLinkText" runat="server" Header="Link Text" />
     <wx:GridColumn id="gcRBHelpKnowledgeBaseDescription" runat="server" Header="Knowledge Base" />
     <wx:GridColumn id="gcRBHelpKnowledgeBaseID" runat="server" HideAlways="true" />
     <wx:GridColumn id="gcRBHelpDisplayOrder" runat="server" HideAlways="true" />

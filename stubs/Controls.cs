@@ -167,7 +167,6 @@ namespace Welririx.UI.Web.Controls
         public EditBox.TextFormats Format { get; set; }
         public DataType DataType { get; set; }
         public bool HideAlways { get; set; }
-        public bool Required { get; set; }
         public List<GridColumn> Columns { get { return m_columns; } }
     }
 
