@@ -75,9 +75,9 @@ namespace Welririx.Billing
             {
                 if (row.RowState == DataRowState.Deleted) continue;
                 int itemKey = Converter.CastToInt(row["gcGarbageItemKey"]);
-                GarbageItemHelp help = new GarbageItemHelp { GarbageItemHelpKey = Converter.CastToInt(row["gcGarbageItemHelpKey"]), HelpLinkText = Converter.CastToString(row["gcLinkText"]), DisplayOrder = Converter.CastToInt(row["gcDisplayOrder"]) };
+                GarbageItemHelp help = new GarbageItemHelp { GarbageItemHelpKey = Converter.CastToInt(row["gcGarbageItemHelpKey"]) };
                 help.GarbageItem.GarbageItemKey = itemKeys.ContainsKey(itemKey) ? itemKeys[itemKey] : itemKey;
-                help.KnowledgeBase.KnowledgeBaseKey = Converter.CastToInt(row["gcKnowledgeBaseKey"]);
+                help.Take(row["gcLinkText"], row["gcKnowledgeBaseKey"], row["gcDisplayOrder"]);
                 result += Save(help, Converter.CastToString(row["gcMode"]));
             }
             return result;
@@ -121,15 +121,11 @@ namespace Welririx.Billing
     }
 
     /// <summary>A help link of a garbage field; one added on the open page is not stored yet.</summary>
-    public class GarbageFieldHelp : Component, IGarbageFieldHelp
+    public class GarbageFieldHelp : HelpLink, IGarbageFieldHelp
     {
         private readonly GarbageField m_field = new GarbageField();
-        private readonly CRM.KnowledgeBase m_knowledgeBase = new CRM.KnowledgeBase();
         public int GarbageFieldHelpKey { get; set; }
         public IGarbageField GarbageField { get { return m_field; } }
-        public int DisplayOrder { get; set; }
-        public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
-        public string HelpLinkText { get; set; }
         [XmlIgnore] public string ActionMode { get; set; }
         public override Result Delete() { return ActionMode == "ADD" ? Result.Success : base.Delete(); }
     }
@@ -140,15 +136,11 @@ namespace Welririx.Billing
         public Result LoadByGarbageField(int garbageFieldKey) { return LoadWhere(h => h.GarbageField.GarbageFieldKey == garbageFieldKey); }
     }
 
-    public class GarbageFieldMoveOutHelp : Component, IGarbageFieldMoveOutHelp
+    public class GarbageFieldMoveOutHelp : HelpLink, IGarbageFieldMoveOutHelp
     {
         private readonly GarbageField m_field = new GarbageField();
-        private readonly CRM.KnowledgeBase m_knowledgeBase = new CRM.KnowledgeBase();
         public int GarbageFieldMoveOutHelpKey { get; set; }
         public IGarbageField GarbageField { get { return m_field; } }
-        public int DisplayOrder { get; set; }
-        public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
-        public string HelpLinkText { get; set; }
         [XmlIgnore] public string ActionMode { get; set; }
         public int LineType { get; set; }
         public override Result Delete() { return ActionMode == "ADD" ? Result.Success : base.Delete(); }
@@ -207,15 +199,11 @@ namespace Welririx.Billing
         public Result LoadByGarbageField(int garbageFieldKey) { return LoadWhere(i => i.GarbageField.GarbageFieldKey == garbageFieldKey); }
     }
 
-    public class GarbageItemHelp : Component, IGarbageItemHelp
+    public class GarbageItemHelp : HelpLink, IGarbageItemHelp
     {
         private readonly GarbageItem m_item = new GarbageItem();
-        private readonly CRM.KnowledgeBase m_knowledgeBase = new CRM.KnowledgeBase();
         public int GarbageItemHelpKey { get; set; }
         public IGarbageItem GarbageItem { get { return m_item; } }
-        public int DisplayOrder { get; set; }
-        public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
-        public string HelpLinkText { get; set; }
         [XmlIgnore] public string ActionMode { get; set; }
     }
 

@@ -60,21 +60,23 @@ namespace Welririx.Billing
             foreach (DataRow row in Rows(fieldHelps))
             {
                 QuantityFieldHelp help = new QuantityFieldHelp { QuantityFieldHelpKey = Converter.CastToInt(row["gcQuantityFieldHelpKey"]) };
-                help.Take(QuantityFieldKey, row["gcKnowledgeBaseKey"], row["gcDisplayOrder"], row["gcLinkText"]);
+                help.QuantityField.QuantityFieldKey = QuantityFieldKey;
+                help.Take(row["gcLinkText"], row["gcKnowledgeBaseKey"], row["gcDisplayOrder"]);
                 result += GarbageField.Save(help, Converter.CastToString(row["gcStatus"]));
             }
             foreach (DataRow row in Rows(fieldMoveOutHelps))
             {
                 QuantityFieldMoveOutHelp help = new QuantityFieldMoveOutHelp { QuantityFieldMoveOutHelpKey = Converter.CastToInt(row["gcQuantityFieldMoveOutHelpKey"]), LineType = (int)MoveOutHelpLines.ShowAtQuantityFieldLevel };
-                help.Take(QuantityFieldKey, row["gcQFMoveOutKnowledgeBaseKey"], row["gcQFMoveOutDisplayOrder"], row["gcQFMoveOutLinkText"]);
+                help.QuantityField.QuantityFieldKey = QuantityFieldKey;
+                help.Take(row["gcQFMoveOutLinkText"], row["gcQFMoveOutKnowledgeBaseKey"], row["gcQFMoveOutDisplayOrder"]);
                 result += GarbageField.Save(help, Converter.CastToString(row["gcStatus"]));
             }
             foreach (DataRow row in Rows(itemHelps))
             {
                 int itemKey = Converter.CastToInt(row["gcQuantityItemKey"]);
-                QuantityItemHelp help = new QuantityItemHelp { QuantityItemHelpKey = Converter.CastToInt(row["gcQuantityItemHelpKey"]), HelpLinkText = Converter.CastToString(row["gcLinkText"]), DisplayOrder = Converter.CastToInt(row["gcDisplayOrder"]) };
+                QuantityItemHelp help = new QuantityItemHelp { QuantityItemHelpKey = Converter.CastToInt(row["gcQuantityItemHelpKey"]) };
                 help.QuantityItem.QuantityItemKey = itemKeys.ContainsKey(itemKey) ? itemKeys[itemKey] : itemKey;
-                help.KnowledgeBase.KnowledgeBaseKey = Converter.CastToInt(row["gcKnowledgeBaseKey"]);
+                help.Take(row["gcLinkText"], row["gcKnowledgeBaseKey"], row["gcDisplayOrder"]);
                 result += GarbageField.Save(help, Converter.CastToString(row["gcStatus"]));
             }
             return result;
@@ -113,23 +115,11 @@ namespace Welririx.Billing
     }
 
     /// <summary>A help link of a quantity field.</summary>
-    public abstract class QuantityFieldLink : Component
+    public abstract class QuantityFieldLink : HelpLink
     {
         private readonly QuantityField m_field = new QuantityField();
-        private readonly CRM.KnowledgeBase m_knowledgeBase = new CRM.KnowledgeBase();
         public IQuantityField QuantityField { get { return m_field; } }
-        public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
-        public int DisplayOrder { get; set; }
-        public string HelpLinkText { get; set; }
         [XmlIgnore] public string Mode { get; set; }
-
-        internal void Take(int fieldKey, object knowledgeBaseKey, object displayOrder, object linkText)
-        {
-            QuantityField.QuantityFieldKey = fieldKey;
-            KnowledgeBase.KnowledgeBaseKey = Converter.CastToInt(knowledgeBaseKey);
-            DisplayOrder = Converter.CastToInt(displayOrder);
-            HelpLinkText = Converter.CastToString(linkText);
-        }
     }
 
     public class QuantityFieldHelp : QuantityFieldLink, IQuantityFieldHelp { public int QuantityFieldHelpKey { get; set; } }
@@ -195,15 +185,11 @@ namespace Welririx.Billing
         public Result LoadQuantityItem(int quantityFieldKey) { return LoadWhere(i => i.QuantityField.QuantityFieldKey == quantityFieldKey); }
     }
 
-    public class QuantityItemHelp : Component, IQuantityItemHelp
+    public class QuantityItemHelp : HelpLink, IQuantityItemHelp
     {
         private readonly QuantityItem m_item = new QuantityItem();
-        private readonly CRM.KnowledgeBase m_knowledgeBase = new CRM.KnowledgeBase();
         public int QuantityItemHelpKey { get; set; }
         public IQuantityItem QuantityItem { get { return m_item; } }
-        public CRM.IKnowledgeBase KnowledgeBase { get { return m_knowledgeBase; } }
-        public int DisplayOrder { get; set; }
-        public string HelpLinkText { get; set; }
     }
 
     public class QuantityItemHelpCollection : ComponentCollection<QuantityItemHelp>, IQuantityItemHelpCollection
