@@ -424,7 +424,7 @@ namespace Welririx.Billing
         }
         
         /// <summary>
-        /// Loads the asset-specific grid into the garbage field section: GarbageRecycling and Unit
+        /// Loads the asset-specific grid into the garbage field section: SolidWaste and None
         /// have their own grids, and any other asset type gets the blank page. When the caller
         /// needs it, the control name is built from the appender id instead of the usual decorated
         /// name.
@@ -443,7 +443,7 @@ namespace Welririx.Billing
             {
                 sDecoratedName = GetDecoratedName(m_GARBAGEFIELDUcc);
             }
-            if (p_objServiceOption.AssetType == ServiceDefinitionAssetType.GarbageRecycling)
+            if (p_objServiceOption.AssetType == ServiceDefinitionAssetType.SolidWaste)
             {
                  result += SwapView(sDecoratedName, PagePath + m_GARBAGEFIELDGRIDAscx);
                 // A grid is filled only after its view has been swapped in.
@@ -452,7 +452,7 @@ namespace Welririx.Billing
                     result += FillGarbageFieldGrid(p_objServiceOption.ServiceOptionsKey, false);
                 }
             }
-            else if (p_objServiceOption.AssetType == ServiceDefinitionAssetType.Unit)
+            else if (p_objServiceOption.AssetType == ServiceDefinitionAssetType.None)
             {
                 result += SwapView(sDecoratedName, PagePath + m_QUANTITYFIELDGRIDAscx);
                 if (result.IsSuccess)

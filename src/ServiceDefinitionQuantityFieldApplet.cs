@@ -389,9 +389,9 @@ namespace Welririx.Billing
 
             if (m_objQuantityField != null)
             {
-                // Adding an item is refused while the prompt type is VisibleAtAllTimes, and the
+                // Adding an item is refused while the prompt type is None, and the
                 // user is sent back to the prompt type drop-down.
-                if (m_objQuantityField.PromptType != MoveInItemPromptType.VisibleAtAllTimes)
+                if (m_objQuantityField.PromptType != MoveInItemPromptType.None)
                 {
                     //Set QuantityItem display order
                     res += SetRearrangedQuantityItemDisplayOrder();
@@ -444,7 +444,7 @@ namespace Welririx.Billing
                                 "OnClickItemTypeNewItem().");
                         }//End else
                     }//End if (res.IsSuccess)
-                }//End if (m_objQuantityField.PromptType != MoveInItemPromptType.VisibleAtAllTimes)
+                }//End if (m_objQuantityField.PromptType != MoveInItemPromptType.None)
                 else
                 {
                     res += DisplayPopupMessage("NOTFOUNDPROMPTType", m_PROMPTTYPEDropDownBox);
@@ -5897,7 +5897,7 @@ namespace Welririx.Billing
                                     // only when a move-in prompt is entered. When the grid has no
                                     // items, at least one is required.
                                     if ((m_objQuantityField.PromptType
-                                            != MoveInItemPromptType.VisibleAtAllTimes)
+                                            != MoveInItemPromptType.None)
                                         && (m_objQuantityField.PromptType
                                             != MoveInItemPromptType.NumericFields))
                                     {
@@ -5948,7 +5948,7 @@ namespace Welririx.Billing
                                                 "ValidateUserInput().");
                                         }//End else
                                     }//End if ((m_objQuantityField.PromptType
-                                     //       != MoveInItemPromptType.VisibleAtAllTimes)
+                                     //       != MoveInItemPromptType.None)
                                      //   && (m_objQuantityField.PromptType
                                      //       != MoveInItemPromptType.NumericFields))
                                     else

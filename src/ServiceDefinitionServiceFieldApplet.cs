@@ -950,7 +950,6 @@ namespace Welririx.Billing
 									}
 									
 									l_drSFPromptQuestion.EndEdit();        												
-									// An added option was accepted when it was saved, so Delete only marks it; accepting drops it.
 									l_dtSFPromptQuestion.AcceptChanges();
 								}
 								else
@@ -3357,7 +3356,7 @@ namespace Welririx.Billing
 							l_dtRBOptionHelp.Rows.Add(
 								Converter.CastToString(l_objSFRBOptionHelp.HelpLinkText),
 								Converter.CastToString(l_objSFRBOptionHelp.KnowledgeBase.Description),
-								Converter.CastToInt(l_objSFRBOptionHelp.KnowledgeBase),
+								Converter.CastToInt(l_objSFRBOptionHelp.KnowledgeBase.KnowledgeBaseKey),
 								Converter.CastToInt(l_objSFRBOptionHelp.DisplayOrder),
 								Converter.CastToInt(l_objSFRBOptionHelp.ServiceFieldRBOptionHelpKey),
 								Converter.CastToInt(l_objSFRBOptionHelp.ServiceFieldRBOption.ServiceFieldRBOptionKey),

@@ -203,9 +203,15 @@ namespace Welririx.UI.Web
             Grid grid = c as Grid;
             if (grid != null && parts.Length > 1)
             {
-                if (grid.State.EditorRow != null) grid.State.EditorRow.Cells[parts[parts.Length - 1]].Value = value;
+                if (grid.State.EditorRow != null)
+                {
+                    grid.State.EditorRow.Cells[parts[parts.Length - 1]].Value = value;
+                }
             }
-            else if (c != null) ControlValues.Set(c, value);
+            else if (c != null)
+            {
+                ControlValues.Set(c, value);
+            }
             return Result.Success;
         }
 

@@ -52,11 +52,11 @@ namespace Welririx.UI.Web.Controls
         }
     }
 
+    /// <summary>Focus is the browser's: nothing here shows it.</summary>
     public class CmdSetFocus : ClientCommand
     {
-        private readonly string m_id;
-        public CmdSetFocus(string controlId) { m_id = controlId; }
-        internal override void Apply(VisualApplet applet) { applet.Runtime.Focus = m_id; }
+        public CmdSetFocus(string controlId) { }
+        internal override void Apply(VisualApplet applet) { }
     }
 
     public class CmdSetValidationMsg : ClientCommand

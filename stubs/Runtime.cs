@@ -31,14 +31,34 @@ namespace Welririx.UI.Web
 
         internal class PendingView
         {
-            public readonly VisualApplet Applet; public readonly string Url, Title; public readonly bool Modal;
-            public PendingView(VisualApplet applet, string url, bool modal, string title) { Applet = applet; Url = url; Modal = modal; Title = title; }
+            public readonly VisualApplet Applet;
+            public readonly string Url;
+            public readonly string Title;
+            public readonly bool Modal;
+
+            public PendingView(VisualApplet applet, string url, bool modal, string title)
+            {
+                Applet = applet;
+                Url = url;
+                Modal = modal;
+                Title = title;
+            }
         }
 
         public class MessageBox
         {
-            public readonly VisualApplet Applet; public readonly string Text; public readonly EventDelegate OnAnswer; public readonly VisualContext Context;
-            public MessageBox(VisualApplet applet, string text, EventDelegate onAnswer, VisualContext context) { Applet = applet; Text = text; OnAnswer = onAnswer; Context = context; }
+            public readonly VisualApplet Applet;
+            public readonly string Text;
+            public readonly EventDelegate OnAnswer;
+            public readonly VisualContext Context;
+
+            public MessageBox(VisualApplet applet, string text, EventDelegate onAnswer, VisualContext context)
+            {
+                Applet = applet;
+                Text = text;
+                OnAnswer = onAnswer;
+                Context = context;
+            }
         }
 
         public AppletRuntime(User user)
@@ -61,7 +81,6 @@ namespace Welririx.UI.Web
         public List<string> Log { get; private set; }
         public List<MessageBox> Boxes { get; private set; }
         public string Title { get; internal set; }
-        public string Focus { get; internal set; }
         internal List<PendingView> Pending { get; private set; }
         internal List<VisualApplet> Applets { get; private set; }
         private string m_source = "";

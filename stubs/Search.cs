@@ -88,8 +88,6 @@ namespace Welririx.UI.Web
             return CloseModalView(true, CloseValues(row));
         }
 
-        public Result OnCancel() { return CloseView(false); }
-
         /// <summary>What the caller's callback gets: a GridState with the key and the row's cells as "Type.Column".</summary>
         protected virtual object[] CloseValues(DataRow row)
         {

@@ -9,7 +9,7 @@ namespace Welririx.Billing.Tests
     public class GarbageTests
     {
         private static readonly string Data = Definition(2, "Waste", "Address") + Shipped
-            + Option(4, 2, "", "RES").Replace("</Class>", "</Class><IsForOwners>True</IsForOwners><AssetType>GarbageRecycling</AssetType>");
+            + Option(4, 2, "", "RES").Replace("</Class>", "</Class><IsForOwners>True</IsForOwners><AssetType>SolidWaste</AssetType>");
 
         private const string Field = "<Welririx.Billing.GarbageField><GarbageFieldKey>2</GarbageFieldKey><ServiceOptions>4</ServiceOptions><DisplayOrder>1</DisplayOrder><Title>Bins</Title><Contents>GENERAL</Contents><PromptType>TextLinks</PromptType></Welririx.Billing.GarbageField>"
             + "<Welririx.Billing.GarbageItem><GarbageItemKey>5</GarbageItemKey><GarbageField>2</GarbageField><DisplayOrder>1</DisplayOrder><Description>240 litre</Description><IsDefault>True</IsDefault></Welririx.Billing.GarbageItem>"

@@ -58,7 +58,6 @@ namespace Welririx.Billing.Tests
         public void AStandardWorkOrderOfTheOptionsActivityIsPicked()
         {
             var runtime = OpenOption(Data.Replace("</Class>", "</Class><MoveInWOActivity>2</MoveInWOActivity>"), "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
-            Find<EditBox>(runtime, "ebMoveInWOActivity").Text = "MTRIN";
             Ok(runtime.Raise("OnStandardWorkOrderPopup@ebMoveInStandardWorkOrder"));
             Assert.Equal(new[] { "Meter install" }, SearchGrid(runtime).Data.Rows.Cast<System.Data.DataRow>().Select(r => r["Name"].ToString()));
             Ok(runtime.Raise("OnSelectRow", "2"));
@@ -74,13 +73,14 @@ namespace Welririx.Billing.Tests
             Assert.Equal(3, Options(runtime).MoveOutSrWoConditionFormula.HandlerKey);
             Assert.Equal(0, Options(runtime).MoveInSrWoConditionFormula.HandlerKey);
             Assert.Equal("Property is vacant", Find<EditBox>(runtime, "ebStopSrWoGenerateCondition").Text);
+
+            // The condition needs a service request or a work order.
+            Ok(runtime.Raise("OnSaveServiceOption"));
+            Assert.Equal(new[] { "MoveOutSROrWORequired" }, runtime.Messages);
+            Ok(runtime.Raise("OnRequestTypePopup@ebMoveOutRequest"));
+            Ok(runtime.Raise("OnSelectRow", "STOP"));
             Ok(runtime.Raise("OnSaveServiceOption"));
             Assert.Equal("3", Saved("MoveOutSrWoConditionFormula"));
-
-            // Reopened, the condition needs a service request or a work order.
-            Ok(Click(runtime, "2@ACCOUNTCLASS@4", "OnClickServiceDefinitionNode"));
-            Ok(runtime.Raise("OnSaveServiceOption"));
-            Assert.Contains("MoveOutSROrWORequired", runtime.Messages);
         }
 
         [Fact]

@@ -8,19 +8,29 @@ namespace Welririx.Billing.Tests
 {
     public class QuantityTests
     {
-        private static readonly string Data = Definition(2, "Units", "Address") + Shipped
-            + Option(4, 2, "", "RES").Replace("</Class>", "</Class><IsForOwners>True</IsForOwners><AssetType>Unit</AssetType>");
+        private static readonly string Data = Definition(2, "Units", "Address") + Shipped;
+
+        /// <summary>A stored option with no asset.</summary>
+        private static readonly string Stored = Data + Option(4, 2, "", "RES").Replace("</Class>", "</Class><IsForOwners>True</IsForOwners>");
 
         private const string Field = "<Welririx.Billing.QuantityField><QuantityFieldKey>2</QuantityFieldKey><ServiceOptions>4</ServiceOptions><DisplayOrder>1</DisplayOrder><Title>Units</Title><PromptType>TextLinks</PromptType></Welririx.Billing.QuantityField>"
             + "<Welririx.Billing.QuantityItem><QuantityItemKey>5</QuantityItemKey><QuantityField>2</QuantityField><DisplayOrder>1</DisplayOrder><Title>Small</Title><IsDefault>True</IsDefault></Welririx.Billing.QuantityItem>"
             + "<Welririx.Billing.QuantityItem><QuantityItemKey>6</QuantityItemKey><QuantityField>2</QuantityField><DisplayOrder>2</DisplayOrder><Title>Large</Title></Welririx.Billing.QuantityItem>";
 
-        private static AppletRuntime NewField(string rows)
+        /// <summary>A new field on a new account class, which the tree creates with no asset.</summary>
+        private static AppletRuntime NewField(string promptType = "TextLinks")
         {
-            var runtime = OpenOption(rows, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            var runtime = Start(Data);
+            Ok(Click(runtime, "2@ACCOUNTCLASS", "OnClickCreateAccountClass"));
+            Type(runtime, "ebClass=RES");
+            Ok(runtime.Raise("OnSaveAccountDistrict"));
             Ok(runtime.Raise("OnClickRowAddQuantityField"));
-            Type(runtime, "ebFieldTitle=Units", "ddPromptType=TextLinks");
-            Ok(runtime.Raise("OnSelectDropDownSwapPromptType"));
+            Type(runtime, "ebFieldTitle=Units");
+            if (promptType != null)
+            {
+                Type(runtime, "ddPromptType=" + promptType);
+                Ok(runtime.Raise("OnSelectDropDownSwapPromptType"));
+            }
             return runtime;
         }
 
@@ -36,7 +46,7 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void AFieldWithTwoItemTypesAndHelpLinksIsAddedToTheOption()
         {
-            var runtime = NewField(Data);
+            var runtime = NewField();
             Ok(runtime.Raise("OnClickItemTypeNewItem"));
             Type(runtime, "ebTitle=Small", "ebMaximumQuantity=3", "chkDefault=true");
             Ok(EditGrid(runtime, "grdItemHelpLinks", "add", "0", "gcLinkText=Sizes"));
@@ -54,7 +64,7 @@ namespace Welririx.Billing.Tests
 
             Assert.Equal(new[] { "Units" }, Rows(runtime, "grdQuantityField").Select(r => r["gcTitle"].ToString()));
             var field = Saved("QuantityField").Single();
-            Assert.Equal("4", field["ServiceOptions"]);
+            Assert.Equal(Saved("ServiceOptions").Single()["ServiceOptionsKey"], field["ServiceOptions"]);
             var items = Saved("QuantityItem");
             Assert.Equal(new[] { "Small", "Large" }, items.Select(r => r["Title"].ToString()));
             Assert.All(items, i => Assert.Equal(field["QuantityFieldKey"], i["QuantityField"]));
@@ -67,7 +77,7 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void AFieldIsChangedAndDeletedUnlessItIsTheLastOneOfAnOptionInUse()
         {
-            var runtime = OpenOption(Data + Field, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            var runtime = OpenOption(Stored + Field, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
             Ok(runtime.Raise("OnClickRowChangeQuantityField", 2));
             Assert.Equal("Units", Find<EditBox>(runtime, "ebFieldTitle").Text);
             Assert.Equal(new[] { "Small", "Large" }, Titles(runtime));
@@ -87,7 +97,7 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void TheLastFieldOfAnOptionAnAddressUsesIsKept()
         {
-            var runtime = OpenOption(Data + Field + "<Welririx.Billing.AddressService><AddressServiceKey>2</AddressServiceKey><ServiceOptions>4</ServiceOptions></Welririx.Billing.AddressService>", "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            var runtime = OpenOption(Stored + Field + "<Welririx.Billing.AddressService><AddressServiceKey>2</AddressServiceKey><ServiceOptions>4</ServiceOptions></Welririx.Billing.AddressService>", "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
             Ok(EditGrid(runtime, "grdQuantityField", "delete", "2"));
             Ok(runtime.Raise("OnClickRowDeleteQuantityField"));
             Ok(runtime.Answer("Yes"));
@@ -102,7 +112,7 @@ namespace Welririx.Billing.Tests
         [InlineData("ebQuantityFieldMaximumQuantity=1", "INVALIDQuantityItemMaximumQuantity")]
         public void SavingAFieldRefusesInvalidInputAndSavesNothing(string changes, string message)
         {
-            var runtime = NewField(Data);
+            var runtime = NewField();
             AddItem(runtime, "ebTitle=Small", "ebMaximumQuantity=2");
             Type(runtime, changes.Split(';'));
             Ok(runtime.Raise("OnClickQuantityFieldSave"));
@@ -113,16 +123,25 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void AFieldNeedsAnItemType()
         {
-            var runtime = NewField(Data);
+            var runtime = NewField();
             Ok(runtime.Raise("OnClickQuantityFieldSave"));
             Assert.Contains("REQUIREDQuantityItem", runtime.Messages);
             Assert.Empty(Saved("QuantityField"));
         }
 
         [Fact]
+        public void AnItemTypeNeedsAPromptTypeFirst()
+        {
+            var runtime = NewField(null);
+            Ok(runtime.Raise("OnClickItemTypeNewItem"));
+            Assert.Contains(runtime.Messages.Concat(runtime.ValidationMessages), m => m.EndsWith("NOTFOUNDPROMPTType"));
+            Assert.Empty(Rows(runtime, "grdItemTypes"));
+        }
+
+        [Fact]
         public void ChangingThePromptTypeWithItemTypesAsksFirst()
         {
-            var runtime = NewField(Data);
+            var runtime = NewField();
             AddItem(runtime, "ebTitle=Small");
             Type(runtime, "ddPromptType=NumericFields");
             Ok(runtime.Raise("OnSelectDropDownSwapPromptType"));
@@ -138,7 +157,7 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void AnItemTypeIsDeletedAfterItsConfirmationUnlessAnAddressHasIt()
         {
-            var runtime = OpenOption(Data + Field + "<Welririx.Billing.AddressQuantityItem><AddressQuantityItemKey>2</AddressQuantityItemKey><QuantityItemKey>5</QuantityItemKey></Welririx.Billing.AddressQuantityItem>", "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            var runtime = OpenOption(Stored + Field + "<Welririx.Billing.AddressQuantityItem><AddressQuantityItemKey>2</AddressQuantityItemKey><QuantityItemKey>5</QuantityItemKey></Welririx.Billing.AddressQuantityItem>", "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
             Ok(runtime.Raise("OnClickRowChangeQuantityField", 2));
             Ok(EditGrid(runtime, "grdItemTypes", "delete", "5"));
             Ok(runtime.Raise("OnClickItemTypeDeleteItem"));
@@ -156,7 +175,7 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void ClosingAFieldAsksAndSavesNothing()
         {
-            var runtime = NewField(Data);
+            var runtime = NewField();
             AddItem(runtime, "ebTitle=Small");
             Ok(runtime.Raise("OnClickQuantityFieldClose"));
             Assert.Equal("CONFIRMClose", runtime.Boxes.Single().Text);

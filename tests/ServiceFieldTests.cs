@@ -80,6 +80,21 @@ namespace Welririx.Billing.Tests
             Assert.Equal("1", Saved("ServiceOptions").Single()["ServiceField2"]);
         }
 
+        [Fact]
+        public void AnOptionsHelpLinkKeepsItsArticleWhenChanged()
+        {
+            var help = "<Welririx.Billing.ServiceFieldRBOptionHelp><ServiceFieldRBOptionHelpKey>5</ServiceFieldRBOptionHelpKey><ServiceFieldRBOption>3</ServiceFieldRBOption><HelpLinkText>Sizes</HelpLinkText><KnowledgeBase>3</KnowledgeBase><DisplayOrder>1</DisplayOrder></Welririx.Billing.ServiceFieldRBOptionHelp>";
+            var runtime = OpenField(Data.Replace("</Class>", "</Class><ServiceField1>7</ServiceField1>") + Field + help);
+            Ok(runtime.Raise("OnRowChangePromptQuestionOption", 3));
+            Ok(EditGrid(runtime, "gdPromptQuestionOptionHelpLinks", "change", "5", "gcRBHelpLinkText=Bin sizes"));
+            Ok(runtime.Raise("OnRowChangeRBOptionHelp"));
+            Ok(runtime.Raise("OnSaveServiceFieldPromptQuestionOption"));
+            Ok(runtime.Raise("OnSaveServiceField"));
+            var saved = Saved("ServiceFieldRBOptionHelp").Single();
+            Assert.Equal("Bin sizes", saved["HelpLinkText"]);
+            Assert.Equal("3", saved["KnowledgeBase"]);
+        }
+
         [Theory]
         [InlineData("", false, "120", "RequiredFieldTitle")]
         [InlineData("Bin size", true, "999", "InvalidDefaultValue")]

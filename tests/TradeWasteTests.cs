@@ -17,8 +17,7 @@ namespace Welririx.Billing.Tests
                 "</Class><IsForOwners>True</IsForOwners><AssetType>" + asset + "</AssetType><TradeWasteRate>NA</TradeWasteRate>");
         }
 
-        private static readonly string UsedField = "<Welririx.Billing.TradeWasteField><TradeWasteFieldKey>7</TradeWasteFieldKey><Parent>1</Parent><ServiceOption>4</ServiceOption><TradeWasteType>OIL</TradeWasteType></Welririx.Billing.TradeWasteField>"
-;
+        private static readonly string UsedField = "<Welririx.Billing.TradeWasteField><TradeWasteFieldKey>7</TradeWasteFieldKey><Parent>1</Parent><ServiceOption>4</ServiceOption><TradeWasteType>OIL</TradeWasteType></Welririx.Billing.TradeWasteField>";
 
         private static Welririx.UI.Web.AppletRuntime TradeWasteOn(string rows)
         {

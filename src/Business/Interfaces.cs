@@ -7,7 +7,7 @@ using Welririx.Core.Business;
 
 namespace Welririx.Billing
 {
-    // ---------- enums ----------
+    #region enums
     /// <summary>
     /// Where a definition goes in the tree: the address-based or the account-based branch. The
     /// code writes, loads and tests each branch under several names, so the names of one branch
@@ -15,14 +15,15 @@ namespace Welririx.Billing
     /// </summary>
     public enum ServiceDefinitionCategory { Address = 1, Account = 2, AddressBased = Address, AccountBased = Account, AddressBasedCustomer = Address, AddressBasedRecipient = Address }
     public enum ServiceAvailability { NotSet, Optional, Required, Daily, Everyone }
-    public enum ServiceDefinitionAssetType { None, NoAssets, Meter, ANALOGUE, ConsumptionMeasure, Water, Sewer, Storm, SolidWaste, TradeWaste, TRWaste_Garbage, TRWaste_Waterwaste, GarbageRecycling, Unit, Property, Address, Quantity, Garbage, Garden, Other, Fee, Collection, Portable, CollectionService, DailyRental, VolumetricSewerage }
+    public enum ServiceDefinitionAssetType { None, NoAssets, Meter, ANALOGUE, ConsumptionMeasure, Water, Sewer, Storm, SolidWaste, TradeWaste, TRWaste_Garbage, TRWaste_Waterwaste, Property, Address, Quantity, Garbage, Garden, Other, Fee, Collection, Portable, CollectionService, DailyRental, VolumetricSewerage }
     public enum ServiceDefinitionType { Metered, Consumption, Quantity, Ondemand, ImperviousArea, Trade }
     public enum TradeWasteRate { NA, None, Select, PerUnit, Rate, FixedRate, Fixed, Element, NoRate, Volume, SIC }
-    public enum MoveInItemPromptType { None, TextLinks, RadioButtons, NumericField, NumericFields, VisibleAtAllTimes }
+    public enum MoveInItemPromptType { None, TextLinks, RadioButtons, NumericField, NumericFields }
     public enum MoveOutHelpLines { Header, FIRSTLINEHELP, ShowAtQuantityFieldLevel }
     public enum FixedChargesFrequency { Yearly }
+    #endregion
 
-    // ---------- service definition ----------
+    #region service definition
     public interface IServiceDefinition : IComponent
     {
         int ServiceDefinitionKey { get; set; }
@@ -35,16 +36,17 @@ namespace Welririx.Billing
         Result LoadServiceDefinitions(string service);
         Result LoadServiceDefinitionsByServiceCategory(ServiceDefinitionCategory category);
     }
+    #endregion
 
-    // ---------- service options ----------
+    #region service options
     public interface IServiceOptionsBase : IComponent
     {
         ServiceDefinitionAssetType AssetType { get; set; }
         TradeWasteRate TradeWasteRate { get; set; }
     }
-    public interface IServiceDistrict : IComponent { string Code { get; set; } }   // PROPOSED name
-    public interface IAccountClass : IComponent { string Code { get; set; } }      // PROPOSED name (ServiceOptions.Class)
-    public interface IServiceClass : IComponent { string Code { get; set; } }      // PROPOSED name (ServiceClass1/2)
+    public interface IServiceDistrict : IComponent { string Code { get; set; } }
+    public interface IAccountClass : IComponent { string Code { get; set; } }
+    public interface IServiceClass : IComponent { string Code { get; set; } }
     public interface IServiceOptions : IServiceOptionsBase
     {
         int ServiceOptionsKey { get; set; }
@@ -107,14 +109,16 @@ namespace Welririx.Billing
         Result LoadWASetupByNodeName(string nodeName);
         Result CopyFrom(IWASetup source);
     }
+    #endregion
 
-    // ---------- usage checks ----------
+    #region usage checks
     public interface IAddressTemplateServiceCollection : IComponentCollection { Result GetAddressTemplateServiceCount(int serviceOptionsKey, ref bool recordFound); }
     public interface IAddressServiceCollection : IComponentCollection { Result GetAddressServiceCount(int serviceOptionsKey, ref bool recordFound); }
     public interface IAccountServiceCollection : IComponentCollection { Result GetAccountServiceCount(int serviceOptionsKey, ref bool recordFound); }
     public interface IAccountTWFieldCollection : IComponentCollection { int TradeWasteFieldKey { get; set; } }
+    #endregion
 
-    // ---------- garbage ----------
+    #region garbage
     public interface IGarbageField : IComponent
     {
         int GarbageFieldKey { get; set; }
@@ -211,8 +215,9 @@ namespace Welririx.Billing
         string ActionMode { get; set; }
     }
     public interface IGarbageItemHelpCollection : IComponentCollection { }
+    #endregion
 
-    // ---------- quantity ----------
+    #region quantity
     public interface IQuantityField : IComponent
     {
         int QuantityFieldKey { get; set; }
@@ -294,29 +299,65 @@ namespace Welririx.Billing
         string HelpLinkText { get; set; }
     }
     public interface IQuantityItemHelpCollection : IComponentCollection { int QuantityItem { get; set; } }
+    #endregion
 
-    // ---------- service fields ----------
+    #region service fields
     public interface IServiceField : IComponent
     {
         int ServiceFieldKey { get; set; }
         Result ModifyServiceField(DataSet serviceFieldTables, int serviceOptionsKey, int titleOrder);
     }
-    public interface IServiceFieldValue : IComponent { int ServiceFieldValueKey { get; set; } double Value { get; set; } string Description { get; set; } }
+    public interface IServiceFieldValue : IComponent
+    {
+        int ServiceFieldValueKey { get; set; }
+        double Value { get; set; }
+        string Description { get; set; }
+    }
     public interface IServiceFieldValueCollection : IComponentCollection { int ServiceField { get; set; } }
-    public interface IServiceFieldRBOption : IComponent { int ServiceFieldRBOptionKey { get; set; } string OptionText { get; set; } decimal Value { get; set; } bool IsDefault { get; set; } int DisplayOrder { get; set; } }
+    public interface IServiceFieldRBOption : IComponent
+    {
+        int ServiceFieldRBOptionKey { get; set; }
+        string OptionText { get; set; }
+        decimal Value { get; set; }
+        bool IsDefault { get; set; }
+        int DisplayOrder { get; set; }
+    }
     public interface IServiceFieldRBOptionCollection : IComponentCollection { int ServiceField { get; set; } }
-    public interface IServiceFieldHelp : IComponent { int ServiceFieldHelpKey { get; set; } string HelpLinkText { get; set; } Welririx.CRM.IKnowledgeBase KnowledgeBase { get; } int DisplayOrder { get; set; } }
+    public interface IServiceFieldHelp : IComponent
+    {
+        int ServiceFieldHelpKey { get; set; }
+        string HelpLinkText { get; set; }
+        Welririx.CRM.IKnowledgeBase KnowledgeBase { get; }
+        int DisplayOrder { get; set; }
+    }
     public interface IServiceFieldHelpCollection : IComponentCollection { int ServiceField { get; set; } }
-    public interface IServiceFieldMoveOutHelp : IComponent { int ServiceFieldMoveOutHelpKey { get; set; } string HelpLinkText { get; set; } Welririx.CRM.IKnowledgeBase KnowledgeBase { get; } int DisplayOrder { get; set; } }
+    public interface IServiceFieldMoveOutHelp : IComponent
+    {
+        int ServiceFieldMoveOutHelpKey { get; set; }
+        string HelpLinkText { get; set; }
+        Welririx.CRM.IKnowledgeBase KnowledgeBase { get; }
+        int DisplayOrder { get; set; }
+    }
     public interface IServiceFieldMoveOutHelpCollection : IComponentCollection { Result LoadServiceFieldMoveOutHelp(int serviceFieldKey, MoveOutHelpLines lineType); }
-    public interface IServiceFieldRBOptionHelp : IComponent { int ServiceFieldRBOptionHelpKey { get; set; } IServiceFieldRBOption ServiceFieldRBOption { get; } string HelpLinkText { get; set; } Welririx.CRM.IKnowledgeBase KnowledgeBase { get; } int DisplayOrder { get; set; } }
+    public interface IServiceFieldRBOptionHelp : IComponent
+    {
+        int ServiceFieldRBOptionHelpKey { get; set; }
+        IServiceFieldRBOption ServiceFieldRBOption { get; }
+        string HelpLinkText { get; set; }
+        Welririx.CRM.IKnowledgeBase KnowledgeBase { get; }
+        int DisplayOrder { get; set; }
+    }
     public interface IServiceFieldRBOptionHelpCollection : IComponentCollection { }
+    #endregion
 
-    // ---------- trade waste ----------
+    #region trade waste
     public interface ITradeWasteType : IComponent
     {
-        string Code { get; set; } string Title { get; set; } string Description { get; set; }
-        DateTime EffectiveDate { get; set; } DateTime ExpireDate { get; set; }
+        string Code { get; set; }
+        string Title { get; set; }
+        string Description { get; set; }
+        DateTime EffectiveDate { get; set; }
+        DateTime ExpireDate { get; set; }
     }
     public interface ITradeWasteTypeCollection : IComponentCollection { string Code { get; set; } }
     public interface ITradeWasteField : IComponent
@@ -330,4 +371,5 @@ namespace Welririx.Billing
         Result ManageTradeWasteField(DataTable childTradeWasteFields, int serviceOptionsKey);
     }
     public interface ITradeWasteFieldCollection : IComponentCollection { Result LoadTradeWasteFields(string tradeWasteTypeCode, int serviceOptionsKey); }
+    #endregion
 }

@@ -11,7 +11,17 @@ namespace Welririx.EventMaintenance
     public class FormulaHandler : Component, IFormulaHandler
     {
         public int HandlerKey { get; set; }
-        public string HandlerDisplayName { get; set; }
+
+        /// <summary>The name of the stored formula that HandlerKey names; "" for none.</summary>
+        public string HandlerDisplayName
+        {
+            get
+            {
+                DataRow row = FindRow();
+                return row == null ? NullDefault.StringDefault : Converter.CastToString(row["HandlerDisplayName"]);
+            }
+        }
+
         protected override string KeyName { get { return "HandlerKey"; } }
     }
 
