@@ -78,7 +78,7 @@ namespace Welririx.Billing.Example
                     string flags = (c.Visible ? "" : " (hidden)") + (c is WebControl && !((WebControl)c).Enabled ? " (disabled)" : "");
                     Console.WriteLine(indent + c.GetType().Name + " " + c.ID + line + flags);
                 }
-                if (c is Tree) ShowNode(((Tree)c).Root, indent + "  ", applet.CurrentUser);
+                if (c is Tree) ShowNode(((Tree)c).Root, indent + "  ", applet.Runtime);
                 if (c is Grid) ShowGrid((Grid)c, indent + "  ");
                 Show(applet, c, line == null ? indent : indent + "  ");
             }
@@ -94,17 +94,17 @@ namespace Welririx.Billing.Example
                 DropDownBox dd = (DropDownBox)c;
                 return " = \"" + dd.SelectedValue + "\" of [" + string.Join(", ", dd.Items.Select(i => i.Value)) + "]";
             }
-            if (c is Label) return " \"" + ((Label)c).Text + "\"" + (((Label)c).InfoViewer == null ? "" : " -> " + ((Label)c).InfoViewer) + (((Label)c).IsVisible ? "" : " (hidden)");
+            if (c is Label) return " \"" + ((Label)c).Text + "\"" + (((Label)c).InfoViewer == null ? "" : " -> " + ((Label)c).InfoViewer);
             if (c is Tree) return " (selected: " + ((Tree)c).Selection.ActionNodeId + ")";
             if (c is GroupArea) return " \"" + ((GroupArea)c).Title + "\"";
             return "";
         }
 
-        private static void ShowNode(TreeNodeWeb node, string indent, User user)
+        private static void ShowNode(TreeNodeWeb node, string indent, AppletRuntime runtime)
         {
-            IEnumerable<string> menu = node.ContextMenu.Where(m => m.ViewAccessId == 0 || user.HasAccess(m.ViewAccessId)).Select(m => m.Text + " -> " + m.HandlerName);
+            IEnumerable<string> menu = runtime.MenuOf(node).Select(m => m.Text + " -> " + m.HandlerName);
             Console.WriteLine(indent + node.NodeId + " \"" + node.Text + "\"" + (node.MightHaveChildren && node.Children.Count == 0 ? " (+)" : "") + (node.ContextMenu.Count == 0 ? "" : " [" + string.Join("; ", menu) + "]"));
-            foreach (TreeNodeWeb child in node.Children) ShowNode(child, indent + "  ", user);
+            foreach (TreeNodeWeb child in node.Children) ShowNode(child, indent + "  ", runtime);
         }
 
         private static void ShowGrid(Grid grid, string indent)

@@ -59,7 +59,7 @@
   <wx:TextTemplate id="ttField3" runat="server"><wx:Label id="lblModifyField3" runat="server" /><wx:Label id="lblRemoveField3" runat="server" Text="Remove Field" InfoViewer="OnRemoveServiceField3" /></wx:TextTemplate>
 </wx:GroupArea>
 <wx:GroupArea id="gaGarbageFields" runat="server" Title="Fields">
-  <wx:CheckBox id="chkUseTradeWaste" runat="server" Text="Use trade waste" Bind="ServiceOptions.IsTradeWaste" />
+  <wx:CheckBox id="chkUseTradeWaste" runat="server" Text="Use trade waste" Bind="ServiceOptions.IsTradeWaste" SelectHandler="OnSelectUseTradeWaste" DeselectHandler="OnDeselectUseTradeWaste" />
   <wx:DropDownBox id="ddTradeWasteRate" runat="server" LabelText="Trade waste rate" Bind="ServiceOptions.TradeWasteRate">
     <wx:DropDownItem runat="server" Text="N/A" Value="NA" />
     <wx:DropDownItem runat="server" Text="Select" Value="Select" />

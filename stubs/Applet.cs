@@ -191,7 +191,7 @@ namespace Welririx.UI.Web
         public Result SetControlValue(string controlId, object value)
         {
             Control c = FindByClientId(controlId);
-            if (c != null) ControlValues.Set(c, value);
+            if (c != null) Runtime.SetByApplet(this, c, value);
             return Result.Success;
         }
 
@@ -210,7 +210,7 @@ namespace Welririx.UI.Web
             }
             else if (c != null)
             {
-                ControlValues.Set(c, value);
+                Runtime.SetByApplet(this, c, value);
             }
             return Result.Success;
         }
@@ -284,11 +284,11 @@ namespace Welririx.UI.Web
             container.Controls.Add(view);
             Runtime.Log.Add("swapped " + controlPath.Substring(controlPath.LastIndexOf('/') + 1) + " into " + container.ID);
             Result result = InitialLoad(container.ID);
-            ControlValues.Fill(this, view);
+            Runtime.Fill(this, view);
             return result;
         }
 
-        /// <summary>Closes all this applet's modal views and hands the values to the parent's callback.</summary>
+        /// <summary>Closes all this applet's modal views and hands the values to the parent's callback; then the parent's page shows its components.</summary>
         public Result CloseModalView() { return CloseModalView(true); }
 
         public Result CloseModalView(bool flag, params object[] values)
@@ -297,13 +297,16 @@ namespace Welririx.UI.Web
             if (ParentDelegate == null) return Result.Success;
             VisualApplet parent = ParentDelegate.Handler.Target as VisualApplet;
             if (parent != null && ParentContext != null) parent.VContext = ParentContext;
-            return ParentDelegate.Handler(values ?? new object[0]);
+            Result result = ParentDelegate.Handler(values ?? new object[0]);
+            if (parent != null) parent.PerformToWindow = true;
+            return result;
         }
 
         /// <summary>Closes this applet's top modal view and runs its handler of that name.</summary>
         public Result CloseModalView(string methodName)
         {
             Runtime.Close(this, false, true);
+            PerformToWindow = true;
             return AppletRuntime.Invoke(this, methodName, new object[0]);
         }
 
@@ -312,6 +315,7 @@ namespace Welririx.UI.Web
         {
             Runtime.Close(this, false, true);
             VisualApplet target = Runtime.Applets.FirstOrDefault(a => a.InstanceId == instanceId) ?? this;
+            target.PerformToWindow = true;
             return AppletRuntime.Invoke(target, methodName, args);
         }
 

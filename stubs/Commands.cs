@@ -25,7 +25,14 @@ namespace Welririx.UI.Web.Controls
         internal override void Apply(VisualApplet applet)
         {
             Control control = applet.FindByClientId(m_id);
-            if (control != null) ControlValues.SetAttribute(control, m_attribute, m_value);
+            if (control != null && ControlValues.IsValueAttribute(m_attribute))
+            {
+                applet.Runtime.SetByApplet(applet, control, m_value);
+            }
+            else if (control != null)
+            {
+                ControlValues.SetAttribute(control, m_attribute, m_value);
+            }
         }
     }
 
@@ -36,7 +43,7 @@ namespace Welririx.UI.Web.Controls
         internal override void Apply(VisualApplet applet)
         {
             Control control = applet.FindByClientId(m_id);
-            if (control != null) ControlValues.Set(control, m_value);
+            if (control != null) applet.Runtime.SetByApplet(applet, control, m_value);
         }
     }
 

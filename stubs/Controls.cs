@@ -52,9 +52,15 @@ namespace Welririx.UI.Web.Controls
 
     public class Label : WebControl
     {
-        public Label() { IsVisible = true; }
         public string Text { get; set; }
-        public bool IsVisible { get; set; }
+
+        /// <summary>The label's Visible under another name.</summary>
+        public bool IsVisible
+        {
+            get { return Visible; }
+            set { Visible = value; }
+        }
+
         /// <summary>Name of the applet handler run when the label is clicked.</summary>
         public string InfoViewer { get; set; }
     }
@@ -64,6 +70,9 @@ namespace Welririx.UI.Web.Controls
         public string Text { get; set; }
         public string Bind { get; set; }
         public bool Checked { get; set; }
+        /// <summary>Names of the applet handlers that the browser raises when the box is ticked or unticked.</summary>
+        public string SelectHandler { get; set; }
+        public string DeselectHandler { get; set; }
     }
 
     public class Button : WebControl
@@ -142,7 +151,7 @@ namespace Welririx.UI.Web.Controls
             foreach (TreeNodeWeb n in All(Root)) n.Children.Remove(node);
         }
 
-        private static IEnumerable<TreeNodeWeb> All(TreeNodeWeb node)
+        internal static IEnumerable<TreeNodeWeb> All(TreeNodeWeb node)
         {
             return new[] { node }.Concat(node.Children.SelectMany(All));
         }

@@ -84,8 +84,12 @@ namespace Welririx.UI.Web
         internal List<PendingView> Pending { get; private set; }
         internal List<VisualApplet> Applets { get; private set; }
         private string m_source = "";
-        /// <summary>The controls the user changed since the last request: only these are posted.</summary>
+        /// <summary>The controls the user or the applet changed since they were last posted: only these are posted.</summary>
         private readonly HashSet<Control> m_changed = new HashSet<Control>();
+        /// <summary>The controls the applet set in this request: no fill of components overwrites them.</summary>
+        private readonly HashSet<Control> m_setByApplet = new HashSet<Control>();
+        /// <summary>The handlers of the check boxes that the applet ticked or unticked, which the browser then raises.</summary>
+        private readonly List<Func<Result>> m_fired = new List<Func<Result>>();
 
         public View OpenView { get { return Views.LastOrDefault(); } }
 
@@ -200,6 +204,24 @@ namespace Welririx.UI.Web
             m_changed.Add(c);
         }
 
+        /// <summary>
+        /// A value the applet puts into a control: it is posted with the next request, also when the
+        /// control is then disabled, and a check box it ticks or unticks raises its select or deselect handler.
+        /// </summary>
+        internal void SetByApplet(VisualApplet applet, Control c, object value)
+        {
+            CheckBox box = c as CheckBox;
+            bool wasChecked = box != null && box.Checked;
+            ControlValues.Set(c, value);
+            m_changed.Add(c);
+            m_setByApplet.Add(c);
+            string handler = box == null || box.Checked == wasChecked ? null : box.Checked ? box.SelectHandler : box.DeselectHandler;
+            if (!string.IsNullOrEmpty(handler))
+            {
+                m_fired.Add(() => Handle(applet, ControlValues.ClientId(box), handler, new object[0]));
+            }
+        }
+
         /// <summary>The control is the source of the next action; an edit on the applet's own page makes it unclean.</summary>
         private void Touch(Control c)
         {
@@ -208,11 +230,27 @@ namespace Welririx.UI.Web
             if (!OpenView.Modal) Active.IsClean = false;
         }
 
-        /// <summary>The user action that the page routes to a handler of the open view's applet.</summary>
+        /// <summary>The menu items of a tree node that the user's access ids offer.</summary>
+        public IEnumerable<MenuCommand> MenuOf(TreeNodeWeb node)
+        {
+            return node.ContextMenu.Where(m => m.ViewAccessId == 0 || User.HasAccess(m.ViewAccessId));
+        }
+
+        /// <summary>The user action that the page routes to a handler of the open view's applet; a context-menu handler only from the selected node's menu.</summary>
         public Result Raise(string handler, params object[] args)
         {
             if (Blocked() != null) return Blocked();
             VisualApplet applet = Active;
+            Tree tree = ControlValues.Descendants(OpenView.Root).OfType<Tree>().FirstOrDefault();
+            string name = handler.Split('@')[0];
+            if (tree != null && Tree.All(tree.Root).Any(n => n.ContextMenu.Any(m => m.HandlerName == name)))
+            {
+                TreeNodeWeb node = tree.FindNode(tree.Selection.ActionNodeId ?? "");
+                if (node == null || !MenuOf(node).Any(m => m.HandlerName == name))
+                {
+                    return new Result(this, 1, ResultSeverity.Error, "The menu of the selected node offers no " + name + " to this user");
+                }
+            }
             // "Handler@controlId": the control that raises it, such as an edit box's lookup button;
             // "Handler@gridId!columnId" for the lookup of a grid's cell editor.
             string[] parts = handler.Split('@');
@@ -224,12 +262,14 @@ namespace Welririx.UI.Web
                 m_source = ControlValues.ClientId(source) + (cell.Length > 1 ? "!" + cell[1] : "");
                 handler = parts[0];
             }
-            return Request(() =>
-            {
-                applet.VContext = new VisualContext(applet.InstanceId, applet.Page, null, applet, applet.VContext.Moniker, null, null) { SourceID = m_source };
-                Post(applet);
-                return Invoke(applet, handler, args);
-            });
+            return Request(() => Handle(applet, m_source, handler, args));
+        }
+
+        private Result Handle(VisualApplet applet, string sourceId, string handler, object[] args)
+        {
+            applet.VContext = new VisualContext(applet.InstanceId, applet.Page, null, applet, applet.VContext.Moniker, null, null) { SourceID = sourceId };
+            Post(applet);
+            return Invoke(applet, handler, args);
         }
 
         /// <summary>The user answers the open message box.</summary>
@@ -248,17 +288,42 @@ namespace Welririx.UI.Web
 
         private void Post(VisualApplet applet)
         {
-            ControlValues.Post(applet, m_changed);
-            m_changed.Clear();
+            m_changed.ExceptWith(ControlValues.Post(applet, m_changed));
         }
 
-        /// <summary>One request: the action, then the pages it opened load, then values go back to the controls.</summary>
+        /// <summary>
+        /// One request: the action, then the pages it opened load and values go back to the controls,
+        /// then the handlers of the check boxes it ticked or unticked. A fault ends the request with an error.
+        /// </summary>
         private Result Request(Func<Result> action)
         {
             Messages.Clear();
             ValidationMessages.Clear();
             Log.Clear();
-            Result result = action();
+            m_setByApplet.Clear();
+            try
+            {
+                Result result = action() + Show();
+                while (m_fired.Count > 0)
+                {
+                    Func<Result> fired = m_fired[0];
+                    m_fired.RemoveAt(0);
+                    result += fired() + Show();
+                }
+                return result;
+            }
+            catch (Exception e)
+            {
+                Pending.Clear();
+                m_fired.Clear();
+                return new Result(this, 1, ResultSeverity.Error, e.Message);
+            }
+        }
+
+        /// <summary>The pages that opened load, then the components' values go to their bound controls.</summary>
+        private Result Show()
+        {
+            Result result = Result.Success;
             while (Pending.Count > 0)
             {
                 PendingView pending = Pending[0];
@@ -269,14 +334,20 @@ namespace Welririx.UI.Web
                 result += pending.Applet.InitialLoad();
                 foreach (UserControl uc in ControlValues.Descendants(view.Root).OfType<UserControl>().Where(u => u != view.Root).ToList())
                     result += pending.Applet.InitialLoad(uc.ID);
-                ControlValues.Fill(pending.Applet, view.Root);
+                Fill(pending.Applet, view.Root);
             }
             foreach (VisualApplet applet in Applets.Where(a => a.PerformToWindow).ToList())
             {
                 applet.PerformToWindow = false;
-                foreach (Control root in applet.ViewRoots) ControlValues.Fill(applet, root);
+                foreach (Control root in applet.ViewRoots) Fill(applet, root);
             }
             return result;
+        }
+
+        /// <summary>Components' values to the bound controls of a view, but for those the applet set in this request.</summary>
+        internal void Fill(VisualApplet applet, Control root)
+        {
+            ControlValues.Fill(applet, root, m_setByApplet);
         }
 
         /// <summary>Closes the applet's top view, or all its views; modal ones only, when modalOnly.</summary>
@@ -349,12 +420,18 @@ namespace Welririx.UI.Web
             return date == NullDefault.DateTimeDefault ? "" : date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Sets an attribute by its property name; "Text" / "TextValue" set the value, "visible" / "enabled" those flags.</summary>
+        /// <summary>Whether an attribute is the control's value, which the applet sets through the runtime.</summary>
+        public static bool IsValueAttribute(string attribute)
+        {
+            string name = attribute.ToLowerInvariant();
+            return name == "text" || name == "textvalue" || name == "checked";
+        }
+
+        /// <summary>Sets an attribute by its property name; "visible" / "enabled" set those flags.</summary>
         public static void SetAttribute(Control c, string attribute, object value)
         {
             string name = attribute.ToLowerInvariant();
             if (name == "visible") { c.Visible = Converter.StringToBoolean(Converter.CastToString(value)); return; }
-            if (name == "text" || name == "textvalue") { Set(c, value); return; }
             PropertyInfo p = c.GetType().GetProperty(attribute, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
             object converted = p == null || !p.CanWrite ? null : p.PropertyType.IsInstanceOfType(value) ? value : DataStore.FromText(Converter.CastToString(value), p.PropertyType);
             if (converted != null) p.SetValue(c, converted, null);
@@ -382,10 +459,10 @@ namespace Welririx.UI.Web
             return property == null ? null : target;
         }
 
-        /// <summary>Component values to the bound controls of a view.</summary>
-        public static void Fill(VisualApplet applet, Control root)
+        /// <summary>Component values to the bound controls of a view, but for the kept ones.</summary>
+        public static void Fill(VisualApplet applet, Control root, ICollection<Control> kept)
         {
-            foreach (Control c in Descendants(root))
+            foreach (Control c in Descendants(root).Where(c => !kept.Contains(c)))
             {
                 string bind = BindOf(c);
                 PropertyInfo p = null;
@@ -394,13 +471,14 @@ namespace Welririx.UI.Web
             }
         }
 
-        /// <summary>The posted values of the changed controls to the components along their Bind paths.</summary>
-        public static void Post(VisualApplet applet, ICollection<Control> changed)
+        /// <summary>The values of the changed controls of the applet's page to the components along their Bind paths; returns those controls.</summary>
+        public static List<Control> Post(VisualApplet applet, ICollection<Control> changed)
         {
-            foreach (Control c in applet.AllControls.Where(changed.Contains).ToList())
+            List<Control> posted = applet.AllControls.Where(changed.Contains).ToList();
+            foreach (Control c in posted)
             {
                 string bind = BindOf(c);
-                if (string.IsNullOrEmpty(bind) || c is Label || !IsPosted(c)) continue;
+                if (string.IsNullOrEmpty(bind) || c is Label) continue;
                 EditBox box = c as EditBox;
                 if (box != null && box.Format == EditBox.TextFormats.Static) continue;
                 PropertyInfo p;
@@ -409,6 +487,7 @@ namespace Welririx.UI.Web
                 object value = DataStore.FromText(Converter.CastToString(Get(c)), p.PropertyType);
                 if (value != null) p.SetValue(target, value, null);
             }
+            return posted;
         }
     }
 }

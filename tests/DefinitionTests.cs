@@ -42,8 +42,7 @@ namespace Welririx.Billing.Tests
             Ok(runtime.Raise("OnSaveServiceDefinition"));
             Assert.Equal("Potable Water", Node(runtime, "2").Text);
 
-            Ok(Click(runtime, "3", "OnClickRemoveServiceDefinition"));
-            Assert.Contains("CANNOTREMOVEDefinition", runtime.Messages);
+            Assert.False(Click(runtime, "3", "OnClickRemoveServiceDefinition").IsSuccess);
             Ok(Click(runtime, "6", "OnClickRemoveServiceDefinition"));
             Assert.Equal(new[] { "2", "3" }, Column("ServiceDefinition", "ServiceDefinitionKey"));
             Assert.Null(Node(runtime, "6"));

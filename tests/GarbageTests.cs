@@ -126,28 +126,53 @@ namespace Welririx.Billing.Tests
         public void ChangingThePromptTypeWithItemsAsksFirst()
         {
             var runtime = NewField(Data);
+            Type(runtime, "ebTitle=Bins", "ebContents=GENERAL");
             AddItem(runtime, "ebDesc=240 litre");
             Type(runtime, "drpPromptType=NumericField");
             Ok(runtime.Raise("OnClickPromptType"));
             Assert.Equal("PromptType", runtime.Boxes.Single().Text);
-            Ok(runtime.Answer("No"));
-            Assert.Equal("TextLinks", Find<DropDownBox>(runtime, "drpPromptType").SelectedValue);
-            Type(runtime, "drpPromptType=NumericField");
-            Ok(runtime.Raise("OnClickPromptType"));
             Ok(runtime.Answer("Yes"));
             Assert.Equal("ServiceDefinitionRangeText", Find<UserControlContainer>(runtime, "uccText").Controls[0].ID);
+            Type(runtime, "drpPromptType=RadioButtons");
+            Ok(runtime.Raise("OnClickPromptType"));
+            Ok(runtime.Answer("No"));
+            Assert.Equal("NumericField", Find<DropDownBox>(runtime, "drpPromptType").SelectedValue);
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            Assert.Equal("NumericField", Saved("GarbageField").Single()["PromptType"]);
         }
 
         [Fact]
         public void TheRequestTypesAndContentsArePickedFromTheirLookups()
         {
             var runtime = NewField(Data);
-            Ok(runtime.Raise("OnRequestTypePopup@ebIncrementService"));
-            Ok(runtime.Raise("OnSelectRow", "BINADD"));
-            Assert.Equal("BINADD", ((IGarbageField)runtime.OpenView.Applet.CompList.GetByID("GarbageField")).IncrementRequestType.RequestType);
+            Type(runtime, "ebTitle=Bins");
+            AddItem(runtime, "ebDesc=240 litre");
+            foreach (string pick in new[] { "ebIncrementService=BINADD", "ebDecrementService=BINREMOVE", "ebSwapService=BINSWAP" })
+            {
+                Ok(runtime.Raise("OnRequestTypePopup@" + pick.Split('=')[0]));
+                Ok(runtime.Raise("OnSelectRow", pick.Split('=')[1]));
+            }
+            Assert.Equal("BINREMOVE", Find<EditBox>(runtime, "ebDecrementService").Text);
             Ok(runtime.Raise("OnClickContentsPopup@ebContents"));
             Ok(runtime.Raise("OnSelectRow", "RECYCLE"));
             Assert.Equal("RECYCLE", Find<EditBox>(runtime, "ebContents").Text);
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            var field = Saved("GarbageField").Single();
+            Assert.Equal(new[] { "4", "5", "6" }, new[] { "IncrementRequestType", "DecrementRequestType", "SwapRequestType" }.Select(c => field[c].ToString()));
+        }
+
+        [Fact]
+        public void AStoredItemIsEditedWithItsValues()
+        {
+            var runtime = OpenOption(Data + Field.Replace("<IsDefault>True</IsDefault>", "<IsDefault>True</IsDefault><Capacity>240</Capacity><MinimumQuantity>1</MinimumQuantity><MaximumQuantity>3</MaximumQuantity>"), "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Raise("OnClickRowChangeGarbageField", 2));
+            Ok(runtime.Raise("OnClickUpdateGarbageItem", 5));
+            Assert.Equal("240", Find<EditBox>(runtime, "ebCapacity").Text);
+            Type(runtime, "ebDesc=240 litre bin");
+            Ok(runtime.Raise("OnSaveGarbageItem"));
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            var item = Saved("GarbageItem").First();
+            Assert.Equal(new[] { "240 litre bin", "240", "1", "3", "True" }, new[] { "Description", "Capacity", "MinimumQuantity", "MaximumQuantity", "IsDefault" }.Select(c => item[c].ToString()));
         }
 
         [Fact]

@@ -25,6 +25,7 @@ namespace Welririx.Billing.Tests
             Assert.Equal(new[] { "START", "STOP" }, SearchGrid(runtime).Data.Rows.Cast<System.Data.DataRow>().Select(r => r["Code"].ToString()));
             Ok(runtime.Raise("OnSelectRow", "STOP"));
             Assert.Equal("STOP", Options(runtime).MoveOutRequestType.RequestType);
+            Assert.Equal("STOP", Find<EditBox>(runtime, "ebMoveOutRequest").Text);
             Ok(runtime.Raise("OnSaveServiceOption"));
             Assert.Equal("3", Saved("MoveOutRequestType"));
         }
@@ -33,6 +34,7 @@ namespace Welririx.Billing.Tests
         public void AKnowledgeBaseArticleBecomesTheLearnMoreLinkAndIsCleared()
         {
             var runtime = OpenOption(Data, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Assert.False(Find<Label>(runtime, "lblLearnMore").Visible);
             Ok(runtime.Raise("OnClickKnowledgeBase@ebLearnMoreLink"));
             Ok(runtime.Raise("OnSelectRow", "3"));
             Assert.Equal("Stopping a service", Find<EditBox>(runtime, "ebLearnMoreLink").Text);

@@ -51,7 +51,6 @@ namespace Welririx.Billing.Tests
         [InlineData("", "ebMoveInRequest=NOSUCH", "ServiceOptionPage_ebMoveInRequest: InCorrectRequestType")]
         [InlineData("", "ddServiceType=Quantity", "ServiceOptionPage_ddAsset: INCORRECTAsset1")]
         [InlineData("<AssetType>Meter</AssetType>", "ddServiceType=Ondemand", "ServiceOptionPage_ddAsset: INCORRECTAsset")]
-        [InlineData("<AssetType>Fee</AssetType><IsTradeWaste>True</IsTradeWaste><TradeWasteRate>Select</TradeWasteRate>", "ebClass1=A", "ServiceOptionPage_ddTradeWasteRate: InValidRateTypeSelected")]
         [InlineData("", "chkForOwner=false", "ServiceOwnerRequired")]
         [InlineData("", "ebEffectiveDate=", "ServiceOptionPage_ebEffectiveDate: Required")]
         public void SavingRefusesInvalidInputAndSavesNothing(string stored, string change, string message)
@@ -128,11 +127,16 @@ namespace Welririx.Billing.Tests
             Ok(runtime.Set("chkForOwner", "true"));
             Ok(runtime.Raise("OnSelectForOwnerCheckBox"));
             Assert.True(Find<CheckBox>(runtime, "chkForTenant").Enabled);
+            Type(runtime, "chkForTenant=true", "chkForBuilder=true", "chkForOwner=false");
+            Ok(runtime.Raise("OnSelectForOwnerCheckBox"));
+            Assert.False(Find<CheckBox>(runtime, "chkForTenant").Checked);
 
             Ok(runtime.Set("chkBillImpAreaOnly", "true"));
             Ok(runtime.Raise("OnSelectBillImperviousAreaOnly"));
             Assert.Equal(ServiceDefinitionType.Consumption, option.ServiceType);
             Assert.False(Find<EditBox>(runtime, "ebConsumptionBillable").Enabled);
+            Ok(runtime.Raise("OnSaveServiceOption"));
+            Assert.Equal(new[] { "False", "True" }, new[] { "IsForTenants", "IsForBuilders" }.Select(Saved));
         }
     }
 }

@@ -39,6 +39,7 @@ namespace Welririx.Billing.Tests
         public void ServiceFieldOneIsCreatedWithTwoValuesAndAnOption()
         {
             var runtime = OpenField(Data);
+            Assert.False(Find<Label>(runtime, "lblRemoveField1").Visible);
             Assert.Equal("ServiceField1", Find<GroupArea>(runtime, "gaServiceField").Title);
             Type(runtime, "ebFieldTitle=Bin size");
             AddValue(runtime, "120", "Small bin");
@@ -52,6 +53,7 @@ namespace Welririx.Billing.Tests
 
             Assert.Equal("ManageServiceDefinition", runtime.OpenView.Root.ID);
             Assert.Equal("Bin size", Find<EditBox>(runtime, "ebFieldTitle1").Text);
+            Assert.True(Find<Label>(runtime, "lblRemoveField1").Visible);
             var field = Saved("ServiceField").Single();
             Assert.Equal("Bin size", field["Title"]);
             Assert.Equal(new[] { "Small bin", "Large bin" }, Saved("ServiceFieldValue").Select(r => r["Description"].ToString()));

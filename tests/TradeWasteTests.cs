@@ -39,7 +39,7 @@ namespace Welririx.Billing.Tests
             Ok(runtime.Raise("onClickTradeWasteTypePopup"));
             Assert.Equal(new[] { "FOOD", "GREASE", "OIL" }, Rows(runtime, "grdSearch").Select(r => r["Code"].ToString()));
             Ok(runtime.Raise("OnSelectRow", "FOOD"));
-            Assert.Equal("FOOD", ((ITradeWasteField)runtime.OpenView.Applet.CompList.GetByID("TradeWasteField")).TradeWasteType.Code);
+            Assert.Equal("FOOD", Find<EditBox>(runtime, "ebTradeWasteType").Text);
             Assert.False(Find<EditBox>(runtime, "ebTitle").Enabled);
             Ok(runtime.Set("ebFixedRate", "12.5"));
             Ok(runtime.Raise("OnAddSubCategory"));
@@ -141,6 +141,22 @@ namespace Welririx.Billing.Tests
             Ok(runtime.Raise("OnSaveServiceOption"));
             Assert.Empty(Saved("TradeWasteField"));
             Assert.Equal("False", Saved("ServiceOptions").Single()["IsTradeWaste"]);
+        }
+
+        [Fact]
+        public void KeepingTradeWasteTicksTheBoxAgainAndItsNextTickShowsTheTypes()
+        {
+            var runtime = TradeWasteOn(Data() + UsedField);
+            Ok(runtime.Set("chkUseTradeWaste", "false"));
+            Ok(runtime.Raise("OnDeselectUseTradeWaste"));
+            Ok(runtime.Answer("No"));
+            Assert.True(Find<CheckBox>(runtime, "chkUseTradeWaste").Checked);
+            Ok(runtime.Set("chkUseTradeWaste", "false"));
+            Ok(runtime.Raise("OnDeselectUseTradeWaste"));
+            Ok(runtime.Answer("Yes"));
+            Ok(runtime.Set("chkUseTradeWaste", "true"));
+            Ok(runtime.Raise("OnSelectUseTradeWaste"));
+            Assert.Equal("ServiceDefinitionTradeWasteTypeGrid", Find<UserControlContainer>(runtime, "uccGarbageFields").Controls[0].ID);
         }
 
         [Fact]

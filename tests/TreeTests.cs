@@ -36,6 +36,23 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void AMenuHandlerRunsOnlyFromTheSelectedNodesMenuAndAFaultLeavesTheProgramRunning()
+        {
+            var runtime = Start(Definition(2, "Water", "Address") + Option(4, 2, "", "RES"), "9939");
+            Assert.False(Click(runtime, "2", "OnClickModifyServiceDefinition").IsSuccess);
+            Assert.False(Click(runtime, "AddressBased", "OnClickCreateAccountClass").IsSuccess);
+            Assert.Single(runtime.Views);
+
+            // The option's component stays behind the blank page of its definition.
+            Ok(Click(runtime, "2@ACCOUNTCLASS", "OnClickStaticNodes"));
+            Ok(Click(runtime, "2@ACCOUNTCLASS@4", "OnClickServiceDefinitionNode"));
+            Ok(Click(runtime, "2", "OnClickServiceDefinitionNode"));
+            Assert.False(runtime.Raise("OnSaveServiceOption").IsSuccess);
+            Ok(Click(runtime, "AddressBased", "OnClickCreateServiceDefinition"));
+            Assert.Equal("ServiceDefinitionPage", runtime.OpenView.Root.ID);
+        }
+
+        [Fact]
         public void WithoutCreateAccessNoTreeIsDrawn()
         {
             var runtime = Start(Definition(2, "Water", "Address"), "9940");
