@@ -90,6 +90,8 @@ namespace Welririx.UI.Web
         private readonly HashSet<Control> m_setByApplet = new HashSet<Control>();
         /// <summary>The handlers of the check boxes that the applet ticked or unticked, which the browser then raises.</summary>
         private readonly List<Func<Result>> m_fired = new List<Func<Result>>();
+        /// <summary>The handlers that a tree node's menu has offered: the user raises them only from the selected node's menu.</summary>
+        private readonly HashSet<string> m_menuHandlers = new HashSet<string>();
 
         public View OpenView { get { return Views.LastOrDefault(); } }
 
@@ -158,16 +160,16 @@ namespace Welririx.UI.Web
             return ControlValues.Descendants(OpenView.Root).FirstOrDefault(c => c.ID == controlId || ControlValues.ClientId(c) == controlId);
         }
 
-        /// <summary>The user types into a control of the open view (or ticks a box).</summary>
+        /// <summary>The user types into a control of the open view (or ticks a box); a static box shows text only.</summary>
         public Result Set(string controlId, string value)
         {
             if (Blocked() != null) return Blocked();
             Control c = FindInOpenView(controlId);
-            if (c == null || !ControlValues.IsPosted(c)) return NotThere(controlId);
+            EditBox box = c as EditBox;
+            if (c == null || !ControlValues.IsPosted(c) || (box != null && box.Format == EditBox.TextFormats.Static)) return NotThere(controlId);
             DropDownBox dd = c as DropDownBox;
             if (dd != null && dd.Items.Count > 0 && !dd.Items.Any(i => i.Value == value))
                 return new Result(this, 1, ResultSeverity.Error, value + " is not an option of " + controlId);
-            EditBox box = c as EditBox;
             if (box != null) box.Type(value); else ControlValues.Set(c, value);
             Touch(c);
             return Result.Success;
@@ -243,7 +245,7 @@ namespace Welririx.UI.Web
             VisualApplet applet = Active;
             Tree tree = ControlValues.Descendants(OpenView.Root).OfType<Tree>().FirstOrDefault();
             string name = handler.Split('@')[0];
-            if (tree != null && Tree.All(tree.Root).Any(n => n.ContextMenu.Any(m => m.HandlerName == name)))
+            if (tree != null && m_menuHandlers.Contains(name))
             {
                 TreeNodeWeb node = tree.FindNode(tree.Selection.ActionNodeId ?? "");
                 if (node == null || !MenuOf(node).Any(m => m.HandlerName == name))
@@ -320,7 +322,7 @@ namespace Welririx.UI.Web
             }
         }
 
-        /// <summary>The pages that opened load, then the components' values go to their bound controls.</summary>
+        /// <summary>The pages that opened load, then the components' values go to their bound controls; the handlers the trees' menus offer are noted.</summary>
         private Result Show()
         {
             Result result = Result.Success;
@@ -341,6 +343,8 @@ namespace Welririx.UI.Web
                 applet.PerformToWindow = false;
                 foreach (Control root in applet.ViewRoots) Fill(applet, root);
             }
+            foreach (Tree tree in Views.SelectMany(v => ControlValues.Descendants(v.Root)).OfType<Tree>())
+                m_menuHandlers.UnionWith(Tree.All(tree.Root).SelectMany(n => n.ContextMenu).Select(m => m.HandlerName));
             return result;
         }
 
@@ -479,8 +483,6 @@ namespace Welririx.UI.Web
             {
                 string bind = BindOf(c);
                 if (string.IsNullOrEmpty(bind) || c is Label) continue;
-                EditBox box = c as EditBox;
-                if (box != null && box.Format == EditBox.TextFormats.Static) continue;
                 PropertyInfo p;
                 object target = Resolve(applet, bind, out p);
                 if (target == null || !p.CanWrite) continue;

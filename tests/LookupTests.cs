@@ -39,6 +39,10 @@ namespace Welririx.Billing.Tests
             Ok(runtime.Raise("OnSelectRow", "3"));
             Assert.Equal("Stopping a service", Find<EditBox>(runtime, "ebLearnMoreLink").Text);
             Assert.True(Find<Label>(runtime, "lblLearnMore").Visible);
+            Ok(runtime.Raise("OnClickMoveOutKnowledgeBase@ebMoveOutLearnMoreLink"));
+            Ok(runtime.Raise("OnSelectRow", "2"));
+            Assert.Equal("Stopping a service", Find<EditBox>(runtime, "ebLearnMoreLink").Text);
+            Assert.False(runtime.Set("ebLearnMoreLink", "typed").IsSuccess);
             Ok(runtime.Raise("OnSaveServiceOption"));
             Assert.Equal("3", Saved("MoveInKnowledgeBase"));
             Ok(runtime.Raise("OnClickClearLearnMoreLink"));

@@ -53,6 +53,15 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void AMenuHandlerThatNoNodeOffersAnyMoreIsRefused()
+        {
+            var runtime = Start(Definition(2, "Water", "Address"));
+            Ok(Click(runtime, "2", "OnClickRemoveServiceDefinition"));
+            Assert.False(runtime.Raise("OnClickCreateAccountClass").IsSuccess);
+            Assert.Single(runtime.Views);
+        }
+
+        [Fact]
         public void WithoutCreateAccessNoTreeIsDrawn()
         {
             var runtime = Start(Definition(2, "Water", "Address"), "9940");
