@@ -831,7 +831,7 @@ namespace Welririx.Billing
 				{
 					// A trade waste service cannot leave the trade waste asset type this way. The
 					// asset type is put back to the value stored in m_SVASSETType.
-					if (serviceOptions.IsTradeWaste && serviceOptions.AssetType == ServiceDefinitionAssetType.TradeWaste)
+					if (serviceOptions.IsTradeWaste && serviceOptions.AssetType != ServiceDefinitionAssetType.TradeWaste)
 					{
 						result = result + DisplayMessage("UnCheckTradeWasteType", NullDefault.StringDefault, null);
 

@@ -32,17 +32,16 @@ namespace Welririx.Billing
 						bool l_blnAssetTypeChanged = false;
 
 						// Syncs the asset-type details and reports through the ref flag whether
-						// the type really changed. The UI branches below depend on that flag, so
-						// the sync has to run first.
+						// an address still uses the option's quantity or garbage items. The UI
+						// branches below depend on that flag, so the sync has to run first.
 						res += SyncronizeAssetTypeInformation(ref l_blnAssetTypeChanged);
 
 						if (res.IsSuccess)
 						{
 							if (l_blnAssetTypeChanged)
 							{
-								// The state value holds the asset type the user picked. It is
-								// applied to the service option only when the sync reports a
-								// change.
+								// The state value holds the last saved asset type. The service
+								// option goes back to it when its fields are still in use.
 								ServiceDefinitionAssetType l_newAsset = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
 								l_ISO.AssetType = l_newAsset;
 
@@ -363,9 +362,7 @@ namespace Welririx.Billing
 						GetSessionStateValue(m_SVSERVICEData, "int", out DelKey);
 						int l_intQuantDelKey = Converter.CastToInt(DelKey);
 						bool isLast = false;
-						// This validation result is not added to res, so the res.IsSuccess check
-						// below always sees the earlier success value.
-						l_IQF.ValidateQuantityFieldForAddress(l_intQuantDelKey, ref isLast);
+						res += l_IQF.ValidateQuantityFieldForAddress(l_intQuantDelKey, ref isLast);
 
 						if (res.IsSuccess)
 						{

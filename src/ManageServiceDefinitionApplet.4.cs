@@ -93,10 +93,10 @@ namespace Welririx.Billing
                         }
 					}
 				}
-			}
-			else
-			{
-				resultReturned += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null service option collection object in AddServiceDefinitionNode()");
+				else
+				{
+					resultReturned += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "Null service option collection object in AddServiceDefinitionNode()");
+				}
 			}
 			return resultReturned;
 		}

@@ -262,7 +262,7 @@ namespace Welririx.Billing
             bool bRecordFound = NullDefault.BoolDefault;
             if (addressServiceCollection != null)
             {
-                addressServiceCollection.GetAddressServiceCount(p_iServiceOptionKey, ref bRecordFound);
+                result += addressServiceCollection.GetAddressServiceCount(p_iServiceOptionKey, ref bRecordFound);
             }
             else
             {
@@ -279,7 +279,7 @@ namespace Welririx.Billing
             bool bRecordFound = NullDefault.BoolDefault;
             if (accountServiceCollection != null)
             {
-                accountServiceCollection.GetAccountServiceCount(p_iServiceOptionKey, ref bRecordFound);
+                result += accountServiceCollection.GetAccountServiceCount(p_iServiceOptionKey, ref bRecordFound);
             }
             else
             {

@@ -632,7 +632,7 @@ namespace Welririx.Billing
 		/// <param name="dTableAssetType">Grid Data Source </param>
 		/// <param name="p_sGridName">Name of the Data Grid </param>
 		/// <returns>Result object </returns>
-		private Result GetAssetTypeDataTable(DataTable dTableAssetType, string p_sGridName)
+		private Result GetAssetTypeDataTable(ref DataTable dTableAssetType, string p_sGridName)
 		{
 			Result funcResult = Result.Success;
 			try
@@ -640,8 +640,6 @@ namespace Welririx.Billing
 				GridState gridState = GetControlValueContaining(p_sGridName) as GridState;
 				if (gridState != null)
 				{
-					// The table is assigned to the parameter's local copy only, so the caller's
-					// DataTable reference does not change.
 					dTableAssetType= gridState.DataSource as DataTable;
 				}
 			}

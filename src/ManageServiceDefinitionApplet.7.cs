@@ -28,7 +28,7 @@ namespace Welririx.Billing
             {
                 DataTable DataTable = new DataTable();
                 // This is saved only if reading the grid succeeded.
-                result += GetAssetTypeDataTable(DataTable, "grdGarbageField");
+                result += GetAssetTypeDataTable(ref DataTable, "grdGarbageField");
 
                 if (result.IsSuccess)
                 {
@@ -52,7 +52,7 @@ namespace Welririx.Billing
             if (QuantityFieldCollection != null)
             {
                 DataTable DataTable = new DataTable();
-                result += GetAssetTypeDataTable(DataTable, "grdQuantityField");
+                result += GetAssetTypeDataTable(ref DataTable, "grdQuantityField");
 
                 if (result.IsSuccess)
                 {
@@ -519,7 +519,7 @@ namespace Welririx.Billing
                     p_bInValidUserInput = true;
                     result += DisplayMessage("INVALIDWASetup", GetDecoratedName(m_WINTERAVGSETUPNODEEditBox), null);
                 }
-                else
+                else if (result.IsSuccess)
                 {
                     // If the name matches a setup other than the one linked now, that setup's
                     // values are copied over the linked one.

@@ -87,7 +87,7 @@ namespace Welririx.Billing
             {
               l_dtMasterDataTable.Rows.Add(Converter.CastToInt(l_drRow["gcChildTradeWasteFieldKey"]),
                   Converter.CastToInt(l_drRow["gcTradeWasteParentKey"]),
-                  Converter.CastToInt(l_drRow["gcTradeWasteParentKey"]),
+                  ((IServiceOptions)CompList.GetByID(m_SERVICEOPTION)).ServiceOptionsKey,
                   Converter.CastToString(l_drRow["gcTradeWasteTypeCode"]),
                   Converter.CastToString(l_drRow["gcTradeWasteTypeTitle"]),
                   Converter.CastToString(l_drRow["gcTradeWasteDescription"]),

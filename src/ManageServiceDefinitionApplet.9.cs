@@ -89,7 +89,7 @@ namespace Welririx.Billing
                             l_rResult += Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("chkFixedCharge"), "enabled", false));
                         }
                     }
-                    else
+                    else if (l_rResult.IsSuccess)
                     {
                         // Restores the asset type held in state, so the one just chosen is dropped
                         // when existing fields block the switch.

@@ -661,11 +661,11 @@ namespace Welririx.Billing
                             found[0].EndEdit();
                         }
                     }
+                    //accept the changes so they will be recorded 
+                    dTableDistrict.AcceptChanges();
+                    //save the datatable for district into session          
+                    this.SaveStateValue(m_SVDISTRICTData, dTableDistrict);
                 }
-                //accept the changes so they will be recorded 
-                dTableDistrict.AcceptChanges();
-                //save the datatable for district into session          
-                this.SaveStateValue(m_SVDISTRICTData, dTableDistrict);
             }
             catch (Exception error)
             {

@@ -160,6 +160,17 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ATradeWasteServiceKeepsItsTradeWasteAssetType()
+        {
+            var runtime = OpenOption(Data("TradeWaste").Replace("</AssetType>", "</AssetType><IsTradeWaste>True</IsTradeWaste>"), "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Set("ddAsset", "None"));
+            Ok(runtime.Raise("OnChangeAssetType"));
+            Assert.Contains("UnCheckTradeWasteType", runtime.Messages);
+            Assert.Empty(runtime.Boxes);
+            Assert.Equal("TradeWaste", Find<DropDownBox>(runtime, "ddAsset").SelectedValue);
+        }
+
+        [Fact]
         public void ARateTypeOtherAssetsCannotHaveFallsBackToPerUnit()
         {
             var runtime = TradeWasteOn(Data("Collection"));
