@@ -1653,13 +1653,15 @@ namespace Welririx.Billing
                         int iMinQty = NullDefault.IntDefault;
 
                         // In update mode the item being edited is skipped in the loop and added
-                        // once below, so its old values are not counted twice.
+                        // once below, so its old values are not counted twice. Items marked
+                        // deleted are not counted.
                         if (m_objQuantityItem.Mode.Equals(m_UPDATE))
                         {
                             foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
                             {
-                                if (m_objQuantityItem.QuantityItemKey !=
+                                if ((m_objQuantityItem.QuantityItemKey !=
                                     m_objExistingQuantityItem.QuantityItemKey)
+                                    && (m_objExistingQuantityItem.Mode != m_DELETE))
                                 {
                                     //Tally Up Maximum Quantities
                                     iMaxQty = iMaxQty + m_objExistingQuantityItem.MaximumQuantity;
@@ -1676,26 +1678,30 @@ namespace Welririx.Billing
                                         bMaxUnlimited = true;
                                     }//End if (m_objExistingQuantityItem.MaximumQuantity == " +
                                     //   "NullDefault.IntDefault)
-                                }//End if (m_objQuantityItem.QuantityItemKey != " +
+                                }//End if ((m_objQuantityItem.QuantityItemKey != " +
                                 //    "m_objExistingQuantityItem.QuantityItemKey)
+                                //    && (m_objExistingQuantityItem.Mode != m_DELETE))
                             }//End foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
                         }//End if (m_objQuantityItem.Mode.Equals("UPDATE"))
                         else
                         {
                             foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
                             {
-                                //Tally Up Maximum Quantities
-                                iMaxQty = iMaxQty + m_objExistingQuantityItem.MaximumQuantity;
-
-                                //Tally Up Minimum Quantities
-                                iMinQty = iMinQty + m_objExistingQuantityItem.MinumumQuantity;
-
-                                if (m_objExistingQuantityItem.MaximumQuantity == NullDefault.IntDefault)
+                                if (m_objExistingQuantityItem.Mode != m_DELETE)
                                 {
-                                    //Set Flag
-                                    bMaxUnlimited = true;
-                                }//End if (m_objExistingQuantityItem.MaximumQuantity ==
-                                 // NullDefault.IntDefault)
+                                    //Tally Up Maximum Quantities
+                                    iMaxQty = iMaxQty + m_objExistingQuantityItem.MaximumQuantity;
+
+                                    //Tally Up Minimum Quantities
+                                    iMinQty = iMinQty + m_objExistingQuantityItem.MinumumQuantity;
+
+                                    if (m_objExistingQuantityItem.MaximumQuantity == NullDefault.IntDefault)
+                                    {
+                                        //Set Flag
+                                        bMaxUnlimited = true;
+                                    }//End if (m_objExistingQuantityItem.MaximumQuantity ==
+                                     // NullDefault.IntDefault)
+                                }//End if (m_objExistingQuantityItem.Mode != m_DELETE)
 
                             }//End foreach
                         }//End else
@@ -1754,14 +1760,14 @@ namespace Welririx.Billing
                                         res += CloseModalView("RefreshQuantityItemGrid");
                                     }//End if (res.IsSuccess)
                                 }//End if (objQuantityItemHelpDataTable != null)
+                                else
+                                {
+                                    //Null object
+                                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                                        ResultSeverity.Error, "QuantityItemHelps not found in " +
+                                        "OnClickItemHelpSave().");
+                                }//End else
                             }//End if (res.IsSuccess)
-                            else
-                            {
-                                //Null object
-                                res += new Result((object)this, AppletResultCodes.NULLComponent,
-                                    ResultSeverity.Error, "QuantityItemHelps not found in " +
-                                    "OnClickItemHelpSave().");
-                            }//End else
                         }//End if (iIsMoveInItemCheck == true)
                     }//End if (res.IsSuccess)
 

@@ -173,6 +173,21 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void AnItemTypeMarkedDeletedCountsNotAgainstTheFieldMaximum()
+        {
+            var field = Field.Replace("<Title>Units</Title>", "<Title>Units</Title><MaximumQuantity>4</MaximumQuantity>")
+                .Replace("<QuantityField>2</QuantityField>", "<QuantityField>2</QuantityField><MinumumQuantity>2</MinumumQuantity>");
+            var runtime = OpenOption(Stored + field, "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Raise("OnClickRowChangeQuantityField", 2));
+            Ok(EditGrid(runtime, "grdItemTypes", "delete", "6"));
+            Ok(runtime.Raise("OnClickItemTypeDeleteItem"));
+            Ok(runtime.Answer("Yes"));
+            AddItem(runtime, "ebTitle=Medium", "ebMinimumQuantity=2");
+            Assert.Empty(runtime.ValidationMessages);
+            Assert.Equal(new[] { "Small", "Medium" }, Titles(runtime));
+        }
+
+        [Fact]
         public void ClosingAFieldAsksAndSavesNothing()
         {
             var runtime = NewField();
