@@ -565,6 +565,10 @@ namespace Welririx.Billing
 													}
 												}
 											}   
+
+											// The session tables are released from the set, so a
+											// later save can put them into a new one.
+											l_dsService.Tables.Clear();
 										}
 										else
 										{
@@ -1964,12 +1968,20 @@ namespace Welririx.Billing
 					// Single quotes in the typed default are doubled so the Select filter stays
 					// valid. For example, O'Neil becomes O''Neil. The default must match a value
 					// row that is not marked DELETE.
-					DataRow[] l_drServiceFieldValues = l_dtServiceFieldValues.Select("gcActionMode <> '" + Converter.CastToString(eActionMode.DELETE) + "' AND gcValue = '" + Converter.CastToString(GetControlValue("ebDefaultvalue")).Replace("'", "''") + "'");
-				
-					//Validation if default value is not in defaultv alue grid				
-					if(l_drServiceFieldValues.Length > 0)
+					try
 					{
-						l_bValidDefault = true;
+						DataRow[] l_drServiceFieldValues = l_dtServiceFieldValues.Select("gcActionMode <> '" + Converter.CastToString(eActionMode.DELETE) + "' AND gcValue = '" + Converter.CastToString(GetControlValue("ebDefaultvalue")).Replace("'", "''") + "'");
+				
+						//Validation if default value is not in defaultv alue grid
+						if(l_drServiceFieldValues.Length > 0)
+						{
+							l_bValidDefault = true;
+						}
+					}
+					catch(EvaluateException)
+					{
+						// A default that is not a number matches no value, so it is refused
+						// as an invalid default.
 					}
 				}
 
@@ -2465,7 +2477,7 @@ namespace Welririx.Billing
 								Converter.CastToDouble(l_drServiceFieldValue["gcValue"]),
 								Converter.CastToString(l_drServiceFieldValue["gcDescription"]),
 								Converter.CastToInt(l_drServiceFieldValue["gcServiceFieldValueKey"]),
-								Converter.CastToInt(l_drServiceFieldValue["gcActionMode"]));
+								Converter.CastToString(l_drServiceFieldValue["gcActionMode"]));
 						}
 					}
 				}

@@ -101,6 +101,7 @@ namespace Welririx.Billing.Tests
         [InlineData("", false, "120", "RequiredFieldTitle")]
         [InlineData("Bin size", true, "999", "InvalidDefaultValue")]
         [InlineData("Bin size", true, "120", "InvalidGridOptionValue")]
+        [InlineData("Bin size", true, "large", "InvalidDefaultValue")]
         public void SavingAFieldRefusesInvalidInputAndSavesNothing(string title, bool validate, string defaultValue, string message)
         {
             var runtime = OpenField(Data);
@@ -110,6 +111,19 @@ namespace Welririx.Billing.Tests
             Ok(runtime.Raise("OnSaveServiceField"));
             Assert.Contains(runtime.Messages.Concat(runtime.ValidationMessages), m => m.EndsWith(message));
             Assert.Empty(Saved("ServiceField"));
+        }
+
+        [Fact]
+        public void ASaveTheStoreRefusedSavesWhenTriedAgain()
+        {
+            var runtime = OpenField(Data);
+            Type(runtime, "ebFieldTitle=Bin size");
+            var option = Welririx.Core.Data.DataStore.Table("Welririx.Billing.ServiceOptions", false).Rows[0];
+            option["ServiceOptionsKey"] = "40";
+            Assert.False(runtime.Raise("OnSaveServiceField").IsSuccess);
+            option["ServiceOptionsKey"] = "4";
+            Ok(runtime.Raise("OnSaveServiceField"));
+            Assert.Equal(Saved("ServiceField").Single()["ServiceFieldKey"], Saved("ServiceOptions").Single()["ServiceField1"]);
         }
 
         [Fact]
