@@ -1047,7 +1047,7 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection complist is null in OnClickUpdateGarbageItem().");
+                    result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection complist is null in OnClickUpdateGarbageItem().");
                 }
             }
             else
@@ -1302,7 +1302,7 @@ namespace Welririx.Billing
                                                                     // The item being edited is left out here because its
                                                                     // new limits were already taken from the form above;
                                                                     // adding its stored values would count it twice.
-                                                                    if (currentGarbageItemQty.GarbageItemKey != intGarbageItemKey)
+                                                                    if (currentGarbageItemQty.GarbageItemKey != intGarbageItemKey && currentGarbageItemQty.ActionMode != Converter.CastToString(Mode.DELETE))
                                                                     {
                                                                         intGarbageItemQty += currentGarbageItemQty.MaximumQuantity;
                                                                         totalMinQty += currentGarbageItemQty.MinimumQuantity;
@@ -1350,11 +1350,12 @@ namespace Welririx.Billing
                                                 if (garbageFields.MinimumQuantity != NullDefault.IntDefault || garbageFields.MaximumQuantity != NullDefault.IntDefault)
                                                 {
                                                     // For a new item, the form values were added above
-                                                    // and every item already in the collection is added
-                                                    // here. For example, existing maximums 3 and 4 plus
-                                                    // a form maximum of 2 give a combined maximum of 9.
+                                                    // and every item in the collection not flagged DELETE
+                                                    // is added here. For example, existing maximums 3 and
+                                                    // 4 plus a form maximum of 2 give a combined maximum of 9.
                                                     foreach (IGarbageItem currentIGarbageItems in garbageItems)
                                                     {
+                                                        if (currentIGarbageItems.ActionMode == Converter.CastToString(Mode.DELETE)) continue;
 
                                                         intGarbageItemQty += currentIGarbageItems.MaximumQuantity;
                                                         totalMinQty += currentIGarbageItems.MinimumQuantity;
@@ -1586,7 +1587,7 @@ namespace Welririx.Billing
 
                         if (dataTableGarbageHelps != null)
                         {
-                            DataRow[] dataRows = dataTableGarbageHelps.Select(" gcGarbageItemHelpKey = " + Converter.CastToInt(gsKnowledgeBase.UpdatedRows[NullDefault.IntDefault].Cells["gcGarbageItemHelpKey"].Value));
+                            DataRow[] dataRows = dataTableGarbageHelps.Select(" gcGarbageItemKey = " + Converter.CastToInt(gsKnowledgeBase.UpdatedRows[NullDefault.IntDefault].Cells["gcGarbageItemKey"].Value) + " and gcGarbageItemHelpKey = " + Converter.CastToInt(gsKnowledgeBase.UpdatedRows[NullDefault.IntDefault].Cells["gcGarbageItemHelpKey"].Value));
 
                             // When mode is not "Delete" say the corresponding row is in "UPDATE" mode
                             if (dataRows[NullDefault.IntDefault].RowState != DataRowState.Deleted)

@@ -194,6 +194,40 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void AnItemFlaggedDeleteIsLeftOutOfTheFieldsLimits()
+        {
+            var runtime = OpenOption(Data + Field.Replace("<PromptType>", "<MaximumQuantity>3</MaximumQuantity><PromptType>").Replace("</Description>", "</Description><MinimumQuantity>2</MinimumQuantity>"), "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Raise("OnClickRowChangeGarbageField", 2));
+            Ok(EditGrid(runtime, "gdGarbageItems", "delete", "6"));
+            Ok(runtime.Raise("OnClickDeleteGarbageItem"));
+            Ok(runtime.Answer("Yes"));
+            Ok(runtime.Raise("OnClickUpdateGarbageItem", 5));
+            Type(runtime, "ebDesc=240 litre bin");
+            Ok(runtime.Raise("OnSaveGarbageItem"));
+            Assert.Empty(runtime.ValidationMessages);
+            AddItem(runtime, "ebDesc=60 litre", "ebMinQty=1");
+            Assert.Empty(runtime.ValidationMessages);
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            Assert.Equal(new[] { "240 litre bin", "60 litre" }, Column("GarbageItem", "Description"));
+        }
+
+        [Fact]
+        public void AnItemsHelpIsChangedThoughAnotherItemHasAHelpOfTheSameKey()
+        {
+            string help = "<Welririx.Billing.GarbageItemHelp><GarbageItemHelpKey>{0}</GarbageItemHelpKey><GarbageItem>{1}</GarbageItem><HelpLinkText>{2}</HelpLinkText><KnowledgeBase>4</KnowledgeBase><DisplayOrder>1</DisplayOrder></Welririx.Billing.GarbageItemHelp>";
+            var runtime = OpenOption(Data + Field + string.Format(help, 2, 5, "Sizes") + string.Format(help, 3, 6, "Colours"), "2@ACCOUNTCLASS", "2@ACCOUNTCLASS@4");
+            Ok(runtime.Raise("OnClickRowChangeGarbageField", 2));
+            Ok(runtime.Raise("OnClickUpdateGarbageItem", 5));
+            Ok(EditGrid(runtime, "gdHelpLinkGarbageItem", "add", "0", "gcLinkText=Bins", "gcKnowledgeBaseKey=4", "gcKnowledgeBaseDesc=Bin sizes"));
+            Ok(runtime.Raise("OnClickAddGarbageItemHelp"));
+            Ok(EditGrid(runtime, "gdHelpLinkGarbageItem", "change", "3", "gcLinkText=Bin sizes"));
+            Ok(runtime.Raise("OnClickUpdateGarbageItemHelp"));
+            Ok(runtime.Raise("OnSaveGarbageItem"));
+            Ok(runtime.Raise("OnSaveGarbageField"));
+            Assert.Equal(new[] { "Sizes", "Colours", "Bin sizes" }, Column("GarbageItemHelp", "HelpLinkText"));
+        }
+
+        [Fact]
         public void ClosingAnItemAsksAndLeavesItUnsaved()
         {
             var runtime = NewField(Data);
