@@ -28,7 +28,7 @@ namespace Welririx.Billing
         /// </summary>
         private Welririx.Core.Result ShowHideTradeWasteSection(IServiceOptions p_objServiceOptions)
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
             if (p_objServiceOptions.IsTradeWaste)
             {
                 string l_sGFTradeWasteControl;
@@ -71,7 +71,7 @@ namespace Welririx.Billing
                         }
                         if (l_rResult.IsSuccess)
                         {
-                            if (((IServiceOptionsBase)p_objServiceOptions).TradeWasteRate == TradeWasteRate.Fixed)
+                            if (p_objServiceOptions.TradeWasteRate == TradeWasteRate.Fixed)
                             {
                                 l_rResult += Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("ebWasteMax"), "enabled", true));
                             }
@@ -97,11 +97,11 @@ namespace Welririx.Billing
                         p_objServiceOptions.AssetType = l_sdAssetType;
                         // Only Garbage and Garden have a message; other asset types are reset
                         // silently.
-                        if (((IServiceOptionsBase)p_objServiceOptions).AssetType == ServiceDefinitionAssetType.Garbage)
+                        if (p_objServiceOptions.AssetType == ServiceDefinitionAssetType.Garbage)
                         {
                             l_rResult += DisplayMessage("AssetTypeGarbageField", NullDefault.StringDefault, null);
                         }
-                        else if (((IServiceOptionsBase)p_objServiceOptions).AssetType == ServiceDefinitionAssetType.Garden)
+                        else if (p_objServiceOptions.AssetType == ServiceDefinitionAssetType.Garden)
                         {
                             l_rResult += DisplayMessage("AssetTypeQuantityField", NullDefault.StringDefault, null);
                         }
@@ -136,7 +136,7 @@ namespace Welririx.Billing
         /// </summary>
         private Result BindChildGridForWasteType()
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
             Grid l_grdTradeWasteType = FindControl("gdTradeWasteType") as Grid;
             if (l_grdTradeWasteType != null)// Grid exists.
             {
@@ -194,9 +194,9 @@ namespace Welririx.Billing
         /// </summary>
         private Result ValidateAndDeleteAllTradeWasteFields()
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
             DataTable l_dtServiceDefTradeWasteScedules = GetStateValue(m_SVTRADEWASTECHILDDataTable) as DataTable;
-            if ((object)l_dtServiceDefTradeWasteScedules != null)
+            if (l_dtServiceDefTradeWasteScedules != null)
             {
                 GridState l_gsTradeWasteState = GetControlValueContaining("gdTradeWasteType") as GridState;
                 if (l_gsTradeWasteState != null)
@@ -245,10 +245,10 @@ namespace Welririx.Billing
 
         private Result ShowHideTradeWasteEditBoxes(IServiceOptions p_objServiceOptions)
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
             // Only Collection, Portable and CollectionService asset types may choose a trade-waste
             // rate; all others are forced to NA and locked.
-            if (((IServiceOptionsBase)p_objServiceOptions).AssetType == ServiceDefinitionAssetType.Collection || ((IServiceOptionsBase)p_objServiceOptions).AssetType == ServiceDefinitionAssetType.Portable || ((IServiceOptionsBase)p_objServiceOptions).AssetType == ServiceDefinitionAssetType.CollectionService)
+            if (p_objServiceOptions.AssetType == ServiceDefinitionAssetType.Collection || p_objServiceOptions.AssetType == ServiceDefinitionAssetType.Portable || p_objServiceOptions.AssetType == ServiceDefinitionAssetType.CollectionService)
             {
                 l_rResult += Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("ddTradeWasteRate"), "enabled", true));
             }
@@ -266,7 +266,7 @@ namespace Welririx.Billing
         /// <returns></returns>
         public Result OnSelectForOwnerCheckBox()
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
             IServiceOptions l_soServiceOption = CompList.GetByID(m_SERVICEOPTION) as IServiceOptions;
             if (l_soServiceOption != null)
             {
@@ -310,7 +310,7 @@ namespace Welririx.Billing
         /// <returns></returns>
         public Result OnStandardWorkOrderPopup()
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
             string l_sCurrText = "";
             string l_sActivityCode = "";
             string l_sCtrlId = "";
@@ -356,7 +356,7 @@ namespace Welririx.Billing
         /// <returns></returns>
         public Result OnStandardWorkOrderPopupClosed(params object[] parameters)
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
 
             if ((parameters != null) && (parameters.Length > 0))
             {
@@ -401,7 +401,7 @@ namespace Welririx.Billing
 
         private bool ValidStandardWorkOrder(String standardWorkOrderCtrlId)
         {
-            Result l_rResult = (Result)Welririx.Core.Result.Success;
+            Result l_rResult = Result.Success;
             bool retVal = true;
 
             String activityCode = "";

@@ -3241,7 +3241,7 @@ namespace Welririx.Billing
             GridState gsKnowledgeBase = null;
             try
             {
-                IDictionaryEnumerator controlEnumerator = (IDictionaryEnumerator)this.VContext.ControlValues.GetEnumerator();
+                IDictionaryEnumerator controlEnumerator = this.VContext.ControlValues.GetEnumerator();
                 while (controlEnumerator.MoveNext())
                 {
                     // If more than one entry matches, the last matching grid state wins. The key

@@ -122,18 +122,18 @@ namespace Welririx.Billing
 
         public struct AppletResultCodes
         {
-            public const long NULLCompList = (long)0;
-            public const long NULLComponent = (long)1;
-            public const long FAILEDOperation = (long)2;
-            public const long NULLGridState = (long)4;
-            public const long NOTFOUNDControl = (long)5;
-            public const long DEFAULTQUANTITYFailed = (long)6;
-            public const long MINIMUMQUANTITYFailed = (long)7;
-            public const long MAXIMUMQUANTITYFailed = (long)8;
-            public const long ISDEFAULTFailed = (long)9;
-            public const long REQUIREDItemType = (long)10;
-            public const long INVALIDMinimumQuantity = (long)11;
-            public const long NULLSTATEValue = (long)12;
+            public const long NULLCompList = 0;
+            public const long NULLComponent = 1;
+            public const long FAILEDOperation = 2;
+            public const long NULLGridState = 4;
+            public const long NOTFOUNDControl = 5;
+            public const long DEFAULTQUANTITYFailed = 6;
+            public const long MINIMUMQUANTITYFailed = 7;
+            public const long MAXIMUMQUANTITYFailed = 8;
+            public const long ISDEFAULTFailed = 9;
+            public const long REQUIREDItemType = 10;
+            public const long INVALIDMinimumQuantity = 11;
+            public const long NULLSTATEValue = 12;
         }
 
         #endregion AppletResultCodes Defaults
@@ -295,7 +295,7 @@ namespace Welririx.Billing
                 }//End if 
                 else
                 {
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityField not found " +
                         "in SetDefaultValues().");
                 }//End else
@@ -314,7 +314,7 @@ namespace Welririx.Billing
                     }//End if 
                     else
                     {
-                        res += new Result((object)this, AppletResultCodes.NULLComponent,
+                        res += new Result(this, AppletResultCodes.NULLComponent,
                             ResultSeverity.Error, "QuantityItem not found " +
                             "in SetDefaultValues().");
                     }//End else
@@ -334,7 +334,7 @@ namespace Welririx.Billing
                     }//End if 
                     else
                     {
-                        res += new Result((object)this, AppletResultCodes.NULLComponent,
+                        res += new Result(this, AppletResultCodes.NULLComponent,
                             ResultSeverity.Error, "QuantityItems not found " +
                             "in SetDefaultValues().");
                     }//End else
@@ -439,7 +439,7 @@ namespace Welririx.Billing
                         }//End if (m_objQuantityItem != null)
                         else
                         {
-                            res += new Result((object)this, AppletResultCodes.NULLCompList,
+                            res += new Result(this, AppletResultCodes.NULLCompList,
                                 ResultSeverity.Error, "QuantityItem not found in " +
                                 "OnClickItemTypeNewItem().");
                         }//End else
@@ -452,7 +452,7 @@ namespace Welririx.Billing
             }//End if (m_objQuantityField != null)
             else
             {
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityField not found in " +
                     "OnClickItemTypeNewItem().");
             }//End else
@@ -499,7 +499,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL object
-                    res += new Result((object)this, AppletResultCodes.NULLGridState,
+                    res += new Result(this, AppletResultCodes.NULLGridState,
                         ResultSeverity.Error, "ItemType not found in " +
                         "OnClickItemTypeDeleteItem().");
                 }//End else
@@ -507,7 +507,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL object
-                res += new Result((object)this, AppletResultCodes.NULLGridState,
+                res += new Result(this, AppletResultCodes.NULLGridState,
                     ResultSeverity.Error, "QuantityFieldItemTypeGrid not found in " +
                     "OnClickItemTypeDeleteItem().");
             }//End else
@@ -585,16 +585,16 @@ namespace Welririx.Billing
                                             dtQuantityItemHelps.Rows.Add(
                                                                         iIncrementDisplayOrder,//QuantityItemHelpKey(locally generated);
                                                                         iQuantityItemHelpKey,//QuantityItemKey       
-                                                                        Converter.CastToInt((object)gState.AddedRows[0].Cells["gcKnowledgeBaseKey"].Value),//KnowledgeBaseKey
+                                                                        Converter.CastToInt(gState.AddedRows[0].Cells["gcKnowledgeBaseKey"].Value),//KnowledgeBaseKey
                                                                         iKnowldegeBaseKey,//DisplayOrder
-                                                                        Converter.CastToString((object)gState.AddedRows[0].Cells["gcLinkText"].Value),//HelpLinkText  
-                                                                        Converter.CastToString((object)gState.AddedRows[0].Cells["gcKnowledgeBaseDescription"].Value),//KnowledgeBase Description
+                                                                        Converter.CastToString(gState.AddedRows[0].Cells["gcLinkText"].Value),//HelpLinkText  
+                                                                        Converter.CastToString(gState.AddedRows[0].Cells["gcKnowledgeBaseDescription"].Value),//KnowledgeBase Description
                                                                         m_ADD);//Added Mode
                                         }//End if (res.IsSuccess)
                                     }//End try
                                     catch
                                     {
-                                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                                             ResultSeverity.Error, "Unable to add records in " +
                                             "QuantityItemHelp DataTable in OnClickItemHelpAdd().");
                                     }//End catch
@@ -605,7 +605,7 @@ namespace Welririx.Billing
                             else
                             {
                                 //NULL object
-                                res += new Result((object)this, AppletResultCodes.NULLGridState,
+                                res += new Result(this, AppletResultCodes.NULLGridState,
                                     ResultSeverity.Error, "QuantityItemHelp not found in " +
                                     "OnClickItemHelpAdd().");
                             }//End else if (gState != null)
@@ -614,7 +614,7 @@ namespace Welririx.Billing
                         else
                         {
                             //NULL object
-                            res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                            res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                 ResultSeverity.Error, "QuantityItemHelpGrid not found in " +
                                 "OnClickItemHelpAdd().");
                         }//End else
@@ -636,7 +636,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "QuantityItemHelps not found in " +
                     "OnClickItemHelpAdd().");
             }//End else
@@ -712,16 +712,16 @@ namespace Welririx.Billing
                                             dtQuantityFieldHelps.Rows.Add(
                                                             iQuantityFieldHelpKey,//QuantityFieldHelpKey(locally generated);
                                                             iQuantityFieldKey,//QuantityFieldKey       
-                                                            Converter.CastToInt((object)gState.AddedRows[0].Cells["gcKnowledgeBaseKey"].Value),//KnowledgeBaseKey
+                                                            Converter.CastToInt(gState.AddedRows[0].Cells["gcKnowledgeBaseKey"].Value),//KnowledgeBaseKey
                                                             iDisplayOrder,//DisplayOrder
-                                                            Converter.CastToString((object)gState.AddedRows[0].Cells["gcLinkText"].Value),//HelpLinkText 
-                                                            Converter.CastToString((object)gState.AddedRows[0].Cells["gcKnowledgeBaseDescription"].Value),//KnowledgeBase Description
+                                                            Converter.CastToString(gState.AddedRows[0].Cells["gcLinkText"].Value),//HelpLinkText 
+                                                            Converter.CastToString(gState.AddedRows[0].Cells["gcKnowledgeBaseDescription"].Value),//KnowledgeBase Description
                                                             m_ADD);//Added Mode
                                         }//End if (res.IsSuccess)
                                     }//End try
                                     catch
                                     {
-                                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                                             ResultSeverity.Error, "Unable to add records in " +
                                             "QuantityFieldHelp DataTable in OnClickQuantityFieldHelpAdd().");
                                     }//End catch
@@ -733,7 +733,7 @@ namespace Welririx.Billing
                         else
                         {
                             //NULL object
-                            res += new Result((object)this, AppletResultCodes.NULLGridState,
+                            res += new Result(this, AppletResultCodes.NULLGridState,
                                 ResultSeverity.Error, "QuantityFieldHelp not found in " +
                                 "OnClickQuantityFieldHelpAdd().");
                         }//End else if (gState != null)
@@ -742,7 +742,7 @@ namespace Welririx.Billing
                     else
                     {
                         //NULL object
-                        res += new Result((object)this, AppletResultCodes.NULLComponent,
+                        res += new Result(this, AppletResultCodes.NULLComponent,
                             ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                             "OnClickQuantityFieldHelpAdd().");
                     }//End else
@@ -831,16 +831,16 @@ namespace Welririx.Billing
                                             dtQuantityFieldMoveOutHelps.Rows.Add(
                                                             iQuantityFieldMoveOutHelpKey,//QuantityFieldMoveOutHelpKey(locally generated);
                                                             iQuantityFieldKey,//QuantityFieldKey       
-                                                            Converter.CastToInt((object)gState.AddedRows[0].Cells["gcQFMoveOutKnowledgeBaseKey"].Value),//KnowledgeBaseKey
+                                                            Converter.CastToInt(gState.AddedRows[0].Cells["gcQFMoveOutKnowledgeBaseKey"].Value),//KnowledgeBaseKey
                                                             iDisplayOrder,//DisplayOrder
-                                                            Converter.CastToString((object)gState.AddedRows[0].Cells["gcQFMoveOutLinkText"].Value),//HelpLinkText 
-                                                            Converter.CastToString((object)gState.AddedRows[0].Cells["gcQFMoveOutKnowledgeBaseDescription"].Value),//KnowledgeBase Description
+                                                            Converter.CastToString(gState.AddedRows[0].Cells["gcQFMoveOutLinkText"].Value),//HelpLinkText 
+                                                            Converter.CastToString(gState.AddedRows[0].Cells["gcQFMoveOutKnowledgeBaseDescription"].Value),//KnowledgeBase Description
                                                             m_ADD);//Added Mode
                                         }//End if (res.IsSuccess)
                                     }//End try
                                     catch
                                     {
-                                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                                             ResultSeverity.Error, "Unable to add records in " +
                                             "QuantityFieldHelp DataTable in OnClickMoveOutQuantityFieldHelpAdd().");
                                     }//End catch
@@ -852,7 +852,7 @@ namespace Welririx.Billing
                         else
                         {
                             //NULL object
-                            res += new Result((object)this, AppletResultCodes.NULLGridState,
+                            res += new Result(this, AppletResultCodes.NULLGridState,
                                 ResultSeverity.Error, "QuantityFieldHelp not found in " +
                                 "OnClickMoveOutQuantityFieldHelpAdd().");
                         }//End else if (gState != null)
@@ -861,7 +861,7 @@ namespace Welririx.Billing
                     else
                     {
                         //NULL object
-                        res += new Result((object)this, AppletResultCodes.NULLComponent,
+                        res += new Result(this, AppletResultCodes.NULLComponent,
                             ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                             "OnClickMoveOutQuantityFieldHelpAdd().");
                     }//End else
@@ -918,22 +918,22 @@ namespace Welririx.Billing
                         foreach (System.Data.DataRow dr in dtQuantityItemHelps.Rows)
                         {
                             if (Converter.CastToInt(dr["gcQuantityItemHelpKey"]) ==
-                                Converter.CastToInt((object)gState.UpdatedRows[0].Cells["gcQuantityItemHelpKey"].Value))
+                                Converter.CastToInt(gState.UpdatedRows[0].Cells["gcQuantityItemHelpKey"].Value))
                             {
                                 //Assign Value To DataTable
                                 dr.BeginEdit();
 
                                 dr["gcLinkText"] = Converter.CastToString(
-                                                (object)gState.UpdatedRows[0].Cells["gcLinkText"].Value);
+                                                gState.UpdatedRows[0].Cells["gcLinkText"].Value);
 
                                 // This value is stored as a string in an int column. ADO.NET
                                 // converts it and throws on a non-numeric value, which the catch
                                 // reports.
                                 dr["gcKnowledgeBaseKey"] = Converter.CastToString(
-                                                (object)gState.UpdatedRows[0].Cells["gcKnowledgeBaseKey"].Value);
+                                                gState.UpdatedRows[0].Cells["gcKnowledgeBaseKey"].Value);
 
                                 dr["gcKnowledgeBaseDescription"] = Converter.CastToString(
-                                                (object)gState.UpdatedRows[0].Cells["gcKnowledgeBaseDescription"].Value);
+                                                gState.UpdatedRows[0].Cells["gcKnowledgeBaseDescription"].Value);
 
                                 // Only an unchanged row becomes UPDATE. An ADD row stays ADD so it
                                 // is still inserted on save.
@@ -949,7 +949,7 @@ namespace Welririx.Billing
                     }//End try
                     catch
                     {
-                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                             ResultSeverity.Error, "Unable to add records in " +
                             "QuantityFieldHelp DataTable in OnClickItemHelpEdit().");
                     }//End catch
@@ -958,7 +958,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL object
-                    res += new Result((object)this, AppletResultCodes.NULLGridState,
+                    res += new Result(this, AppletResultCodes.NULLGridState,
                         ResultSeverity.Error, "QuantityItemHelpGrid not found in " +
                         "OnClickItemHelpEdit().");
                 }//End else
@@ -967,7 +967,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "QuantityItemHelps not found in " +
                     "OnClickItemHelpEdit().");
             }//End else
@@ -1012,7 +1012,7 @@ namespace Welririx.Billing
                         // The try is inside the loop, so a failure on one row is recorded and the
                         // loop continues.
                         if (Converter.CastToInt(dr["gcQuantityFieldHelpKey"]) ==
-                            Converter.CastToInt((object)gState.UpdatedRows[0].Cells["gcQuantityFieldHelpKey"].Value))
+                            Converter.CastToInt(gState.UpdatedRows[0].Cells["gcQuantityFieldHelpKey"].Value))
                         {
                             try
                             {
@@ -1020,13 +1020,13 @@ namespace Welririx.Billing
                                 dr.BeginEdit();
 
                                 dr["gcLinkText"] = Converter.CastToString(
-                                                (object)gState.UpdatedRows[0].Cells["gcLinkText"].Value);
+                                                gState.UpdatedRows[0].Cells["gcLinkText"].Value);
 
                                 dr["gcKnowledgeBaseKey"] = Converter.CastToInt(
-                                                (object)gState.UpdatedRows[0].Cells["gcKnowledgeBaseKey"].Value);
+                                                gState.UpdatedRows[0].Cells["gcKnowledgeBaseKey"].Value);
 
                                 dr["gcKnowledgeBaseDescription"] = Converter.CastToString(
-                                                (object)gState.UpdatedRows[0].Cells["gcKnowledgeBaseDescription"].Value);
+                                                gState.UpdatedRows[0].Cells["gcKnowledgeBaseDescription"].Value);
 
                                 if (Converter.CastToString(dr["gcStatus"]).Equals(NullDefault.StringDefault))
                                 {
@@ -1037,7 +1037,7 @@ namespace Welririx.Billing
                             }//End try
                             catch
                             {
-                                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                                res += new Result(this, AppletResultCodes.FAILEDOperation,
                                     ResultSeverity.Error, "Unable to edit DataTable in " +
                                     "OnClickQuantityFieldHelpEdit().");
                             }//End catch
@@ -1047,7 +1047,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                         "OnClickQuantityFieldHelpEdit().");
                 }//End else
@@ -1055,7 +1055,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "QuantityItemHelps not found in " +
                     "OnClickQuantityFieldHelpEdit().");
             }//End else
@@ -1098,7 +1098,7 @@ namespace Welririx.Billing
                     foreach (System.Data.DataRow dr in dtQuantityFieldMoveOutHelps.Rows)
                     {
                         if (Converter.CastToInt(dr["gcQuantityFieldMoveOutHelpKey"]) ==
-                            Converter.CastToInt((object)gState.UpdatedRows[0].Cells["gcQuantityFieldMoveOutHelpKey"].Value))
+                            Converter.CastToInt(gState.UpdatedRows[0].Cells["gcQuantityFieldMoveOutHelpKey"].Value))
                         {
                             try
                             {
@@ -1106,13 +1106,13 @@ namespace Welririx.Billing
                                 dr.BeginEdit();
 
                                 dr["gcQFMoveOutLinkText"] = Converter.CastToString(
-                                                (object)gState.UpdatedRows[0].Cells["gcQFMoveOutLinkText"].Value);
+                                                gState.UpdatedRows[0].Cells["gcQFMoveOutLinkText"].Value);
 
                                 dr["gcQFMoveOutKnowledgeBaseKey"] = Converter.CastToInt(
-                                                (object)gState.UpdatedRows[0].Cells["gcQFMoveOutKnowledgeBaseKey"].Value);
+                                                gState.UpdatedRows[0].Cells["gcQFMoveOutKnowledgeBaseKey"].Value);
 
                                 dr["gcQFMoveOutKnowledgeBaseDescription"] = Converter.CastToString(
-                                                (object)gState.UpdatedRows[0].Cells["gcQFMoveOutKnowledgeBaseDescription"].Value);
+                                                gState.UpdatedRows[0].Cells["gcQFMoveOutKnowledgeBaseDescription"].Value);
 
                                 if (Converter.CastToString(dr["gcStatus"]).Equals(NullDefault.StringDefault))
                                 {
@@ -1123,7 +1123,7 @@ namespace Welririx.Billing
                             }//End try
                             catch
                             {
-                                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                                res += new Result(this, AppletResultCodes.FAILEDOperation,
                                     ResultSeverity.Error, "Unable to edit DataTable in " +
                                     "OnClickMoveOutQuantityFieldHelpEdit().");
                             }//End catch
@@ -1133,7 +1133,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                         "OnClickMoveOutQuantityFieldHelpEdit().");
                 }//End else
@@ -1141,7 +1141,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "QuantityItemHelps not found in " +
                     "OnClickMoveOutQuantityFieldHelpEdit().");
             }//End else
@@ -1218,7 +1218,7 @@ namespace Welririx.Billing
                         }//End try
                         catch
                         {
-                            res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                            res += new Result(this, AppletResultCodes.FAILEDOperation,
                                 ResultSeverity.Error, "Unable to delete row in DataTable in " +
                                 "OnClickItemHelpDelete().");
                         }//End catch
@@ -1260,7 +1260,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityItemHelpGrid not found in " +
                         "OnClickItemHelpDelete().");
                 }//End else
@@ -1269,7 +1269,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "QuantityItemHelps not found in " +
                     "OnClickItemHelpDelete().");
             }//End else
@@ -1383,7 +1383,7 @@ namespace Welririx.Billing
                     else
                     {
                         //NULL opject
-                        res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                        res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                             ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                             "OnClickQuantityFieldHelpDelete().");
                     }//End else
@@ -1392,14 +1392,14 @@ namespace Welririx.Billing
                 else
                 {
                     //NUl object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                            ResultSeverity.Error, "QuantityFieldHelps not found in " +
                            "OnClickQuantityFieldHelpDelete().");
                 }//End else
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to delete records from DataTable in " +
                     "OnClickQuantityFieldHelpDelete().");
             }//End catch
@@ -1509,7 +1509,7 @@ namespace Welririx.Billing
                     else
                     {
                         //NULL opject
-                        res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                        res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                             ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                             "OnClickMoveOutQuantityFieldHelpDelete().");
                     }//End else
@@ -1518,14 +1518,14 @@ namespace Welririx.Billing
                 else
                 {
                     //NUl object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                            ResultSeverity.Error, "QuantityFieldHelps not found in " +
                            "OnClickMoveOutQuantityFieldHelpDelete().");
                 }//End else
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to delete records from DataTable in " +
                     "OnClickMoveOutQuantityFieldHelpDelete().");
             }//End catch
@@ -1570,7 +1570,7 @@ namespace Welririx.Billing
                         }//End if (m_objQuantityItem != null)
                         else
                         {
-                            res += new Result((object)this, AppletResultCodes.NULLCompList,
+                            res += new Result(this, AppletResultCodes.NULLCompList,
                                 ResultSeverity.Error, "Unable to find QuantityItem for edit in " +
                                 "OnClickItemTypeEdit().");
                         }//End else
@@ -1589,7 +1589,7 @@ namespace Welririx.Billing
             }//End if (iQuantityItemKey > NullDefault.IntDefault)
             else
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to find QuantityItemKey for edit in " +
                     "OnClickItemTypeEdit().");
             }//End else
@@ -1763,7 +1763,7 @@ namespace Welririx.Billing
                                 else
                                 {
                                     //Null object
-                                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                                    res += new Result(this, AppletResultCodes.NULLComponent,
                                         ResultSeverity.Error, "QuantityItemHelps not found in " +
                                         "OnClickItemHelpSave().");
                                 }//End else
@@ -1931,7 +1931,7 @@ namespace Welririx.Billing
                     }//End try
                     catch
                     {
-                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                                 ResultSeverity.Error, "Operation Faield in OnClickQuantityFieldSave().");
                     }//End catch
                 }//End if (m_objQuantityField != null)
@@ -2043,14 +2043,14 @@ namespace Welririx.Billing
                     }//End try
                     catch
                     {
-                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                             ResultSeverity.Error, "Operation Faield in OnConfirmCloseQuantityItem().");
                     }//End catch
                 }//End if (objQuantityItemHelpDataTable != null)
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityItemHelps object not found in " +
                         "OnConfirmCloseQuantityItem().");
                 }//End else
@@ -2099,7 +2099,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityFieldHelps object not found in " +
                         "OnConfirmCloseQuantityField().");
                 }//End else
@@ -2232,7 +2232,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null Object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                      ResultSeverity.Error, "QuantityItemCollection not found in " +
                      "OnConfirmDeleteQuantityItem().");
                 }//End else
@@ -2258,7 +2258,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null Object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                                     ResultSeverity.Error, "QuantityItemCollection not found in " +
                                     "OnConfirmDeleteQuantityItem().");
                 }//End else
@@ -2363,7 +2363,7 @@ namespace Welririx.Billing
                         }
                         else
                         {
-                            res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                            res += new Result(this, AppletResultCodes.FAILEDOperation,
                                    ResultSeverity.Error, "PromptType not found in " +
                                    "OnSelectDropDownSwapPromptType().");
 
@@ -2387,7 +2387,7 @@ namespace Welririx.Billing
                         }//End if (o != null)
                         else
                         {
-                            res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                            res += new Result(this, AppletResultCodes.FAILEDOperation,
                                 ResultSeverity.Error, "PromptType not found in " +
                                 "OnSelectDropDownSwapPromptType().");
                         }//End else
@@ -2396,7 +2396,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                         ResultSeverity.Error, "QuantityField not found in " +
                         "OnSelectDropDownSwapPromptType().");
                 }//End else
@@ -2404,7 +2404,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "QuantityFieldItemTypeGrid not found in " +
                     "OnSelectDropDownSwapPromptType().");
             }//End else
@@ -2433,7 +2433,7 @@ namespace Welririx.Billing
                 GridState gsKnowledgeBase = p_objKnowledgeBase[0] as GridState;
 
                 //Get Key
-                int iKnowldegeBaseKey = Converter.CastToInt((object)gsKnowledgeBase.SelectedKey);
+                int iKnowldegeBaseKey = Converter.CastToInt(gsKnowledgeBase.SelectedKey);
 
                 // Keys of 1 or less are treated as no selection.
                 if (iKnowldegeBaseKey > 1)
@@ -2478,7 +2478,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                    res += new Result(this, AppletResultCodes.FAILEDOperation,
                         ResultSeverity.Error, "Unable to assign KnowledgeBase values " +
                         "to calling grid, error in OnCloseKnowledgeBase().");
                 }//End else
@@ -2510,7 +2510,7 @@ namespace Welririx.Billing
             }//End if (o != null)
             else
             {
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "PromptType not found in " +
                     "RenderingPromptTypePageOnEdit().");
             }//End else
@@ -2541,7 +2541,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "QuantityItems not found in " +
                     "RefreshQuantityItemGrid().");
             }//End else
@@ -2691,7 +2691,7 @@ namespace Welririx.Billing
                         else
                         {
                             //NULL object
-                            res += new Result((object)this, AppletResultCodes.NULLComponent,
+                            res += new Result(this, AppletResultCodes.NULLComponent,
                                 ResultSeverity.Error, "QuantityItem not found in " +
                                 "AddNewQuantityItem().");
                         }//End else
@@ -2700,7 +2700,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL objex
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityItems not found in " +
                         "AddNewQuantityItem().");
                 }//End else
@@ -2907,7 +2907,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Operation Faield in DefineQuantityFieldHelpDataTable().");
             }//End catch
 
@@ -2950,7 +2950,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Operation Faield in DefineQuantityFieldMoveOutHelpDataTable().");
             }//End catch
 
@@ -2996,7 +2996,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Operation Faield in DefineQuantityItemDataTable().");
             }//End catch
 
@@ -3040,7 +3040,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Operation Faield in DefineQuantityItemHelpDataTable().");
             }//End catch
 
@@ -3143,7 +3143,7 @@ namespace Welririx.Billing
                             else
                             {
                                 //NULL Object
-                                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                                res += new Result(this, AppletResultCodes.NULLCompList,
                                     ResultSeverity.Error, "QuantityField not found in " +
                                     "EditQuantityItem().");
                             }//End else
@@ -3156,7 +3156,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL Object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                         ResultSeverity.Error, "QuantityItem not found in " +
                         "EditQuantityItem().");
                 }//End else
@@ -3164,7 +3164,7 @@ namespace Welririx.Billing
             else
             {
                 //NULL objex
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItems not found in " +
                     "EditQuantityItem().");
             }//End else
@@ -3258,7 +3258,7 @@ namespace Welririx.Billing
                         else
                         {
                             //Null object
-                            res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                            res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                 ResultSeverity.Error, "QuantityFieldItemTypeGrid not found in " +
                                 "FillQuantityItemGrid().");
                         }//End else
@@ -3267,7 +3267,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Operation Faield in FillQuantityItemGrid().");
             }//End catch
 
@@ -3399,7 +3399,7 @@ namespace Welririx.Billing
                                     else
                                     {
                                         //Null object
-                                        res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                                        res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                             ResultSeverity.Error, "Grid not found in " +
                                             "FillQuantityFieldHelpGrid().");
                                     }//End else
@@ -3407,7 +3407,7 @@ namespace Welririx.Billing
                                 else
                                 {
                                     //Null object
-                                    res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                                    res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                         ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                                         "FillQuantityFieldHelpGrid().");
                                 }//End else
@@ -3417,7 +3417,7 @@ namespace Welririx.Billing
                     }//End if (res.IsSuccess)
                     else
                     {
-                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                             ResultSeverity.Error, "Unable to define DataTable in " +
                             "FillQuantityFieldHelpGrid().");
                     }//End else
@@ -3425,14 +3425,14 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLSTATEValue,
+                    res += new Result(this, AppletResultCodes.NULLSTATEValue,
                         ResultSeverity.Error, "Unable to find DataTable in " +
                         "FillQuantityFieldHelpGrid().");
                 }//End else
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to sort Search Option DataTable in " +
                     "FillQuantityFieldHelpGrid().");
             }//End catch
@@ -3533,7 +3533,7 @@ namespace Welririx.Billing
                                     else
                                     {
                                         //Null object
-                                        res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                                        res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                             ResultSeverity.Error, "Grid not found in " +
                                             "FillQuantityFieldMoveOutHelpGrid().");
                                     }//End else
@@ -3541,7 +3541,7 @@ namespace Welririx.Billing
                                 else
                                 {
                                     //Null object
-                                    res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                                    res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                         ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                                         "FillQuantityFieldMoveOutHelpGrid().");
                                 }//End else
@@ -3551,7 +3551,7 @@ namespace Welririx.Billing
                     }//End if (res.IsSuccess)
                     else
                     {
-                        res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                        res += new Result(this, AppletResultCodes.FAILEDOperation,
                             ResultSeverity.Error, "Unable to define DataTable in " +
                             "FillQuantityFieldMoveOutHelpGrid().");
                     }//End else
@@ -3559,14 +3559,14 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLSTATEValue,
+                    res += new Result(this, AppletResultCodes.NULLSTATEValue,
                         ResultSeverity.Error, "Unable to find DataTable in " +
                         "FillQuantityFieldMoveOutHelpGrid().");
                 }//End else
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to sort Search Option DataTable in " +
                     "FillQuantityFieldMoveOutHelpGrid().");
             }//End catch
@@ -3646,7 +3646,7 @@ namespace Welririx.Billing
                         else
                         {
                             //Null object
-                            res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                            res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                 ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                                 "FillQuantityFieldHelpGridCollection().");
                         }//End else
@@ -3655,7 +3655,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Operation Faield in " +
                     "FillQuantityFieldHelpGridCollection().");
             }//End catch
@@ -3735,7 +3735,7 @@ namespace Welririx.Billing
                         else
                         {
                             //Null object
-                            res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                            res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                 ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                                 "FillQuantityFieldMoveOutHelpGridCollection().");
                         }//End else
@@ -3744,7 +3744,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Operation Faield in " +
                     "FillQuantityFieldMoveOutHelpGridCollection().");
             }//End catch
@@ -3816,7 +3816,7 @@ namespace Welririx.Billing
                             }//End try
                             catch
                             {
-                                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                                res += new Result(this, AppletResultCodes.FAILEDOperation,
                                     ResultSeverity.Error, "Unable to add rows in DataTable " +
                                     "in FillQuantityItemHelpGrid().");
                             }//End catch
@@ -3848,7 +3848,7 @@ namespace Welririx.Billing
                                 else
                                 {
                                     //Null object
-                                    res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                                    res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                         ResultSeverity.Error, "QuantityItemHelpGrid  not found in " +
                                         "FillQuantityItemHelpGrid().");
                                 }//End else
@@ -3858,7 +3858,7 @@ namespace Welririx.Billing
                 }//End try
                 catch
                 {
-                    res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                    res += new Result(this, AppletResultCodes.FAILEDOperation,
                         ResultSeverity.Error, "Unable to add rows in DataTable " +
                         "in FillQuantityItemHelpGrid().");
                 }//End catch
@@ -3866,7 +3866,7 @@ namespace Welririx.Billing
             else
             {
                 //Null Object
-                res += new Result((object)this, AppletResultCodes.NULLSTATEValue,
+                res += new Result(this, AppletResultCodes.NULLSTATEValue,
                     ResultSeverity.Error, "QuantityItemHelps  not found in " +
                     "FillQuantityItemHelpGrid().");
             }//End else
@@ -3917,7 +3917,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to add rows in DataTable in " +
                     "FillQuantityItemHelpGridCollection().");
             }//End catch
@@ -4017,7 +4017,7 @@ namespace Welririx.Billing
                         else
                         {
                             //NULL Object
-                            res += new Result((object)this, AppletResultCodes.NULLComponent,
+                            res += new Result(this, AppletResultCodes.NULLComponent,
                                 ResultSeverity.Error, "QuantityField not found in " +
                                 "FillQuantityItem().");
                         }//End else
@@ -4030,7 +4030,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "Null Quantity Item object in " +
                     "FillQuantityItem().");
             }//End else
@@ -4061,7 +4061,7 @@ namespace Welririx.Billing
             }//End if (m_objQuantityField != null)
             else
             {
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityField not found in " +
                     "GetQuantityFieldKey().");
             }//End else
@@ -4092,7 +4092,7 @@ namespace Welririx.Billing
             }//End if (m_objQuantityItem != null)
             else
             {
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItem not found in " +
                     "GetQuantityItemKey().");
             }//End else
@@ -4166,7 +4166,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to increment value in " +
                     "GetIncrementedValue().");
             }//End catch
@@ -4235,7 +4235,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to increment value in " +
                     "GetMoveOutHelpIncrementedValue().");
             }//End catch
@@ -4300,7 +4300,7 @@ namespace Welririx.Billing
                 }//End try
                 catch
                 {
-                    res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                    res += new Result(this, AppletResultCodes.FAILEDOperation,
                         ResultSeverity.Error, "Unable to increment value in " +
                         "GetIncrementedValueQuantityItem().");
                 }//End catch
@@ -4308,7 +4308,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItems not found in " +
                     "GetIncrementedValueQuantityItem().");
             }//End else
@@ -4352,7 +4352,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItem not found in " +
                     "PerformQuantityItemSave().");
             }//End else
@@ -4454,7 +4454,7 @@ namespace Welririx.Billing
                 }//End try
                 catch
                 {
-                    res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                    res += new Result(this, AppletResultCodes.FAILEDOperation,
                         ResultSeverity.Error, "Error rendering Quantity Item Page in " +
                         "RenderQuantityItemPageNewItem().");
                 }//End catch
@@ -4462,7 +4462,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityField object not found in " +
                     "RenderQuantityItemPageNewItem().");
             }//End else
@@ -4494,7 +4494,7 @@ namespace Welririx.Billing
             else
             {
                 //Null Object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "Grid Control not found in " +
                     "RefreshDataGrid().");
             }//End else
@@ -4591,7 +4591,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityField object not found in " +
                         "RenderQuantityItemPageEditItem().");
                 }//End else
@@ -4651,7 +4651,7 @@ namespace Welririx.Billing
                     else
                     {
                         //Null object
-                        res += new Result((object)this, AppletResultCodes.NULLSTATEValue,
+                        res += new Result(this, AppletResultCodes.NULLSTATEValue,
                             ResultSeverity.Error, "QuantityItemHelpDataTable object not found in " +
                             "RenderQuantityItemPageEditItem().");
                     }//End else
@@ -4695,7 +4695,7 @@ namespace Welririx.Billing
             else
             {
                 //Query
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityField not found in " +
                     "RenderQuantityFieldPage().");
             }//End else
@@ -4736,7 +4736,7 @@ namespace Welririx.Billing
             else
             {
                 //Query
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItem not found in " +
                     "RenderQuantityItemPage().");
             }//End else
@@ -4824,7 +4824,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
+                res += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
                     "Error setting the KnowledgeBase Key in SetKnowledgeBaseKey().");
             }//End catch
 
@@ -4923,7 +4923,7 @@ namespace Welririx.Billing
                         else
                         {
                             //Null object
-                            res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                            res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                 ResultSeverity.Error, "QuantityItemHelpGrid not found in " +
                                 "SetDisplayOrderForQuantityItemHelp().");
                         }//End else
@@ -4934,7 +4934,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to set Display Order in SetDisplayOrderForQuantityItemHelp().");
             }//End catch
 
@@ -5004,7 +5004,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to set Display Order in SetDisplayOrderOnDelete().");
             }//End catch
 
@@ -5071,7 +5071,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to set Display Order in SetMoveOutDisplayOrderOnDelete().");
             }//End catch
 
@@ -5111,7 +5111,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLComponent,
+                res += new Result(this, AppletResultCodes.NULLComponent,
                     ResultSeverity.Error, "objQuantityField object not found in " +
                     "ResetValueForPromptType().");
             }//End else
@@ -5139,7 +5139,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "objQuantityItems object not found in " +
                         "ResetValueForPromptType().");
                 }//End else
@@ -5203,7 +5203,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to create DataTable in SetTableSchema().");
             }//End catch
 
@@ -5235,7 +5235,7 @@ namespace Welririx.Billing
             else
             {
                 //NUll object
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItem not found in " +
                     "SetQuantityItemKey().");
             }//End else
@@ -5292,7 +5292,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "ServiceOptionOrQuantityFieldKey not found in " +
                         "SetQuantityFieldMode().");
                 }//End else
@@ -5300,7 +5300,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityField not found in " +
                     "SetQuantityFieldMode().");
             }//End else
@@ -5386,7 +5386,7 @@ namespace Welririx.Billing
                     else
                     {
                         //Null object
-                        res += new Result((object)this, AppletResultCodes.NULLComponent,
+                        res += new Result(this, AppletResultCodes.NULLComponent,
                             ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                             "SetDisplayOrderForQuantityFieldHelp().");
                     }//End else
@@ -5395,7 +5395,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to set display order in " +
                     "SetDisplayOrderForQuantityFieldHelp().");
             }//End catch
@@ -5480,7 +5480,7 @@ namespace Welririx.Billing
                     else
                     {
                         //Null object
-                        res += new Result((object)this, AppletResultCodes.NULLComponent,
+                        res += new Result(this, AppletResultCodes.NULLComponent,
                             ResultSeverity.Error, "QuantityFieldHelpGrid not found in " +
                             "SetDisplayOrderForQuantityFieldMoveOutHelp().");
                     }//End else
@@ -5488,7 +5488,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to set display order in " +
                     "SetDisplayOrderForQuantityFieldMoveOutHelp().");
             }//End catch
@@ -5574,7 +5574,7 @@ namespace Welririx.Billing
                     else
                     {
                         //Null Object
-                        res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                        res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                             ResultSeverity.Error, "QuantityFieldItemTypeGrid objects are not found " +
                             "in SetRearrangedQuantityItemDisplayOrder().");
                     }//End else
@@ -5582,14 +5582,14 @@ namespace Welririx.Billing
                 else
                 {
                     //Null Object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityItems objects are not found in " +
                         "SetRearrangedQuantityItemDisplayOrder().");
                 }//End else
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Unable to sort Search Option DataTable in " +
                     "SetRearrangedQuantityItemDisplayOrder().");
             }//End catch
@@ -5652,7 +5652,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                         ResultSeverity.Error, "QuantityItems objects are not found in " +
                         "QuantityFieldUpdateMode().");
                 }//End else
@@ -5682,7 +5682,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityFieldHelps objects are not found in " +
                         "QuantityFieldUpdateMode().");
                 }//End else
@@ -5713,7 +5713,7 @@ namespace Welririx.Billing
                 else
                 {
                     //NULL object
-                    res += new Result((object)this, AppletResultCodes.NULLComponent,
+                    res += new Result(this, AppletResultCodes.NULLComponent,
                         ResultSeverity.Error, "QuantityFieldMoveOutHelps objects are not found in " +
                         "QuantityFieldUpdateMode().");
                 }//End else
@@ -5791,7 +5791,7 @@ namespace Welririx.Billing
                     else
                     {
                         //Null object
-                        res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                        res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                             ResultSeverity.Error, "PromptType not found in " +
                             "QuantityFieldAddMode().");
                     }//End else
@@ -5800,7 +5800,7 @@ namespace Welririx.Billing
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "Can't Fill data in add mode in " +
                     "QuantityFieldAddMode().");
             }//End catch-
@@ -5872,7 +5872,7 @@ namespace Welririx.Billing
 
                             if (res.IsSuccess)
                             {
-                                res += new Result((object)this, AppletResultCodes.INVALIDMinimumQuantity,
+                                res += new Result(this, AppletResultCodes.INVALIDMinimumQuantity,
                                         ResultSeverity.Error, sMessage);
                             }//End if (res.IsSuccess)
                         }//End if (iMinQty > iMaxQty)
@@ -5891,7 +5891,7 @@ namespace Welririx.Billing
                                     return res;
                                 }//End if (!res.IsSuccess)
 
-                                res += new Result((object)this, AppletResultCodes.DEFAULTQUANTITYFailed,
+                                res += new Result(this, AppletResultCodes.DEFAULTQUANTITYFailed,
                                         ResultSeverity.Error, sMessage);
                             }//End if (iDefaultQty > iMaxQty || iDefaultQty < iMinQty)
                             else
@@ -5929,7 +5929,7 @@ namespace Welririx.Billing
                                                              CmdShowMessageBox.MessageBoxType.Information_OK,
                                                             NullDefault.StringDefault);
 
-                                                    res += new Result((object)this, AppletResultCodes.ISDEFAULTFailed,
+                                                    res += new Result(this, AppletResultCodes.ISDEFAULTFailed,
                                                            ResultSeverity.Error, "You must check IsDefault" +
                                                            " for Quantity Item.");
                                                 }//End if (sMoveInPrompt.Trim().Length > NullDefault.IntDefault)
@@ -5942,14 +5942,14 @@ namespace Welririx.Billing
                                                             NullDefault.StringDefault);
 
                                                 //End Result
-                                                res += new Result((object)this, AppletResultCodes.REQUIREDItemType,
+                                                res += new Result(this, AppletResultCodes.REQUIREDItemType,
                                                       ResultSeverity.Error, "At least one quantity item must be selected");
                                             }//End else
                                         }//End if (objControlValue != null)
                                         else
                                         {
                                             //Null object
-                                            res += new Result((object)this, AppletResultCodes.NULLComponent,
+                                            res += new Result(this, AppletResultCodes.NULLComponent,
                                                 ResultSeverity.Error, "QuantityItemGrid object not found in " +
                                                 "ValidateUserInput().");
                                         }//End else
@@ -5983,7 +5983,7 @@ namespace Welririx.Billing
                                                             NullDefault.StringDefault);
 
                                                 //End Result
-                                                res += new Result((object)this, AppletResultCodes.REQUIREDItemType,
+                                                res += new Result(this, AppletResultCodes.REQUIREDItemType,
                                                       ResultSeverity.Error, "At least one quantity item must be selected");
                                             }//End  if (dvQuantityItems.Table.Rows.Count <= 0)
                                             else
@@ -5995,14 +5995,14 @@ namespace Welririx.Billing
                                                             NullDefault.StringDefault);
 
                                                 //End Result
-                                                res += new Result((object)this, AppletResultCodes.REQUIREDItemType,
+                                                res += new Result(this, AppletResultCodes.REQUIREDItemType,
                                                       ResultSeverity.Error, "At least one quantity item must be selected");
                                             }//End if (dvQuantityItems == null)
                                         }//End if (objControlValue != null)
                                         else
                                         {
                                             //Null object
-                                            res += new Result((object)this, AppletResultCodes.NOTFOUNDControl,
+                                            res += new Result(this, AppletResultCodes.NOTFOUNDControl,
                                                 ResultSeverity.Error, "QuantityFieldItemTypeGrid object not found in " +
                                                 "ValidateUserInput().");
                                         }//End else
@@ -6014,7 +6014,7 @@ namespace Welririx.Billing
                     else
                     {
                         //NUll object
-                        res += new Result((object)this, AppletResultCodes.NULLCompList,
+                        res += new Result(this, AppletResultCodes.NULLCompList,
                             ResultSeverity.Error, "QuantityField object not found in " +
                             "ValidateUserInput().");
                     }//End else
@@ -6022,14 +6022,14 @@ namespace Welririx.Billing
                 else
                 {
                     //NUll object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                         ResultSeverity.Error, "QuantityItems object not found in " +
                         "ValidateUserInput().");
                 }//End else
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "User Inout is wrong in ValidUserInout().");
             }//End catch
 
@@ -6103,7 +6103,7 @@ namespace Welririx.Billing
                                 }//End if (!res.IsSuccess)
 
                                 //Validate
-                                res += new Result((object)this, AppletResultCodes.MAXIMUMQUANTITYFailed,
+                                res += new Result(this, AppletResultCodes.MAXIMUMQUANTITYFailed,
                                        ResultSeverity.Error, NullDefault.StringDefault);
 
                                 //Break
@@ -6134,7 +6134,7 @@ namespace Welririx.Billing
                                 if (res.IsSuccess)
                                 {
                                     //Validate
-                                    res += new Result((object)this, AppletResultCodes.MINIMUMQUANTITYFailed,
+                                    res += new Result(this, AppletResultCodes.MINIMUMQUANTITYFailed,
                                             ResultSeverity.Error, NullDefault.StringDefault);
                                 }//End if (res.IsSuccess)
                             }//End if (iMaxQty != NullDefault.IntDefault && iTotalSumMin > iMaxQty)
@@ -6148,7 +6148,7 @@ namespace Welririx.Billing
 
                                 if (res.IsSuccess)
                                 {
-                                    res += new Result((object)this, AppletResultCodes.DEFAULTQUANTITYFailed,
+                                    res += new Result(this, AppletResultCodes.DEFAULTQUANTITYFailed,
                                         ResultSeverity.Error, NullDefault.StringDefault);
                                 }//End if (res.IsSuccess)
                             }//End if (iDefaultQty != NullDefault.IntDefault && iTotalSumDefault > iDefaultQty)
@@ -6158,7 +6158,7 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                         ResultSeverity.Error, "QuantityField object not found in " +
                         "ValidateQuantityItemOnQuantityFieldSave().");
                 }//End else
@@ -6166,7 +6166,7 @@ namespace Welririx.Billing
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItems object not found in " +
                     "ValidateQuantityItemOnQuantityFieldSave().");
             }//End else
@@ -6213,7 +6213,7 @@ namespace Welririx.Billing
 
                         if (res.IsSuccess)
                         {
-                            res += new Result((object)this, AppletResultCodes.MINIMUMQUANTITYFailed,
+                            res += new Result(this, AppletResultCodes.MINIMUMQUANTITYFailed,
                                     ResultSeverity.Error, sMessage);
                         }//End if (res.IsSuccess)
                     }//End if (iMinQty > iMaxQty)
@@ -6228,7 +6228,7 @@ namespace Welririx.Billing
 
                                 if (res.IsSuccess)
                                 {
-                                    res += new Result((object)this, AppletResultCodes.DEFAULTQUANTITYFailed,
+                                    res += new Result(this, AppletResultCodes.DEFAULTQUANTITYFailed,
                                             ResultSeverity.Error, sMessage);
                                 }//End if (res.IsSuccess)
                             }//End if (iDefaultQty < iMinQty)
@@ -6241,7 +6241,7 @@ namespace Welririx.Billing
 
                                 if (res.IsSuccess)
                                 {
-                                    res += new Result((object)this, AppletResultCodes.DEFAULTQUANTITYFailed,
+                                    res += new Result(this, AppletResultCodes.DEFAULTQUANTITYFailed,
                                             ResultSeverity.Error, sMessage);
                                 }//End if (res.IsSuccess)
                             }//End Else If (m_objQuantityItem.DefaultQuantity > m_objQuantityItem.MaximumQuantity
@@ -6251,14 +6251,14 @@ namespace Welririx.Billing
                 }//End try
                 catch
                 {
-                    res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                    res += new Result(this, AppletResultCodes.FAILEDOperation,
                         ResultSeverity.Error, "User Inout is wrong in ValidateQuantityItemUserInput().");
                 }//End catch
             }//End if (m_objQuantityItem != null)
             else
             {
                 //Null object
-                res += new Result((object)this, AppletResultCodes.NULLCompList,
+                res += new Result(this, AppletResultCodes.NULLCompList,
                     ResultSeverity.Error, "QuantityItem object not found in " +
                     "ValidateQuantityItemUserInput().");
             }//End else
@@ -6342,7 +6342,7 @@ namespace Welririx.Billing
                                             CmdShowMessageBox.MessageBoxType.Information_OK,
                                             NullDefault.StringDefault);
 
-                                    res += new Result((object)this, AppletResultCodes.ISDEFAULTFailed,
+                                    res += new Result(this, AppletResultCodes.ISDEFAULTFailed,
                                            ResultSeverity.Error, "Can't Select more then one " +
                                            "Default Quantity Item");
                                 }//End if (iIsDefault)
@@ -6368,7 +6368,7 @@ namespace Welririx.Billing
                                             CmdShowMessageBox.MessageBoxType.Information_OK,
                                             NullDefault.StringDefault);
 
-                                            res += new Result((object)this, AppletResultCodes.ISDEFAULTFailed,
+                                            res += new Result(this, AppletResultCodes.ISDEFAULTFailed,
                                                    ResultSeverity.Error, "Can't Select more then one " +
                                                "Default Quantity Item");
                                         }//End if (iIsDefault)
@@ -6380,7 +6380,7 @@ namespace Welririx.Billing
                     else
                     {
                         //Null object
-                        res += new Result((object)this, AppletResultCodes.NULLComponent,
+                        res += new Result(this, AppletResultCodes.NULLComponent,
                             ResultSeverity.Error, "QuantityItems object not found in " +
                             "ValidateIsDefault().");
                     }//End else
@@ -6388,14 +6388,14 @@ namespace Welririx.Billing
                 else
                 {
                     //Null object
-                    res += new Result((object)this, AppletResultCodes.NULLCompList,
+                    res += new Result(this, AppletResultCodes.NULLCompList,
                           ResultSeverity.Error, "QuantityItem object not found in " +
                           "ValidateIsDefault().");
                 }//End else
             }//End try
             catch
             {
-                res += new Result((object)this, AppletResultCodes.FAILEDOperation,
+                res += new Result(this, AppletResultCodes.FAILEDOperation,
                     ResultSeverity.Error, "User Inout is wrong in ValidateIsDefault().");
             }//End catch
 

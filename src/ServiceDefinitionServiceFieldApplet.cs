@@ -236,7 +236,7 @@ namespace Welririx.Billing
 			{
 				// This extra error is added only when loading has already failed, so it sits on
 				// top of the original failure.
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Unable to load page in InitialLoad().");
 			}
 
@@ -282,13 +282,13 @@ namespace Welririx.Billing
 						}
 						catch
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to add rows in Datatable in OnRowAddServiceFieldValue().");
 						}
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Null Session value in OnRowAddServiceFieldValue()");
 					}
 
@@ -317,7 +317,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 					"Unable to retrieve GridState in OnRowAddServiceFieldValue().");
 			}
 
@@ -365,27 +365,27 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 									"Unable to find row in OnRowChangeServiceFieldValue()");
 							}
 
 						}
 						catch
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to change row in datatable in OnRowChangeServiceFieldValue().");
 						}
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to retrieve Datatable from Session in OnRowChangeServiceFieldValue()");
 					}
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to retrieve GridState in OnRowChangeServiceFieldValue()");
 			}
 
@@ -434,13 +434,13 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to find row in OnRowDeleteServiceFieldValue()");
 						}
 					}
 					catch
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to Add row in OnRowDeleteServiceFieldValue()");
 					}
 
@@ -449,13 +449,13 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Null Session value in OnRowDeleteServiceFieldValue()");
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Null Session value in OnRowDeleteServiceFieldValue()");
 			}
 
@@ -545,7 +545,7 @@ namespace Welririx.Billing
 														}
 														else
 														{
-															l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+															l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 																					"Null Session value in OnSaveServiceField()");
 														}
 									
@@ -633,7 +633,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Null Session value in OnRowAddPromptQuestionOption()");
 			}
 			return l_eResult;
@@ -676,7 +676,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_eResult += new Result(this, (long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error,"Null Session value in OnCloseServiceFieldPromptQuestionOption()");
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,"Null Session value in OnCloseServiceFieldPromptQuestionOption()");
 					}
 
 					if (l_eResult.IsSuccess)
@@ -694,7 +694,7 @@ namespace Welririx.Billing
 				}
 				catch(Exception ex)
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, "Unable to delete row in OnConfirmDeletePromptQuestionOption()" + ex.Message);
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, "Unable to delete row in OnConfirmDeletePromptQuestionOption()" + ex.Message);
 					return l_eResult;
 				}
 			}
@@ -725,7 +725,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, "Null Session value in OnSaveServiceFieldPromptQuestionOption()");
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, "Null Session value in OnSaveServiceFieldPromptQuestionOption()");
 					}
 
 					if(l_eResult.IsSuccess)
@@ -752,7 +752,7 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error,
+								l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error,
 									"Unable to find Default Option CheckBox control in OnSaveServiceFieldPromptQuestionOption().");
 							}
 
@@ -829,7 +829,7 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Null Session value in OnSaveServiceFieldPromptQuestionOption()");
 						}
 
@@ -899,7 +899,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Null Session value in OnRowChangePromptQuestionOption()");
 			}
 
@@ -1010,13 +1010,13 @@ namespace Welririx.Billing
 								}
 								else
 								{
-									l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
+									l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
 										"Null Session value in OnConfirmDeletePromptQuestionOption()");
 								}
 							}
 							catch(Exception ex)
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, "Unable to delete row in OnConfirmDeletePromptQuestionOption()" + ex.Message);
+								l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, "Unable to delete row in OnConfirmDeletePromptQuestionOption()" + ex.Message);
 								return l_eResult;
 							}                        
 						}
@@ -1030,7 +1030,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Null Session value in OnConfirmDeletePromptQuestionOption.()");
 			}
      
@@ -1058,7 +1058,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Null Session value in OnRowDeletePromptQuestionOption().");
 			}
 			return l_eResult;
@@ -1117,7 +1117,7 @@ namespace Welririx.Billing
 							}
 							catch
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 									"Unable to add rows in Datatable in OnRowAddRBOptionHelp().");
 							}
 						}
@@ -1125,7 +1125,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 						"Unable to retrieve GridState in OnRowAddRBOptionHelp().");
 				}
 
@@ -1143,7 +1143,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Null Session value in OnRowAddServiceFieldValue()");
 			}
 
@@ -1191,7 +1191,7 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 								"Unable to find row in OnRowDeleteRBOptionHelp().");
 						}
 					}
@@ -1210,13 +1210,13 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
 						"Null Session value in OnRowDeleteRBOptionHelp()");
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 					"Unable to retrieve GridState in OnRowDeleteRBOptionHelp().");
 			}
 
@@ -1276,27 +1276,27 @@ namespace Welririx.Billing
 								}
 								else
 								{
-									l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+									l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 										"Unable to find row in OnRowChangeRBOptionHelp().");
 								}
 							}
 							catch
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 									"Unable to change row in OnRowChangeRBOptionHelp().");
 							}
 						}
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
 							"Null Session value in OnRowChangeRBOptionHelp()");
 					}
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to retrieve gridstate in OnRowChangeRBOptionHelp().");
 			}
 			return l_eResult;
@@ -1348,7 +1348,7 @@ namespace Welririx.Billing
 								}
 								catch
 								{
-									l_eResult += new Result(this, (long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+									l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Unable to add rows in Datatable in OnRowAddHelpLinks().");
 								}
 
@@ -1369,14 +1369,14 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Null Session value in OnRowAddHelpLinks().");
 						}
 					}
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to Add row in OnRowAddHelpLinks().");
 				}
 			}
@@ -1426,7 +1426,7 @@ namespace Welririx.Billing
 								}
 								catch
 								{
-									l_eResult += new Result(this, (long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+									l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Unable to add rows in Datatable in OnRowAddMoveOutHelp().");
 								}
 
@@ -1447,14 +1447,14 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Null Session value in OnRowAddMoveOutHelp().");
 						}
 					}
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to Add row in OnRowAddMoveOutHelp().");
 				}
 			}
@@ -1503,7 +1503,7 @@ namespace Welririx.Billing
 								}
 								else
 								{
-									l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+									l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Unable to change row in OnRowChangeHelpLinks()");
 								}
 
@@ -1522,7 +1522,7 @@ namespace Welririx.Billing
 							}
 							catch
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 									"Unable to Add row in OnRowChangeHelpLinks()");
 							}
 
@@ -1532,14 +1532,14 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Null Session value in OnRowChangeHelpLinks()");
 					}
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 					"Unable to retrieve GridState in OnRowChangeHelpLinks().");
 			}
 
@@ -1586,7 +1586,7 @@ namespace Welririx.Billing
 								}
 								else
 								{
-									l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+									l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Unable to change row in OnRowChangeMoveOutHelp()");
 								}
 
@@ -1605,7 +1605,7 @@ namespace Welririx.Billing
 							}
 							catch
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 									"Unable to Add row in OnRowChangeMoveOutHelp()");
 							}
 
@@ -1615,14 +1615,14 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Null Session value in OnRowChangeMoveOutHelp()");
 					}
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 					"Unable to retrieve GridState in OnRowChangeMoveOutHelp().");
 			}
 
@@ -1671,7 +1671,7 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 									"Unable to find row in OnRowDeleteHelpLinks().");
 							}
 
@@ -1689,20 +1689,20 @@ namespace Welririx.Billing
 						}
 						catch
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to delete row in OnRowDeleteHelpLinks()");
 						}
 					}
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Null Session value in OnRowDeleteHelpLinks()");
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to delete row in OnRowDeleteHelpLinks().");
 			}
 
@@ -1749,7 +1749,7 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 									"Unable to find row in OnRowDeleteMoveOutHelp().");
 							}
 
@@ -1767,20 +1767,20 @@ namespace Welririx.Billing
 						}
 						catch
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to delete row in OnRowDeleteMoveOutHelp()");
 						}
 					}
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Null Session value in OnRowDeleteMoveOutHelp()");
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to delete row in OnRowDeleteMoveOutHelp().");
 			}
 
@@ -1863,7 +1863,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error,"Unable to assign KnowledgeBase values to calling grid, error in OnCloseKnowledgeBase().");
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,"Unable to assign KnowledgeBase values to calling grid, error in OnCloseKnowledgeBase().");
 				}
 			}
 
@@ -1931,7 +1931,7 @@ namespace Welririx.Billing
 
 			if(!l_eResult.IsSuccess)
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to validate Default value in ValidateDefaultOption().");
 			}
 
@@ -2015,7 +2015,7 @@ namespace Welririx.Billing
 					}
 					catch
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to validate Default value in ValidateRowsInRBOHelpGrid().");
 					}
 				}
@@ -2119,13 +2119,13 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 							"Unable to find row in RenderPromptQuestionOptionSearchPage().");
 					}
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 						"Null Session value in RenderPromptQuestionOptionSearchPage().");
 				}
 
@@ -2200,7 +2200,7 @@ namespace Welririx.Billing
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to add rows in Datatable in LoadPropmtOptionQuestionDataTable().");
 				}
 
@@ -2265,7 +2265,7 @@ namespace Welririx.Billing
 			}
 			catch( System.Exception ex)
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Null Session value in LoadServiceFieldDataSet()" + ex.Message);
 			}
 
@@ -2310,14 +2310,14 @@ namespace Welririx.Billing
 					}
 					catch
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to add rows in Datatable in LoadPropmtOptionQuestionDataTable().");
 					}
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Null Session value in LoadPropmtOptionQuestionDataTable().");
 			}
 			p_dtPromptQuestionDisplay = l_dtTemp;
@@ -2354,7 +2354,7 @@ namespace Welririx.Billing
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to add rows in Datatable in LoadServiceFieldValuesDataTable().");
 				}
 
@@ -2399,13 +2399,13 @@ namespace Welririx.Billing
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to Default value in ValidateDefault().");
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
 									"Null Session value in ValidateDefault().");
 			}
 
@@ -2483,7 +2483,7 @@ namespace Welririx.Billing
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to add rows in Datatable in LoadServiceFieldValuesDataTable().");
 				}
 			}
@@ -2575,7 +2575,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to sort Search Option DataTable in SetDisplayOrder().");
 			}
 
@@ -2618,7 +2618,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 				"Unable to sort Search Option DataTable in SetDisplayOrder().");
 			}
 
@@ -2660,7 +2660,7 @@ namespace Welririx.Billing
 					}
 					catch
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to add rows in Datatable in LoadServiceFieldHelpDataTable().");
 					}
 
@@ -2705,7 +2705,7 @@ namespace Welririx.Billing
 					}
 					catch
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to add rows in Datatable in LoadMoveOutHelpDataTable().");
 					}
 
@@ -2750,7 +2750,7 @@ namespace Welririx.Billing
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to add rows in Datatable in LoadServiceFieldHelpDisplayDataTable().");
 				}
 			}
@@ -2791,7 +2791,7 @@ namespace Welririx.Billing
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 						"Unable to add rows in Datatable in LoadMoveOutHelpDisplayDataTable().");
 				}
 			}
@@ -2828,7 +2828,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to add columns in datatable in CreatePromptQuestionDataTable().");
 			}
 			
@@ -2860,7 +2860,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 										"Unable to add columns in datatable in CreateServiceFieldValueDataTable().");
 			}
 
@@ -2894,7 +2894,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error,
 					"Null Session value in GetTitleOrder()");
 			}
 
@@ -2952,7 +2952,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to add columns in datatable in CreateServiceFieldHelpDataTable().");
 			}
 
@@ -2985,7 +2985,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to add columns in datatable in CreateMoveOutHelpDataTable().");
 			}
 
@@ -3020,7 +3020,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this, (long) AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Error setting the KnowledgeBase Key in SetKnowledgeBaseKey().");
 			}
 
@@ -3095,14 +3095,14 @@ namespace Welririx.Billing
 					}
 					catch(System.Exception ex)
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to add rows in Datatable in LoadServiceFieldRBOptionHelpGrid()." + ex.Message);
 					}
 				}
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Null Session value in LoadServiceFieldRBOptionHelpGrid()");
 			}
 
@@ -3139,7 +3139,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to add columns in datatable in CreateServiceFieldRBOptionHelpDataTable().");
 			}
 
@@ -3182,13 +3182,13 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDLoad, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDLoad, ResultSeverity.Error, 
 											"Unable to load ServiceFieldValues object in LoadServiceFieldValueGrid().");
 				}  
 			}
 			else 
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 										"Unable to create ServiceFieldValues object in LoadServiceFieldValueGrid().");
 			}
 			return l_eResult;
@@ -3233,7 +3233,7 @@ namespace Welririx.Billing
 			}
 			else 
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 					"Unable to load ServiceFieldRBOptions object in InitView().");
 			}
 			return l_eResult;
@@ -3276,13 +3276,13 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDLoad, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDLoad, ResultSeverity.Error, 
 						"Unable to load ServiceFieldHelps object in LoadServiceFieldHelpGrid().");
 				}  
 			}
 			else 
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 					"Unable to create ServiceFieldHelps object in LoadServiceFieldHelpGrid().");
 			}
 			return l_eResult;
@@ -3325,13 +3325,13 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDLoad, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDLoad, ResultSeverity.Error, 
 						"Unable to load ServiceFieldHelps object in LoadMoveOutHelpGrid().");
 				}  
 			}
 			else 
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 					"Unable to create ServiceFieldHelps object in LoadMoveOutHelpGrid().");
 			}
 			return l_eResult;
@@ -3377,7 +3377,7 @@ namespace Welririx.Billing
 					}
 					catch
 					{
-						l_eResult += new Result(this, (long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 							"Unable to add rows in Datatable in LoadServiceFieldRBOptionHelpGrid().");
 					}
 					
@@ -3389,7 +3389,7 @@ namespace Welririx.Billing
 			}
 			else 
 			{
-				l_eResult += new Result(this, (long)AppletResultCodes.NULLComponent, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error, 
 					"Unable to load ServiceFieldHelps object in LoadServiceFieldRBOptionHelpGrid().");
 			}
 
@@ -3450,7 +3450,7 @@ namespace Welririx.Billing
 
 			if (!l_eResult.IsSuccess)
 			{
-				l_eResult += new Result(this, (long)AppletResultCodes.NULLComponent, ResultSeverity.Error,
+				l_eResult += new Result(this, AppletResultCodes.NULLComponent, ResultSeverity.Error,
 										"Unable to load grids in LoadServiceFieldGrids().");
 			}
 
@@ -3504,7 +3504,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 					"Unable to find Group Area in RenderServiceFieldPage()");
 			}
 			
@@ -3581,14 +3581,14 @@ namespace Welririx.Billing
 							}
 							else
 							{
-								l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+								l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 									"Unable to find rows in Datatable in CheckForReArrange().");
 							}	
 						}
 					}
 					else
 					{
-						l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+						l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 							"Unable to retrieve GridState in CheckForReArrange().");
 					}
 					//Save the Table with accepted changes
@@ -3597,7 +3597,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to sort Search Option DataTable in CheckForReArrange().");
 			}
 			
@@ -3644,7 +3644,7 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to find rows in Datatable in CheckForReArrange().");
 						}	
 					}
@@ -3652,7 +3652,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 									"Unable to sort Search Option DataTable in CheckForReArrange().");
 			}
 			
@@ -3698,7 +3698,7 @@ namespace Welririx.Billing
 						}
 						else
 						{
-							l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+							l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to find rows in Datatable in CheckForReArrangeMoveOutHelpGrid().");
 						}	
 					}
@@ -3706,7 +3706,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to sort Search Option DataTable in CheckForReArrangeMoveOutHelpGrid().");
 			}
 			
@@ -3760,7 +3760,7 @@ namespace Welririx.Billing
 			}
 			catch
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 					"Unable to sort Search Option DataTable in CheckForReArrange().");
 			}
 			
@@ -3809,7 +3809,7 @@ namespace Welririx.Billing
 				}
 				catch
 				{
-					l_eResult += new Result(this,(long)AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
+					l_eResult += new Result(this, AppletResultCodes.FAILEDOperation, ResultSeverity.Error, 
 								"Unable to locate row in datatable in CheckForReArrangeRBOptionHelp().");
 				}
 			}
@@ -3852,7 +3852,7 @@ namespace Welririx.Billing
 			}
 			else
 			{
-				l_eResult += new Result(this,(long)AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
+				l_eResult += new Result(this, AppletResultCodes.NOTFOUNDControl, ResultSeverity.Error, 
 					"Unable to retrieve GridState in SavePromptQuestionHelp().");
 			}
 

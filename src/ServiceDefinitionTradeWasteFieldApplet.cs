@@ -819,7 +819,7 @@ namespace Welririx.Billing
                 result += accountTwFieldCol.Load();
                 if (result.IsSuccess)
                 {
-                    if (((ICollection)accountTwFieldCol).Count > NullDefault.IntDefault)
+                    if (accountTwFieldCol.Count > NullDefault.IntDefault)
                     {
                         // Any linked account field blocks the delete. The grid is refreshed so the
                         // row the user removed on screen is shown again.
@@ -855,7 +855,7 @@ namespace Welririx.Billing
                 if (result.IsSuccess)
                 {
                     // means no data was found.
-                    if (((ICollection)tradWasteTypeColl).Count < 1)
+                    if (tradWasteTypeColl.Count < 1)
                     {
                         // The type record is added only when no stored type has this code, so an
                         // existing type is reused instead of being duplicated.
@@ -887,7 +887,7 @@ namespace Welririx.Billing
                 if (result.IsSuccess)
                 {
                     // If Data found
-                    if(((ICollection)tradWasteTypeColl).Count > 0)
+                    if(tradWasteTypeColl.Count > 0)
                     {
                         p_bIsValidData = true;
                         result += p_objTradeWasteField.TradeWasteType.Update();
