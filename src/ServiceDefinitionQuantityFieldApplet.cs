@@ -284,14 +284,14 @@ namespace Welririx.Billing
             if (res.IsSuccess)
             {
                 //QuantityField
-                IQuantityField m_objQuantityField = NewComponent(
+                IQuantityField objQuantityField = NewComponent(
                                                       m_QUANTITYFIELDMoniker, CurrentUser)
                                                       as IQuantityField;
 
-                if (m_objQuantityField != null)
+                if (objQuantityField != null)
                 {
                     //Add
-                    CompList.Add(m_objQuantityField, m_QUANTITYFIELD);
+                    CompList.Add(objQuantityField, m_QUANTITYFIELD);
                 }//End if 
                 else
                 {
@@ -303,14 +303,14 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //QuantityItem
-                    IQuantityItem m_objQuantityItem = NewComponent(
+                    IQuantityItem objQuantityItem = NewComponent(
                                                         m_QUANTITYITEMMoniker, CurrentUser)
                                                         as IQuantityItem;
 
-                    if (m_objQuantityItem != null)
+                    if (objQuantityItem != null)
                     {
                         //Add
-                        CompList.Add(m_objQuantityItem, m_QUANTITYITEM);
+                        CompList.Add(objQuantityItem, m_QUANTITYITEM);
                     }//End if 
                     else
                     {
@@ -323,14 +323,14 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //QuantityItemCollection
-                    IQuantityItemCollection m_objQuantityItems = NewComponent(
+                    IQuantityItemCollection objQuantityItems = NewComponent(
                                                     m_QUANTITYITEMSMoniker, CurrentUser)
                                                     as IQuantityItemCollection;
 
-                    if (m_objQuantityItems != null)
+                    if (objQuantityItems != null)
                     {
                         //Add
-                        CompList.Add(m_objQuantityItems, m_QUANTITYITEMS);
+                        CompList.Add(objQuantityItems, m_QUANTITYITEMS);
                     }//End if 
                     else
                     {
@@ -384,14 +384,14 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //QuantityField
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
-            if (m_objQuantityField != null)
+            if (objQuantityField != null)
             {
                 // Adding an item is refused while the prompt type is None, and the
                 // user is sent back to the prompt type drop-down.
-                if (m_objQuantityField.PromptType != MoveInItemPromptType.None)
+                if (objQuantityField.PromptType != MoveInItemPromptType.None)
                 {
                     //Set QuantityItem display order
                     res += SetRearrangedQuantityItemDisplayOrder();
@@ -402,10 +402,10 @@ namespace Welririx.Billing
                         this.SaveStateValue(m_SVRENDERPAGE, m_REDIRECTPAGEQuantityItem);
 
                         //QuantityItem
-                        IQuantityItem m_objQuantityItem = CompList.GetByID(m_QUANTITYITEM)
+                        IQuantityItem objQuantityItem = CompList.GetByID(m_QUANTITYITEM)
                                                 as IQuantityItem;
 
-                        if (m_objQuantityItem != null)
+                        if (objQuantityItem != null)
                         {
                             int iIncrementValue = NullDefault.IntDefault;
 
@@ -416,7 +416,7 @@ namespace Welririx.Billing
                             if (res.IsSuccess)
                             {
                                 //Clear QuantityItem
-                                res += m_objQuantityItem.Clear();
+                                res += objQuantityItem.Clear();
                             }//End if (res.IsSuccess)
 
                             if (res.IsSuccess)
@@ -426,7 +426,7 @@ namespace Welririx.Billing
 
                                 if (res.IsSuccess)
                                 {
-                                    m_objQuantityItem.Mode = m_ADD;
+                                    objQuantityItem.Mode = m_ADD;
                                 }//End if (res.IsSuccess)
                             }//End if (res.IsSuccess)
 
@@ -436,7 +436,7 @@ namespace Welririx.Billing
                                 res += OpenModalWindow(PagePath + "/" + m_PAGEITEMTYPE,
                                 m_WIDTHITEMTYPEPAGE, m_HEIGHTITEMTYPEPAGE, m_PAGETITLEITEMTYPE);
                             }//End if (res.IsSuccess)
-                        }//End if (m_objQuantityItem != null)
+                        }//End if (objQuantityItem != null)
                         else
                         {
                             res += new Result(this, AppletResultCodes.NULLCompList,
@@ -444,12 +444,12 @@ namespace Welririx.Billing
                                 "OnClickItemTypeNewItem().");
                         }//End else
                     }//End if (res.IsSuccess)
-                }//End if (m_objQuantityField.PromptType != MoveInItemPromptType.None)
+                }//End if (objQuantityField.PromptType != MoveInItemPromptType.None)
                 else
                 {
                     res += DisplayPopupMessage("NOTFOUNDPROMPTType", m_PROMPTTYPEDropDownBox);
                 }//End else
-            }//End if (m_objQuantityField != null)
+            }//End if (objQuantityField != null)
             else
             {
                 res += new Result(this, AppletResultCodes.NULLCompList,
@@ -1557,17 +1557,17 @@ namespace Welririx.Billing
                     if (res.IsSuccess)
                     {
                         //Set QuantityItem Mode
-                        IQuantityItem m_objQuantityItem = CompList.GetByID(m_QUANTITYITEM)
+                        IQuantityItem objQuantityItem = CompList.GetByID(m_QUANTITYITEM)
                                                 as IQuantityItem;
 
-                        if (m_objQuantityItem != null)
+                        if (objQuantityItem != null)
                         {
                             // The shared item object gets only the mode and key here. Its other
                             // values are copied from the collection when the item page renders in
                             // edit mode.
-                            m_objQuantityItem.Mode = m_UPDATE;
-                            m_objQuantityItem.QuantityItemKey = iQuantityItemKey;
-                        }//End if (m_objQuantityItem != null)
+                            objQuantityItem.Mode = m_UPDATE;
+                            objQuantityItem.QuantityItemKey = iQuantityItemKey;
+                        }//End if (objQuantityItem != null)
                         else
                         {
                             res += new Result(this, AppletResultCodes.NULLCompList,
@@ -1620,23 +1620,23 @@ namespace Welririx.Billing
                 if (ValidatePageControls())
                 {
                     //QuantityField
-                    IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+                    IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                                 as IQuantityField;
 
-                    if (m_objQuantityField != null)
+                    if (objQuantityField != null)
                     {
                         //Set State Value
                         this.SaveStateValue(m_SVPROMPTTYPE, Converter.CastToString(
-                                            m_objQuantityField.PromptType));
+                                            objQuantityField.PromptType));
 
-                    }//End if (m_objQuantityField != null)
+                    }//End if (objQuantityField != null)
 
                     //Quantity Item
-                    IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+                    IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                                     m_QUANTITYITEMS)
                                                     as IQuantityItemCollection;
 
-                    IQuantityItem m_objQuantityItem = CompList.GetByID(
+                    IQuantityItem objQuantityItem = CompList.GetByID(
                                                 m_QUANTITYITEM)
                                                 as IQuantityItem;
 
@@ -1645,8 +1645,8 @@ namespace Welririx.Billing
 
                     // The totals check runs only when the field sets a minimum or a maximum.
                     // Otherwise iIsMoveInItemCheck stays true and the save goes ahead.
-                    if (m_objQuantityField.MinimumQuantity != NullDefault.IntDefault
-                        || m_objQuantityField.MaximumQuantity != NullDefault.IntDefault)
+                    if (objQuantityField.MinimumQuantity != NullDefault.IntDefault
+                        || objQuantityField.MaximumQuantity != NullDefault.IntDefault)
                     {
                         //Intialize Integers To 0
                         int iMaxQty = NullDefault.IntDefault;
@@ -1655,75 +1655,75 @@ namespace Welririx.Billing
                         // In update mode the item being edited is skipped in the loop and added
                         // once below, so its old values are not counted twice. Items marked
                         // deleted are not counted.
-                        if (m_objQuantityItem.Mode.Equals(m_UPDATE))
+                        if (objQuantityItem.Mode.Equals(m_UPDATE))
                         {
-                            foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
+                            foreach (IQuantityItem objExistingQuantityItem in objQuantityItems)
                             {
-                                if ((m_objQuantityItem.QuantityItemKey !=
-                                    m_objExistingQuantityItem.QuantityItemKey)
-                                    && (m_objExistingQuantityItem.Mode != m_DELETE))
+                                if ((objQuantityItem.QuantityItemKey !=
+                                    objExistingQuantityItem.QuantityItemKey)
+                                    && (objExistingQuantityItem.Mode != m_DELETE))
                                 {
                                     //Tally Up Maximum Quantities
-                                    iMaxQty = iMaxQty + m_objExistingQuantityItem.MaximumQuantity;
+                                    iMaxQty = iMaxQty + objExistingQuantityItem.MaximumQuantity;
 
                                     //Tally Up Minimum Quantities
-                                    iMinQty = iMinQty + m_objExistingQuantityItem.MinumumQuantity;
+                                    iMinQty = iMinQty + objExistingQuantityItem.MinumumQuantity;
 
                                     // A maximum of zero means no limit, so the tallied maximum is
                                     // then not a real ceiling.
-                                    if (m_objExistingQuantityItem.MaximumQuantity ==
+                                    if (objExistingQuantityItem.MaximumQuantity ==
                                         NullDefault.IntDefault)
                                     {
                                         //Set Flag
                                         bMaxUnlimited = true;
-                                    }//End if (m_objExistingQuantityItem.MaximumQuantity == " +
+                                    }//End if (objExistingQuantityItem.MaximumQuantity == " +
                                     //   "NullDefault.IntDefault)
-                                }//End if ((m_objQuantityItem.QuantityItemKey != " +
-                                //    "m_objExistingQuantityItem.QuantityItemKey)
-                                //    && (m_objExistingQuantityItem.Mode != m_DELETE))
-                            }//End foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
-                        }//End if (m_objQuantityItem.Mode.Equals("UPDATE"))
+                                }//End if ((objQuantityItem.QuantityItemKey != " +
+                                //    "objExistingQuantityItem.QuantityItemKey)
+                                //    && (objExistingQuantityItem.Mode != m_DELETE))
+                            }//End foreach (IQuantityItem objExistingQuantityItem in objQuantityItems)
+                        }//End if (objQuantityItem.Mode.Equals("UPDATE"))
                         else
                         {
-                            foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
+                            foreach (IQuantityItem objExistingQuantityItem in objQuantityItems)
                             {
-                                if (m_objExistingQuantityItem.Mode != m_DELETE)
+                                if (objExistingQuantityItem.Mode != m_DELETE)
                                 {
                                     //Tally Up Maximum Quantities
-                                    iMaxQty = iMaxQty + m_objExistingQuantityItem.MaximumQuantity;
+                                    iMaxQty = iMaxQty + objExistingQuantityItem.MaximumQuantity;
 
                                     //Tally Up Minimum Quantities
-                                    iMinQty = iMinQty + m_objExistingQuantityItem.MinumumQuantity;
+                                    iMinQty = iMinQty + objExistingQuantityItem.MinumumQuantity;
 
-                                    if (m_objExistingQuantityItem.MaximumQuantity == NullDefault.IntDefault)
+                                    if (objExistingQuantityItem.MaximumQuantity == NullDefault.IntDefault)
                                     {
                                         //Set Flag
                                         bMaxUnlimited = true;
-                                    }//End if (m_objExistingQuantityItem.MaximumQuantity ==
+                                    }//End if (objExistingQuantityItem.MaximumQuantity ==
                                      // NullDefault.IntDefault)
-                                }//End if (m_objExistingQuantityItem.Mode != m_DELETE)
+                                }//End if (objExistingQuantityItem.Mode != m_DELETE)
 
                             }//End foreach
                         }//End else
 
                         //Include Field Level Values In Min & Max DropDown Computation
-                        iMaxQty = iMaxQty + m_objQuantityItem.MaximumQuantity;
+                        iMaxQty = iMaxQty + objQuantityItem.MaximumQuantity;
 
                         //Tally Up Minimum Quantities
-                        iMinQty = iMinQty + m_objQuantityItem.MinumumQuantity;
+                        iMinQty = iMinQty + objQuantityItem.MinumumQuantity;
 
-                        if (m_objQuantityItem.MaximumQuantity == NullDefault.IntDefault)
+                        if (objQuantityItem.MaximumQuantity == NullDefault.IntDefault)
                         {
                             //Set Flag
                             bMaxUnlimited = true;
 
-                        }//End if (m_objQuantityItem.MaximumQuantity == NullDefault.IntDefault)
+                        }//End if (objQuantityItem.MaximumQuantity == NullDefault.IntDefault)
 
                         //Validate Quantity Field
                         res += ValidateQuantityField(iMaxQty, iMinQty, bMaxUnlimited,
                                 out iIsMoveInItemCheck);
-                    }//End if (m_objQuantityField.MinimumQuantity != NullDefault.IntDefault 
-                    //     || m_objQuantityField.MaximumQuantity != NullDefault.IntDefault)
+                    }//End if (objQuantityField.MinimumQuantity != NullDefault.IntDefault 
+                    //     || objQuantityField.MaximumQuantity != NullDefault.IntDefault)
 
                     if (res.IsSuccess)
                     {
@@ -1810,10 +1810,10 @@ namespace Welririx.Billing
             if ((ValidatePageControls()) && (res.IsSuccess))
             {
                 //QuantityField
-                IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+                IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                                 as IQuantityField;
 
-                if (m_objQuantityField != null)
+                if (objQuantityField != null)
                 {
                     try
                     {
@@ -1823,38 +1823,38 @@ namespace Welririx.Billing
 
                         // A new field is placed after the existing fields of the same service
                         // option. For example, with 4 fields loaded its DisplayOrder becomes 5.
-                        if (m_objQuantityField.Mode != m_UPDATE)
+                        if (objQuantityField.Mode != m_UPDATE)
                         {
-                            IQuantityFieldCollection m_objQuantityFieldCollection = NewComponent(
+                            IQuantityFieldCollection objQuantityFieldCollection = NewComponent(
                                                   m_QUANTITYFIELDSMoniker, CurrentUser)
                                                   as IQuantityFieldCollection;
 
-                            if (m_objQuantityFieldCollection != null)
+                            if (objQuantityFieldCollection != null)
                             {
                                 //Set Quantity Order By
-                                res += m_objQuantityFieldCollection.SetOrderBy(
+                                res += objQuantityFieldCollection.SetOrderBy(
                                                 "DisplayOrder", OrderByDirection.Descending);
-                            }//End if (m_objQuantityFieldCollection != null)
+                            }//End if (objQuantityFieldCollection != null)
 
                             if (res.IsSuccess)
                             {
                                 //Get ServiceOptions
-                                m_objQuantityFieldCollection.ServiceOptions = m_objQuantityField.ServiceOptions.ServiceOptionsKey;
+                                objQuantityFieldCollection.ServiceOptions = objQuantityField.ServiceOptions.ServiceOptionsKey;
 
                                 //Load QuantityField
-                                res += m_objQuantityFieldCollection.Load();
+                                res += objQuantityFieldCollection.Load();
                             }//End if (res.IsSuccess)
 
-                            if ((res.IsSuccess) && (m_objQuantityFieldCollection.Count > NullDefault.IntDefault))
+                            if ((res.IsSuccess) && (objQuantityFieldCollection.Count > NullDefault.IntDefault))
                             {
-                                m_objQuantityField.DisplayOrder = m_objQuantityFieldCollection.Count + 1;
-                            }//End if (m_objQuantityFieldCollection.Count > NullDefault.IntDefault)
+                                objQuantityField.DisplayOrder = objQuantityFieldCollection.Count + 1;
+                            }//End if (objQuantityFieldCollection.Count > NullDefault.IntDefault)
                             else
                             {
                                 //Increment By 1
-                                m_objQuantityField.DisplayOrder = m_objQuantityField.DisplayOrder + 1;
-                            }//End if (m_objQuantityFieldCollection.Count <= NullDefault.IntDefault)
-                        }//End if (m_objQuantityField.Mode != m_UPDATE)
+                                objQuantityField.DisplayOrder = objQuantityField.DisplayOrder + 1;
+                            }//End if (objQuantityFieldCollection.Count <= NullDefault.IntDefault)
+                        }//End if (objQuantityField.Mode != m_UPDATE)
 
                         if (res.IsSuccess)
                         {
@@ -1902,7 +1902,7 @@ namespace Welririx.Billing
                         if (res.IsSuccess)
                         {
                             //Get QuantityItems
-                            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+                            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                                      m_QUANTITYITEMS)
                                                      as IQuantityItemCollection;
 
@@ -1919,7 +1919,7 @@ namespace Welririx.Billing
                             // The field, its items and all three help tables are written in a
                             // single call. Help tables not found in state are passed as empty
                             // tables.
-                            res += m_objQuantityField.CreateQuantityField(m_objQuantityItems,
+                            res += objQuantityField.CreateQuantityField(objQuantityItems,
                                             dtQuantityFieldHelps, dtQuantityFieldMoveOutHelps,
                                             dtQuantityItemsHelps);
                         }//End if (res.IsSuccess)
@@ -1934,7 +1934,7 @@ namespace Welririx.Billing
                         res += new Result(this, AppletResultCodes.FAILEDOperation,
                                 ResultSeverity.Error, "Operation Faield in OnClickQuantityFieldSave().");
                     }//End catch
-                }//End if (m_objQuantityField != null)
+                }//End if (objQuantityField != null)
             }//End if (ValidatePageControls())
             else
                 if (res.Code == AppletResultCodes.DEFAULTQUANTITYFailed
@@ -2133,11 +2133,11 @@ namespace Welririx.Billing
             if (Converter.CastToString(p_objYesNo[0]) == "Yes")
             {
                 //Get QuantityItems
-                IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+                IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                                 m_QUANTITYITEMS)
                                                 as IQuantityItemCollection;
 
-                if (m_objQuantityItems != null)
+                if (objQuantityItems != null)
                 {
                     //Initialize Integer To 0
                     int iQuantityItemKey = NullDefault.IntDefault;
@@ -2150,7 +2150,7 @@ namespace Welririx.Billing
                     if (res.IsSuccess)
                     {
                         // The item is found by the key set in OnClickItemTypeDeleteItem.
-                        foreach (IQuantityItem QuantityItem in m_objQuantityItems)
+                        foreach (IQuantityItem QuantityItem in objQuantityItems)
                         {
 
                             if (QuantityItem.QuantityItemKey == iQuantityItemKey)
@@ -2163,7 +2163,7 @@ namespace Welririx.Billing
                                 if (QuantityItem.Mode.Equals(m_ADD))
                                 {
                                     //Remove
-                                    res += m_objQuantityItems.Remove(QuantityItem);
+                                    res += objQuantityItems.Remove(QuantityItem);
 
                                     //Set Display Order On Change
                                     iIncrement = QuantityItem.DisplayOrder;
@@ -2214,7 +2214,7 @@ namespace Welririx.Billing
                                 }//End else
 
                             }//End if (QuantityItem.QuantityItemKey == iQuantityItemKey)
-                        }//End foreach (QuantityItem in m_objQuantityItems)
+                        }//End foreach (QuantityItem in objQuantityItems)
 
                         if (res.IsSuccess)
                         {
@@ -2225,10 +2225,10 @@ namespace Welririx.Billing
                         if (res.IsSuccess)
                         {
                             //Fill
-                            res += FillQuantityItemGrid(m_objQuantityItems, iIncrement);
+                            res += FillQuantityItemGrid(objQuantityItems, iIncrement);
                         }//End if (res.IsSuccess)
                     }//End if (res.IsSuccess)
-                }//End if (m_objQuantityItems != null)
+                }//End if (objQuantityItems != null)
                 else
                 {
                     //Null Object
@@ -2240,11 +2240,11 @@ namespace Welririx.Billing
             else
             {
                 //Set QuantityItem Display Order
-                IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+                IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                                             m_QUANTITYITEMS)
                                                             as IQuantityItemCollection;
 
-                if (m_objQuantityItems != null)
+                if (objQuantityItems != null)
                 {
                     //Set QuantityItem Display Order
                     res += SetRearrangedQuantityItemDisplayOrder();
@@ -2252,9 +2252,9 @@ namespace Welririx.Billing
                     if (res.IsSuccess)
                     {
                         //Fill
-                        res += FillQuantityItemGrid(m_objQuantityItems, NullDefault.IntDefault);
+                        res += FillQuantityItemGrid(objQuantityItems, NullDefault.IntDefault);
                     }// End if (res.IsSuccess)
-                }//End if (m_objQuantityItems != null)
+                }//End if (objQuantityItems != null)
                 else
                 {
                     //Null Object
@@ -2281,10 +2281,10 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //QuantityField
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
-            if (m_objQuantityField != null)
+            if (objQuantityField != null)
             {
                 //Check Yes Or No
                 if (Converter.CastToString(p_objYesNo[0]) == "Yes")
@@ -2295,7 +2295,7 @@ namespace Welririx.Billing
                     if (res.IsSuccess)
                     {
                         //Reset PromptType
-                        res += RendersQuantityField(m_objQuantityField.PromptType);
+                        res += RendersQuantityField(objQuantityField.PromptType);
                     }//End if (res.IsSuccess)
                 }//End if (Converter.CastToString(p_objYesNo[0]) == "Yes")
                 else
@@ -2307,12 +2307,12 @@ namespace Welririx.Billing
                     {
                         // On "No" the prompt type is put back to the value saved in state. A saved
                         // value that does not parse makes Enum.Parse throw.
-                        m_objQuantityField.PromptType = (MoveInItemPromptType)Enum.Parse(
+                        objQuantityField.PromptType = (MoveInItemPromptType)Enum.Parse(
                             typeof(MoveInItemPromptType), Converter.CastToString(o));
                     }//End if (o != null)
                 }//End else
 
-            }//End if (m_objQuantityField != null)
+            }//End if (objQuantityField != null)
 
             return res;
         }//End OnPromptTypeWarning()
@@ -2342,17 +2342,17 @@ namespace Welririx.Billing
                 System.Data.DataView dvQuantityItems = gState.DataSource as System.Data.DataView;
 
                 //QuantityField
-                IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+                IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
-                if (m_objQuantityField != null)
+                if (objQuantityField != null)
                 {
                     // When the grid already has items, the user is asked before the prompt type
                     // change clears item settings. With no items, the reset happens at once.
                     if (dvQuantityItems != null && dvQuantityItems.Count > NullDefault.IntDefault)
                     {
                         //Promt
-                        object o = m_objQuantityField.PromptType;
+                        object o = objQuantityField.PromptType;
 
                         // The prompt type is boxed into an object, so this check never sees null
                         // and the else branch cannot run.
@@ -2372,7 +2372,7 @@ namespace Welririx.Billing
                     else
                     {
                         //Prompt
-                        object o = m_objQuantityField.PromptType;
+                        object o = objQuantityField.PromptType;
 
                         if (o != null)
                         {
@@ -2392,7 +2392,7 @@ namespace Welririx.Billing
                                 "OnSelectDropDownSwapPromptType().");
                         }//End else
                     }//End else
-                }//End if (m_objQuantityField != null)
+                }//End if (objQuantityField != null)
                 else
                 {
                     //Null object
@@ -2530,14 +2530,14 @@ namespace Welririx.Billing
         public Result RefreshQuantityItemGrid()
         {
             Result res = Result.Success;
-            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                    m_QUANTITYITEMS)
                                    as IQuantityItemCollection;
 
-            if (m_objQuantityItems != null)
+            if (objQuantityItems != null)
             {
-                res += FillQuantityItemGrid(m_objQuantityItems, NullDefault.IntDefault);
-            }//End if (m_objQuantityItems != null)
+                res += FillQuantityItemGrid(objQuantityItems, NullDefault.IntDefault);
+            }//End if (objQuantityItems != null)
             else
             {
                 //NULL object
@@ -2578,45 +2578,45 @@ namespace Welririx.Billing
             bMaxMinQtyCheck = true;
 
             // Set default values
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
             //Validate max/min quantity.
-            if (m_objQuantityField.MinimumQuantity
+            if (objQuantityField.MinimumQuantity
                 != NullDefault.IntDefault)
             {
                 // The field minimum must be at least the items' summed minimums. For example,
                 // field min 2 with item mins 1 + 2 = 3 fails.
-                if (m_objQuantityField.MinimumQuantity < iMinQty)
+                if (objQuantityField.MinimumQuantity < iMinQty)
                 {
                     bMaxMinQtyCheck = false;
                     res += base.SetValidationMessage(m_MinimumQuantityEditBox,
                                 ServerApplication.Strings.LoadLocalString("QuantityFieldMintoohighMin", this));
 
-                }//End if (m_objQuantityField.MinimumQuantity < iMinQty )
+                }//End if (objQuantityField.MinimumQuantity < iMinQty )
                 else
-                    if ((m_objQuantityField.MinimumQuantity > iMaxQty)
+                    if ((objQuantityField.MinimumQuantity > iMaxQty)
                         && (!maxUnlimited))
                 {
                     bMaxMinQtyCheck = false;
                     res += base.SetValidationMessage(m_MaximumQuantityEditBox,
                                 ServerApplication.Strings.LoadLocalString("QuantityFieldMaxtoolow", this));
-                }//End if ((m_objQuantityField.MinimumQuantity > iMaxQty && !maxUnlimited))
-            }//End if (m_objQuantityField.MinimumQuantity != NullDefault.IntDefault)
+                }//End if ((objQuantityField.MinimumQuantity > iMaxQty && !maxUnlimited))
+            }//End if (objQuantityField.MinimumQuantity != NullDefault.IntDefault)
 
             // The field maximum is checked only when the minimum checks passed. It must be at
             // least the summed item minimums.
-            if ((m_objQuantityField.MaximumQuantity != NullDefault.IntDefault)
+            if ((objQuantityField.MaximumQuantity != NullDefault.IntDefault)
                 && (res.IsSuccess))
             {
-                if ((m_objQuantityField.MaximumQuantity < iMinQty))
+                if ((objQuantityField.MaximumQuantity < iMinQty))
                 {
                     bMaxMinQtyCheck = false;
                     res += base.SetValidationMessage(m_MinimumQuantityEditBox,
                                 ServerApplication.Strings.LoadLocalString("QuantityFieldMintoohigh", this));
 
-                }//End if (m_objQuantityField.MaximumQuantity < iMinQty)
-            }//End if ((m_objQuantityField.MaximumQuantity != NullDefault.IntDefault)
+                }//End if (objQuantityField.MaximumQuantity < iMinQty)
+            }//End if ((objQuantityField.MaximumQuantity != NullDefault.IntDefault)
              //      && (res.IsSuccess))
             return res;
         }//End ValidateQuantityField()
@@ -2635,18 +2635,18 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //Get QuantityItems
-            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                    m_QUANTITYITEMS)
                                    as IQuantityItemCollection;
 
-            if (m_objQuantityItems != null)
+            if (objQuantityItems != null)
             {
                 //New QuantityItem
-                IQuantityItem m_objQuantityItem = CompList.GetByID(
+                IQuantityItem objQuantityItem = CompList.GetByID(
                                               m_QUANTITYITEM)
                                               as IQuantityItem;
 
-                if (m_objQuantityItem != null)
+                if (objQuantityItem != null)
                 {
                     //Initialize Integer To 0
                     int iDisplayOrder = NullDefault.IntDefault;
@@ -2665,29 +2665,29 @@ namespace Welririx.Billing
                         {
                             // The staged item is tied to the current field key and placed after
                             // the highest display order.
-                            m_objQuantityItem.QuantityField.QuantityFieldKey = iQuantityFieldKey;
+                            objQuantityItem.QuantityField.QuantityFieldKey = iQuantityFieldKey;
 
-                            m_objQuantityItem.DisplayOrder = iDisplayOrder;
+                            objQuantityItem.DisplayOrder = iDisplayOrder;
 
-                            m_objQuantityItem.Mode = m_ADD;
+                            objQuantityItem.Mode = m_ADD;
                         }//End if (res.IsSuccess)
 
                         //New QuanlityItem
-                        IQuantityItem m_objNewQuantityItem = NewComponent(
+                        IQuantityItem objNewQuantityItem = NewComponent(
                                               m_QUANTITYITEMMoniker, CurrentUser)
                                               as IQuantityItem;
 
-                        if (m_objNewQuantityItem != null)
+                        if (objNewQuantityItem != null)
                         {
                             //Mode
-                            m_objNewQuantityItem.Mode = m_ADD;
+                            objNewQuantityItem.Mode = m_ADD;
 
                             //Copy From
-                            m_objNewQuantityItem.CopyFrom(m_objQuantityItem);
+                            objNewQuantityItem.CopyFrom(objQuantityItem);
 
                             //Add
-                            res += m_objQuantityItems.Add(m_objNewQuantityItem);
-                        }//End if (m_objNewQuantityItem != null)
+                            res += objQuantityItems.Add(objNewQuantityItem);
+                        }//End if (objNewQuantityItem != null)
                         else
                         {
                             //NULL object
@@ -2696,7 +2696,7 @@ namespace Welririx.Billing
                                 "AddNewQuantityItem().");
                         }//End else
                     }//End if (res.IsSuccess)
-                }//End if (m_objQuantityItem != null)
+                }//End if (objQuantityItem != null)
                 else
                 {
                     //NULL objex
@@ -2704,7 +2704,7 @@ namespace Welririx.Billing
                         ResultSeverity.Error, "QuantityItems not found in " +
                         "AddNewQuantityItem().");
                 }//End else
-            }//End if (m_objQuantityItems != null)
+            }//End if (objQuantityItems != null)
 
             return res;
         }//End AddNewQuantityItem();
@@ -3061,62 +3061,62 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
           //Get objQuantityItems
-            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                    m_QUANTITYITEMS)
                                    as IQuantityItemCollection;
 
-            if (m_objQuantityItems != null)
+            if (objQuantityItems != null)
             {
                 //New QuantityItem
-                IQuantityItem m_objQuantityItem = CompList.GetByID(
+                IQuantityItem objQuantityItem = CompList.GetByID(
                                               m_QUANTITYITEM)
                                               as IQuantityItem;
 
-                if (m_objQuantityItem != null)
+                if (objQuantityItem != null)
                 {
-                    foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
+                    foreach (IQuantityItem objExistingQuantityItem in objQuantityItems)
                     {
                         //Check for required QuantityItem
-                        if (m_objExistingQuantityItem.QuantityItemKey
-                            == m_objQuantityItem.QuantityItemKey)
+                        if (objExistingQuantityItem.QuantityItemKey
+                            == objQuantityItem.QuantityItemKey)
                         {
                             //Check for 2nd Time Update
-                            if (m_objExistingQuantityItem.Mode.Equals(NullDefault.StringDefault))
+                            if (objExistingQuantityItem.Mode.Equals(NullDefault.StringDefault))
                             {
                                 //Mode
-                                m_objExistingQuantityItem.Mode = m_UPDATE;
+                                objExistingQuantityItem.Mode = m_UPDATE;
                             }//End if 
 
                             //Assign Common Value
-                            m_objExistingQuantityItem.Title = m_objQuantityItem.Title;
-                            m_objExistingQuantityItem.Description = m_objQuantityItem.Description;
-                            m_objExistingQuantityItem.DefaultQuantity =
-                                                m_objQuantityItem.DefaultQuantity;
-                            m_objExistingQuantityItem.MinumumQuantity =
-                                                m_objQuantityItem.MinumumQuantity;
-                            m_objExistingQuantityItem.MaximumQuantity =
-                                                m_objQuantityItem.MaximumQuantity;
+                            objExistingQuantityItem.Title = objQuantityItem.Title;
+                            objExistingQuantityItem.Description = objQuantityItem.Description;
+                            objExistingQuantityItem.DefaultQuantity =
+                                                objQuantityItem.DefaultQuantity;
+                            objExistingQuantityItem.MinumumQuantity =
+                                                objQuantityItem.MinumumQuantity;
+                            objExistingQuantityItem.MaximumQuantity =
+                                                objQuantityItem.MaximumQuantity;
 
                             //QuantityField
-                            IQuantityField m_objQuantityField = CompList.GetByID(
+                            IQuantityField objQuantityField = CompList.GetByID(
                                                   m_QUANTITYFIELD)
                                                   as IQuantityField;
 
-                            if (m_objQuantityField != null)
+                            if (objQuantityField != null)
                             {
                                 string sPromptType = Converter.CastToString(
-                                    m_objQuantityField.PromptType).ToUpper();
+                                    objQuantityField.PromptType).ToUpper();
 
                                 // Only the text fields that belong to the current prompt type are
                                 // copied.
                                 if (sPromptType.Equals(Converter.CastToString(
                                     MoveInItemPromptType.TextLinks).ToUpper()))
                                 {
-                                    m_objExistingQuantityItem.IsDefault = m_objQuantityItem.IsDefault;
-                                    m_objExistingQuantityItem.IncrementLinkText =
-                                                        m_objQuantityItem.IncrementLinkText;
-                                    m_objExistingQuantityItem.PostIncrementLinkText =
-                                                        m_objQuantityItem.PostIncrementLinkText;
+                                    objExistingQuantityItem.IsDefault = objQuantityItem.IsDefault;
+                                    objExistingQuantityItem.IncrementLinkText =
+                                                        objQuantityItem.IncrementLinkText;
+                                    objExistingQuantityItem.PostIncrementLinkText =
+                                                        objQuantityItem.PostIncrementLinkText;
 
                                     break;
                                 }//End if (sPromptType == TextLinks)
@@ -3124,9 +3124,9 @@ namespace Welririx.Billing
                                     if (sPromptType.Equals(Converter.CastToString(
                                     MoveInItemPromptType.RadioButtons).ToUpper()))
                                 {
-                                    m_objExistingQuantityItem.IsDefault = m_objQuantityItem.IsDefault;
-                                    m_objExistingQuantityItem.RadioButtonText =
-                                                m_objQuantityItem.RadioButtonText;
+                                    objExistingQuantityItem.IsDefault = objQuantityItem.IsDefault;
+                                    objExistingQuantityItem.RadioButtonText =
+                                                objQuantityItem.RadioButtonText;
 
                                     break;
                                 }//End else if (sPromptType == RadioButtons)
@@ -3134,12 +3134,12 @@ namespace Welririx.Billing
                                     if (sPromptType.Equals(Converter.CastToString(
                                     MoveInItemPromptType.NumericFields).ToUpper()))
                                 {
-                                    m_objExistingQuantityItem.NumericFieldText =
-                                                m_objQuantityItem.NumericFieldText; ;
+                                    objExistingQuantityItem.NumericFieldText =
+                                                objQuantityItem.NumericFieldText; ;
 
                                     break;
                                 }//End else if (sPromptType == NumericFields)
-                            }//End if (m_objQuantityField != null)
+                            }//End if (objQuantityField != null)
                             else
                             {
                                 //NULL Object
@@ -3149,10 +3149,10 @@ namespace Welririx.Billing
                             }//End else
 
                             break;
-                        }//End if (m_objExistingQuantityItem.QuantityItemKey == m_objQuantityItem.QuantityItemKey)
-                    }//End foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
+                        }//End if (objExistingQuantityItem.QuantityItemKey == objQuantityItem.QuantityItemKey)
+                    }//End foreach (IQuantityItem objExistingQuantityItem in objQuantityItems)
 
-                }//End if (m_objQuantityItem != null)
+                }//End if (objQuantityItem != null)
                 else
                 {
                     //NULL Object
@@ -3160,7 +3160,7 @@ namespace Welririx.Billing
                         ResultSeverity.Error, "QuantityItem not found in " +
                         "EditQuantityItem().");
                 }//End else
-            }//End if (m_objQuantityItems != null)
+            }//End if (objQuantityItems != null)
             else
             {
                 //NULL objex
@@ -3199,38 +3199,38 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //Begin for
-                    foreach (IQuantityItem m_objQuantityItem in p_objQuantityItems)
+                    foreach (IQuantityItem objQuantityItem in p_objQuantityItems)
                     {
-                        if (m_objQuantityItem.Mode != m_DELETE)
+                        if (objQuantityItem.Mode != m_DELETE)
                         {
                             // A display order of 0 means no removal, so nothing is shifted.
                             // Otherwise each item after the removed position moves up one.
-                            if ((m_objQuantityItem.DisplayOrder > p_iDisplayOrder)
+                            if ((objQuantityItem.DisplayOrder > p_iDisplayOrder)
                                 && (p_iDisplayOrder != 0))
                             {
-                                m_objQuantityItem.DisplayOrder = m_objQuantityItem.DisplayOrder - 1;
+                                objQuantityItem.DisplayOrder = objQuantityItem.DisplayOrder - 1;
 
                                 // A stored item that is moved is marked UPDATE so its new order is
                                 // saved.
-                                if (m_objQuantityItem.Mode != m_ADD)
+                                if (objQuantityItem.Mode != m_ADD)
                                 {
                                     //Set UPDate, Insted of ADD for rearrange
-                                    m_objQuantityItem.Mode = m_UPDATE;
-                                }//End if (m_objQuantityItem.Mode != m_ADD)
-                            }//End if ((m_objQuantityItem.DisplayOrder > p_iDisplayOrder)
+                                    objQuantityItem.Mode = m_UPDATE;
+                                }//End if (objQuantityItem.Mode != m_ADD)
+                            }//End if ((objQuantityItem.DisplayOrder > p_iDisplayOrder)
                              //   && (p_iDisplayOrder != 0))
 
                             dtQuantityItem.Rows.Add(
-                                m_objQuantityItem.DisplayOrder,
-                                m_objQuantityItem.QuantityItemKey,
-                                m_objQuantityItem.QuantityField.QuantityFieldKey,
-                                m_objQuantityItem.Title,
-                                m_objQuantityItem.Description,
-                                m_objQuantityItem.DefaultQuantity,
-                                m_objQuantityItem.MinumumQuantity,
-                                m_objQuantityItem.MaximumQuantity);
+                                objQuantityItem.DisplayOrder,
+                                objQuantityItem.QuantityItemKey,
+                                objQuantityItem.QuantityField.QuantityFieldKey,
+                                objQuantityItem.Title,
+                                objQuantityItem.Description,
+                                objQuantityItem.DefaultQuantity,
+                                objQuantityItem.MinumumQuantity,
+                                objQuantityItem.MaximumQuantity);
                         }//End
-                    }//End foreach (IQuantityItem m_objQuantityItem in p_objQuantityItems)
+                    }//End foreach (IQuantityItem objQuantityItem in p_objQuantityItems)
 
                     // Assign Our View with this DataTable
                     Grid gdControl = FindControl(m_QuantityFieldItemTypeGrid)
@@ -3599,21 +3599,21 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //Begin for
-                    foreach (IQuantityFieldHelp m_objQuantityFieldHelp in p_objQuantityFieldHelps)
+                    foreach (IQuantityFieldHelp objQuantityFieldHelp in p_objQuantityFieldHelps)
                     {
-                        if( m_objQuantityFieldHelp.Mode != m_DELETE)
+                        if( objQuantityFieldHelp.Mode != m_DELETE)
                         {
                         // Loaded rows get an empty status, which marks them as unchanged until an
                         // edit, delete or renumber sets one.
-                        dtQuantityFieldHelp.Rows.Add(m_objQuantityFieldHelp.QuantityFieldHelpKey,
-                                              m_objQuantityFieldHelp.QuantityField.QuantityFieldKey,
-                                              m_objQuantityFieldHelp.KnowledgeBase.KnowledgeBaseKey,
-                                              m_objQuantityFieldHelp.DisplayOrder,
-                                              m_objQuantityFieldHelp.HelpLinkText,
-                                              m_objQuantityFieldHelp.KnowledgeBase.Description,
+                        dtQuantityFieldHelp.Rows.Add(objQuantityFieldHelp.QuantityFieldHelpKey,
+                                              objQuantityFieldHelp.QuantityField.QuantityFieldKey,
+                                              objQuantityFieldHelp.KnowledgeBase.KnowledgeBaseKey,
+                                              objQuantityFieldHelp.DisplayOrder,
+                                              objQuantityFieldHelp.HelpLinkText,
+                                              objQuantityFieldHelp.KnowledgeBase.Description,
                                               NullDefault.StringDefault);
                            }//End if
-                    }//End foreach (IQuantityFieldHelp m_objQuantityFieldHelp in p_objQuantityFieldHelps)
+                    }//End foreach (IQuantityFieldHelp objQuantityFieldHelp in p_objQuantityFieldHelps)
 
                     //Accept Change
                     dtQuantityFieldHelp.AcceptChanges();
@@ -3688,21 +3688,21 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //Begin for
-                    foreach (IQuantityFieldMoveOutHelp m_objQuantityFieldMoveOutHelp in
+                    foreach (IQuantityFieldMoveOutHelp objQuantityFieldMoveOutHelp in
                         p_objQuantityFieldMoveOutHelps)
                     {
-                        if (m_objQuantityFieldMoveOutHelp.Mode != m_DELETE)
+                        if (objQuantityFieldMoveOutHelp.Mode != m_DELETE)
                         {
                             dtQuantityFieldMoveOutHelp.Rows.Add(
-                                                  m_objQuantityFieldMoveOutHelp.QuantityFieldMoveOutHelpKey,
-                                                  m_objQuantityFieldMoveOutHelp.QuantityField.QuantityFieldKey,
-                                                  m_objQuantityFieldMoveOutHelp.KnowledgeBase.KnowledgeBaseKey,
-                                                  m_objQuantityFieldMoveOutHelp.DisplayOrder,
-                                                  m_objQuantityFieldMoveOutHelp.HelpLinkText,
-                                                  m_objQuantityFieldMoveOutHelp.KnowledgeBase.Description,
+                                                  objQuantityFieldMoveOutHelp.QuantityFieldMoveOutHelpKey,
+                                                  objQuantityFieldMoveOutHelp.QuantityField.QuantityFieldKey,
+                                                  objQuantityFieldMoveOutHelp.KnowledgeBase.KnowledgeBaseKey,
+                                                  objQuantityFieldMoveOutHelp.DisplayOrder,
+                                                  objQuantityFieldMoveOutHelp.HelpLinkText,
+                                                  objQuantityFieldMoveOutHelp.KnowledgeBase.Description,
                                                   NullDefault.StringDefault);
                         }//End if
-                    }//End foreach (IQuantityFieldMoveOutHelp m_objQuantityFieldMoveOutHelp in p_objQuantityFieldMoveOutHelps)
+                    }//End foreach (IQuantityFieldMoveOutHelp objQuantityFieldMoveOutHelp in p_objQuantityFieldMoveOutHelps)
 
                     //Accept Change
                     dtQuantityFieldMoveOutHelp.AcceptChanges();
@@ -3899,17 +3899,17 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //Begin for
-                    foreach (IQuantityItemHelp m_objQuantityItemHelp in p_objQuantityItemHelps)
+                    foreach (IQuantityItemHelp objQuantityItemHelp in p_objQuantityItemHelps)
                     {
                         p_dtQuantityItemHelps.Rows.Add(
-                                              m_objQuantityItemHelp.QuantityItemHelpKey,
-                                              m_objQuantityItemHelp.QuantityItem.QuantityItemKey,
-                                              m_objQuantityItemHelp.KnowledgeBase.KnowledgeBaseKey,
-                                              m_objQuantityItemHelp.DisplayOrder,
-                                              m_objQuantityItemHelp.HelpLinkText,
-                                              m_objQuantityItemHelp.KnowledgeBase.Description,
+                                              objQuantityItemHelp.QuantityItemHelpKey,
+                                              objQuantityItemHelp.QuantityItem.QuantityItemKey,
+                                              objQuantityItemHelp.KnowledgeBase.KnowledgeBaseKey,
+                                              objQuantityItemHelp.DisplayOrder,
+                                              objQuantityItemHelp.HelpLinkText,
+                                              objQuantityItemHelp.KnowledgeBase.Description,
                                               NullDefault.StringDefault);
-                    }//End foreach (IQuantityItemHelp m_objQuantityItemHelp in p_objQuantityItemHelps)
+                    }//End foreach (IQuantityItemHelp objQuantityItemHelp in p_objQuantityItemHelps)
 
                     //Save In State
                     this.SaveStateValue(m_SVQUANTITYITEMHELPDataTable, p_dtQuantityItemHelps);
@@ -3939,57 +3939,57 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //Get QuantityItems
-            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                    m_QUANTITYITEMS)
                                    as IQuantityItemCollection;
 
             //New QuantityItem
-            IQuantityItem m_objQuantityItem = CompList.GetByID(
+            IQuantityItem objQuantityItem = CompList.GetByID(
                                           m_QUANTITYITEM)
                                           as IQuantityItem;
 
-            if ((m_objQuantityItems != null) && (m_objQuantityItem != null))
+            if ((objQuantityItems != null) && (objQuantityItem != null))
             {
-                foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
+                foreach (IQuantityItem objExistingQuantityItem in objQuantityItems)
                 {
                     //check for required QuantityItem
-                    if (m_objExistingQuantityItem.QuantityItemKey == p_iQuantityItemKey)
+                    if (objExistingQuantityItem.QuantityItemKey == p_iQuantityItemKey)
                     {
-                        m_objQuantityItem.QuantityItemKey = p_iQuantityItemKey;
+                        objQuantityItem.QuantityItemKey = p_iQuantityItemKey;
 
-                        m_objQuantityItem.Title = m_objExistingQuantityItem.Title;
+                        objQuantityItem.Title = objExistingQuantityItem.Title;
 
-                        m_objQuantityItem.Description = m_objExistingQuantityItem.Description;
+                        objQuantityItem.Description = objExistingQuantityItem.Description;
 
-                        m_objQuantityItem.DefaultQuantity =
-                                            m_objExistingQuantityItem.DefaultQuantity;
+                        objQuantityItem.DefaultQuantity =
+                                            objExistingQuantityItem.DefaultQuantity;
 
-                        m_objQuantityItem.MinumumQuantity =
-                                            m_objExistingQuantityItem.MinumumQuantity;
+                        objQuantityItem.MinumumQuantity =
+                                            objExistingQuantityItem.MinumumQuantity;
 
-                        m_objQuantityItem.MaximumQuantity =
-                                            m_objExistingQuantityItem.MaximumQuantity;
+                        objQuantityItem.MaximumQuantity =
+                                            objExistingQuantityItem.MaximumQuantity;
 
                         //QuantityField
-                        IQuantityField m_objQuantityField = CompList.GetByID(
+                        IQuantityField objQuantityField = CompList.GetByID(
                                               m_QUANTITYFIELD)
                                               as IQuantityField;
 
-                        if (m_objQuantityField != null)
+                        if (objQuantityField != null)
                         {
                             string sPromptType = Converter.CastToString(
-                                    m_objQuantityField.PromptType).ToUpper();
+                                    objQuantityField.PromptType).ToUpper();
 
                             if (sPromptType.Equals(Converter.CastToString(
                                 MoveInItemPromptType.TextLinks).ToUpper()))
                             {
-                                m_objQuantityItem.IsDefault = m_objExistingQuantityItem.IsDefault;
+                                objQuantityItem.IsDefault = objExistingQuantityItem.IsDefault;
 
-                                m_objQuantityItem.IncrementLinkText =
-                                                    m_objExistingQuantityItem.IncrementLinkText;
+                                objQuantityItem.IncrementLinkText =
+                                                    objExistingQuantityItem.IncrementLinkText;
 
-                                m_objQuantityItem.PostIncrementLinkText =
-                                                    m_objExistingQuantityItem.PostIncrementLinkText;
+                                objQuantityItem.PostIncrementLinkText =
+                                                    objExistingQuantityItem.PostIncrementLinkText;
 
                                 break;
                             }//End if (sPromptType == TextLinks)
@@ -3997,10 +3997,10 @@ namespace Welririx.Billing
                                 if (sPromptType.Equals(Converter.CastToString(
                                 MoveInItemPromptType.RadioButtons).ToUpper()))
                             {
-                                m_objQuantityItem.IsDefault = m_objExistingQuantityItem.IsDefault;
+                                objQuantityItem.IsDefault = objExistingQuantityItem.IsDefault;
 
-                                m_objQuantityItem.RadioButtonText =
-                                            m_objExistingQuantityItem.RadioButtonText;
+                                objQuantityItem.RadioButtonText =
+                                            objExistingQuantityItem.RadioButtonText;
 
                                 break;
                             }//End else if (sPromptType == RadioButtons)
@@ -4008,12 +4008,12 @@ namespace Welririx.Billing
                                 if (sPromptType.Equals(Converter.CastToString(
                                 MoveInItemPromptType.NumericFields).ToUpper()))
                             {
-                                m_objQuantityItem.NumericFieldText =
-                                            m_objExistingQuantityItem.NumericFieldText;
+                                objQuantityItem.NumericFieldText =
+                                            objExistingQuantityItem.NumericFieldText;
 
                                 break;
                             }//End else if (sPromptType == NumericFields)
-                        }//End if (m_objQuantityField != null)
+                        }//End if (objQuantityField != null)
                         else
                         {
                             //NULL Object
@@ -4023,10 +4023,10 @@ namespace Welririx.Billing
                         }//End else
 
                         break;
-                    }//End if (m_objExistingQuantityItem.QuantityItemKey == p_iQuantityItemKey)
-                }//End foreach (IQuantityItem m_objExistingQuantityItem in m_objQuantityItems)
+                    }//End if (objExistingQuantityItem.QuantityItemKey == p_iQuantityItemKey)
+                }//End foreach (IQuantityItem objExistingQuantityItem in objQuantityItems)
 
-            }//End if (m_objQuantityItems != null)
+            }//End if (objQuantityItems != null)
             else
             {
                 //Null object
@@ -4051,14 +4051,14 @@ namespace Welririx.Billing
         {
             Result res = Result.Success;
 
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
-            if (m_objQuantityField != null)
+            if (objQuantityField != null)
             {
                 //Query
-                p_iQuantityFieldKey = m_objQuantityField.QuantityFieldKey;
-            }//End if (m_objQuantityField != null)
+                p_iQuantityFieldKey = objQuantityField.QuantityFieldKey;
+            }//End if (objQuantityField != null)
             else
             {
                 res += new Result(this, AppletResultCodes.NULLCompList,
@@ -4082,14 +4082,14 @@ namespace Welririx.Billing
         {
             Result res = Result.Success;
 
-            IQuantityItem m_objQuantityItem = CompList.GetByID(m_QUANTITYITEM)
+            IQuantityItem objQuantityItem = CompList.GetByID(m_QUANTITYITEM)
                                         as IQuantityItem;
 
-            if (m_objQuantityItem != null)
+            if (objQuantityItem != null)
             {
                 //Query
-                p_iQuantityItemKey = m_objQuantityItem.QuantityItemKey;
-            }//End if (m_objQuantityItem != null)
+                p_iQuantityItemKey = objQuantityItem.QuantityItemKey;
+            }//End if (objQuantityItem != null)
             else
             {
                 res += new Result(this, AppletResultCodes.NULLCompList,
@@ -4262,37 +4262,37 @@ namespace Welririx.Billing
             p_iIncrementedValue = NullDefault.IntDefault;
 
             //Get QuantityItems
-            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                     m_QUANTITYITEMS)
                                     as IQuantityItemCollection;
 
-            if (m_objQuantityItems != null)
+            if (objQuantityItems != null)
             {
                 try
                 {
                     p_iIncrementedValue = NullDefault.IntDefault;
-                    foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                    foreach (IQuantityItem objQuantityItem in objQuantityItems)
                     {
                         if (p_sSearchColumnName.ToUpper().Equals(
                                 m_sQuantityItemKeyLocallyGenerated.ToUpper()))
                         {
-                            if (m_objQuantityItem.QuantityItemKey > p_iIncrementedValue)
+                            if (objQuantityItem.QuantityItemKey > p_iIncrementedValue)
                             {
-                                p_iIncrementedValue = m_objQuantityItem.QuantityItemKey;
-                            }//End if (m_objQuantityItem.QuantityItemKey > p_iIncrementedValue)
+                                p_iIncrementedValue = objQuantityItem.QuantityItemKey;
+                            }//End if (objQuantityItem.QuantityItemKey > p_iIncrementedValue)
                         }//End if (p_sSearchColumnName.ToUpper().Equals(
                         //    m_sQuantityItemKeyLocallyGenerated.ToUpper()))
                         else
                             if (p_sSearchColumnName.ToUpper().Equals(
                                 m_sQuantityItemDisplayOrder.ToUpper()))
                         {
-                            if (m_objQuantityItem.DisplayOrder > p_iIncrementedValue)
+                            if (objQuantityItem.DisplayOrder > p_iIncrementedValue)
                             {
-                                p_iIncrementedValue = m_objQuantityItem.DisplayOrder;
-                            }//End if (m_objQuantityItem.DisplayOrder > p_iIncrementedValue)
+                                p_iIncrementedValue = objQuantityItem.DisplayOrder;
+                            }//End if (objQuantityItem.DisplayOrder > p_iIncrementedValue)
                         }//End if (p_sSearchColumnName.ToUpper().Equals(
                         //    m_sQuantityItemDisplayOrder.ToUpper()))
-                    }//End foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                    }//End foreach (IQuantityItem objQuantityItem in objQuantityItems)
 
                     // Works for both keys and display orders. For example, items with keys 3 and 7
                     // give 8, and an empty collection gives 1.
@@ -4304,7 +4304,7 @@ namespace Welririx.Billing
                         ResultSeverity.Error, "Unable to increment value in " +
                         "GetIncrementedValueQuantityItem().");
                 }//End catch
-            }//End if (m_objQuantityItems != null)
+            }//End if (objQuantityItems != null)
             else
             {
                 //Null object
@@ -4331,24 +4331,24 @@ namespace Welririx.Billing
 
             //Check for "ADD" and "Update"
             //New QuantityItem
-            IQuantityItem m_objQuantityItem = CompList.GetByID(
+            IQuantityItem objQuantityItem = CompList.GetByID(
                                           m_QUANTITYITEM)
                                           as IQuantityItem;
 
-            if (m_objQuantityItem != null)
+            if (objQuantityItem != null)
             {
                 //Check for "ADD".
-                if (m_objQuantityItem.Mode.Equals(m_ADD))
+                if (objQuantityItem.Mode.Equals(m_ADD))
                 {
                     res += AddNewQuantityItem();
-                }//End if (m_objQuantityItem.Mode.Equals("ADD"))
+                }//End if (objQuantityItem.Mode.Equals("ADD"))
                 else
                     //Check for "UPDATE"
-                    if (m_objQuantityItem.Mode.Equals(m_UPDATE))
+                    if (objQuantityItem.Mode.Equals(m_UPDATE))
                 {
                     res += EditQuantityItem();
-                }//End if (m_objQuantityItem.Mode.Equals("UPDATE"))
-            }//End if (m_objQuantityItem != null)
+                }//End if (objQuantityItem.Mode.Equals("UPDATE"))
+            }//End if (objQuantityItem != null)
             else
             {
                 //Null object
@@ -4420,10 +4420,10 @@ namespace Welririx.Billing
         {
             Result res = Result.Success;
 
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
-            if (m_objQuantityField != null)
+            if (objQuantityField != null)
             {
 
                 try
@@ -4443,7 +4443,7 @@ namespace Welririx.Billing
                     if (res.IsSuccess)
                     {
                         //Rendering QuantityField
-                        res += RenderQuantityFieldPromptType(m_objQuantityField);
+                        res += RenderQuantityFieldPromptType(objQuantityField);
 
                         if (res.IsSuccess)
                         {
@@ -4458,7 +4458,7 @@ namespace Welririx.Billing
                         ResultSeverity.Error, "Error rendering Quantity Item Page in " +
                         "RenderQuantityItemPageNewItem().");
                 }//End catch
-            }//End if (m_objQuantityField != null)
+            }//End if (objQuantityField != null)
             else
             {
                 //Null object
@@ -4569,17 +4569,17 @@ namespace Welririx.Billing
 
             if (res.IsSuccess)
             {
-                IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+                IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                                 as IQuantityField;
 
-                if (m_objQuantityField != null)
+                if (objQuantityField != null)
                 {
                     res += FillQuantityItem(iQuantityItemKey);
 
                     if (res.IsSuccess)
                     {
                         //Rendering QuantityField
-                        res += RenderQuantityFieldPromptType(m_objQuantityField);
+                        res += RenderQuantityFieldPromptType(objQuantityField);
                     }//End if (res.IsSuccess)
 
                     if (res.IsSuccess)
@@ -4587,7 +4587,7 @@ namespace Welririx.Billing
                         //Save State Vlaue On New
                         this.SaveStateValue(m_SVRENDERPAGE, NullDefault.StringDefault);
                     }//End if (res.IsSuccess)
-                }//End if (m_objQuantityField != null)
+                }//End if (objQuantityField != null)
                 else
                 {
                     //Null object
@@ -4616,24 +4616,24 @@ namespace Welririx.Billing
                         if (drQuantityFieldHelp.Length == NullDefault.IntDefault)
                         {
                             //Get QuantityItemHelp
-                            IQuantityItemHelpCollection m_objQuantityItemHelps = NewComponent(
+                            IQuantityItemHelpCollection objQuantityItemHelps = NewComponent(
                                                             m_QUANTITYITEMHELPSMoniker, CurrentUser)
                                                             as IQuantityItemHelpCollection;
 
-                            if (m_objQuantityItemHelps != null)
+                            if (objQuantityItemHelps != null)
                             {
                                 //Get QuantityItemKey
-                                m_objQuantityItemHelps.QuantityItem = iQuantityItemKey;
+                                objQuantityItemHelps.QuantityItem = iQuantityItemKey;
 
                                 //Load Operation
-                                res += m_objQuantityItemHelps.Load();
-                            }//End if (m_objQuantityItemHelps != null)
+                                res += objQuantityItemHelps.Load();
+                            }//End if (objQuantityItemHelps != null)
 
                             if (res.IsSuccess)
                             {
                                 //Fill Collection
                                 res += FillQuantityItemHelpGridCollection(
-                                                        m_objQuantityItemHelps, dtQuantityItemHelp);
+                                                        objQuantityItemHelps, dtQuantityItemHelp);
                             }//End if (res.IsSuccess)
 
                             if (res.IsSuccess)
@@ -4677,21 +4677,21 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //QuantityField
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
-            if (m_objQuantityField != null)
+            if (objQuantityField != null)
             {
-                if (m_objQuantityField.Mode.Equals(m_UPDATE))
+                if (objQuantityField.Mode.Equals(m_UPDATE))
                 {
-                    res += QuantityFieldUpdateMode(m_objQuantityField);
-                }//End if (m_objQuantityField.Mode.Equals(m_UPDATE))
+                    res += QuantityFieldUpdateMode(objQuantityField);
+                }//End if (objQuantityField.Mode.Equals(m_UPDATE))
                 else
-                    if (m_objQuantityField.Mode.Equals(m_ADD))
+                    if (objQuantityField.Mode.Equals(m_ADD))
                 {
-                    res += QuantityFieldAddMode(m_objQuantityField);
-                }//End if (m_objQuantityField.Mode.Equals(m_ADD))
-            }//End if (m_objQuantityField != null)
+                    res += QuantityFieldAddMode(objQuantityField);
+                }//End if (objQuantityField.Mode.Equals(m_ADD))
+            }//End if (objQuantityField != null)
             else
             {
                 //Query
@@ -4715,24 +4715,24 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //New QuantityItem
-            IQuantityItem m_objQuantityItem = CompList.GetByID(
+            IQuantityItem objQuantityItem = CompList.GetByID(
                                           m_QUANTITYITEM)
                                           as IQuantityItem;
 
-            if (m_objQuantityItem != null)
+            if (objQuantityItem != null)
             {
-                if (m_objQuantityItem.Mode.Equals(m_ADD))
+                if (objQuantityItem.Mode.Equals(m_ADD))
                 {
                     //Call For Rendering QuantityItem On New
                     res += RenderQuantityItemPageNewItem();
-                }//End if (m_objQuantityItem.Mode.Equals(m_ADD))
+                }//End if (objQuantityItem.Mode.Equals(m_ADD))
                 else
-                    if (m_objQuantityItem.Mode.Equals(m_UPDATE))
+                    if (objQuantityItem.Mode.Equals(m_UPDATE))
                     {
                         //Call For Rendering QuantityItem On Edit
                         res += RenderQuantityItemPageEditItem();
-                    }//End if (m_objQuantityItem.Mode.Equals(m_UPDATE))
-            }//End if (m_objQuantityItem != null)
+                    }//End if (objQuantityItem.Mode.Equals(m_UPDATE))
+            }//End if (objQuantityItem != null)
             else
             {
                 //Query
@@ -5091,23 +5091,23 @@ namespace Welririx.Billing
         {
             Result res = Result.Success;
 
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                        as IQuantityField;
 
-            if (m_objQuantityField != null)
+            if (objQuantityField != null)
             {
                 //Reset already selected values.
-                m_objQuantityField.IncrementLinkText = NullDefault.StringDefault;
+                objQuantityField.IncrementLinkText = NullDefault.StringDefault;
 
-                m_objQuantityField.PostIncrementLinkText = NullDefault.StringDefault;
+                objQuantityField.PostIncrementLinkText = NullDefault.StringDefault;
 
-                m_objQuantityField.DecrementLinkText = NullDefault.StringDefault;
+                objQuantityField.DecrementLinkText = NullDefault.StringDefault;
 
-                m_objQuantityField.TotalFieldText = NullDefault.StringDefault;
+                objQuantityField.TotalFieldText = NullDefault.StringDefault;
 
-                m_objQuantityField.IsShowMinMaxRange = NullDefault.BoolDefault;
+                objQuantityField.IsShowMinMaxRange = NullDefault.BoolDefault;
 
-            }//End if (m_objQuantityField != null)
+            }//End if (objQuantityField != null)
             else
             {
                 //Null object
@@ -5118,24 +5118,24 @@ namespace Welririx.Billing
 
             if (res.IsSuccess)
             {
-                IQuantityItemCollection m_objQuantityItems = CompList.GetByID(m_QUANTITYITEMS)
+                IQuantityItemCollection objQuantityItems = CompList.GetByID(m_QUANTITYITEMS)
                                                         as IQuantityItemCollection;
 
-                if (m_objQuantityItems != null)
+                if (objQuantityItems != null)
                 {
-                    foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                    foreach (IQuantityItem objQuantityItem in objQuantityItems)
                     {
-                        m_objQuantityItem.IncrementLinkText = NullDefault.StringDefault;
+                        objQuantityItem.IncrementLinkText = NullDefault.StringDefault;
 
-                        m_objQuantityItem.PostIncrementLinkText = NullDefault.StringDefault;
+                        objQuantityItem.PostIncrementLinkText = NullDefault.StringDefault;
 
-                        m_objQuantityItem.RadioButtonText = NullDefault.StringDefault;
+                        objQuantityItem.RadioButtonText = NullDefault.StringDefault;
 
-                        m_objQuantityItem.NumericFieldText = NullDefault.StringDefault;
+                        objQuantityItem.NumericFieldText = NullDefault.StringDefault;
 
-                        m_objQuantityItem.IsDefault = NullDefault.BoolDefault;
-                    }//End foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
-                }//End if (m_objQuantityItems != null)
+                        objQuantityItem.IsDefault = NullDefault.BoolDefault;
+                    }//End foreach (IQuantityItem objQuantityItem in objQuantityItems)
+                }//End if (objQuantityItems != null)
                 else
                 {
                     //Null object
@@ -5224,14 +5224,14 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //New QuantityItem
-            IQuantityItem m_objQuantityItem = CompList.GetByID(
+            IQuantityItem objQuantityItem = CompList.GetByID(
                                           m_QUANTITYITEM)
                                           as IQuantityItem;
 
-            if (m_objQuantityItem != null)
+            if (objQuantityItem != null)
             {
-                m_objQuantityItem.QuantityItemKey = p_iQuantityItemKey;
-            }//End if (m_objQuantityItem != null)
+                objQuantityItem.QuantityItemKey = p_iQuantityItemKey;
+            }//End if (objQuantityItem != null)
             else
             {
                 //NUll object
@@ -5260,10 +5260,10 @@ namespace Welririx.Billing
         {
             Result res = Result.Success;
 
-            IQuantityField m_objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
+            IQuantityField objQuantityField = CompList.GetByID(m_QUANTITYFIELD)
                                         as IQuantityField;
 
-            if (m_objQuantityField != null)
+            if (objQuantityField != null)
             {
                 if (p_objServiceOptionOrQuantityFieldKey != null)
                 {
@@ -5276,16 +5276,16 @@ namespace Welririx.Billing
                     if (p_sAddEditMode.ToUpper().Equals(m_MODENew.ToUpper()))
                     {
                         // Set operation Details:
-                        m_objQuantityField.ServiceOptions.ServiceOptionsKey = iServiceOptionOrQuantityFieldKey;
-                        m_objQuantityField.Mode = m_ADD;
+                        objQuantityField.ServiceOptions.ServiceOptionsKey = iServiceOptionOrQuantityFieldKey;
+                        objQuantityField.Mode = m_ADD;
                     }//End if (p_sAddEditMode.ToUpper().Equals(m_MODENew.ToUpper()))
                     else
                     {
                         if (p_sAddEditMode.ToUpper().Equals(m_MODEEdit.ToUpper()))
                         {
                             // Set operation Details:
-                            m_objQuantityField.QuantityFieldKey = iServiceOptionOrQuantityFieldKey;
-                            m_objQuantityField.Mode = m_UPDATE;
+                            objQuantityField.QuantityFieldKey = iServiceOptionOrQuantityFieldKey;
+                            objQuantityField.Mode = m_UPDATE;
                         }//End if (p_sAddEditMode.ToUpper().Equals(m_MODEEdit.ToUpper()))
                     }//End elseif (p_sAddEditMode.ToUpper().Equals(m_MODEEdit.ToUpper()))
                 }//End if (p_objServiceOptionOrQuantityFieldKey != null)
@@ -5296,7 +5296,7 @@ namespace Welririx.Billing
                         ResultSeverity.Error, "ServiceOptionOrQuantityFieldKey not found in " +
                         "SetQuantityFieldMode().");
                 }//End else
-            }//End if (m_objQuantityField != null)
+            }//End if (objQuantityField != null)
             else
             {
                 //Null object
@@ -5510,13 +5510,13 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //Get objQuantityItems Collection
-            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                    m_QUANTITYITEMS)
                                    as IQuantityItemCollection;
 
             try
             {
-                if (m_objQuantityItems != null)
+                if (objQuantityItems != null)
                 {
                     //Oblect obtained from key
                     Object objControlValue = GetControlValueContaining(m_QuantityFieldItemTypeGrid);
@@ -5530,46 +5530,46 @@ namespace Welririx.Billing
                         //Getting Data From GridState's Object
                         dvQuantityItems = gState.DataSource as System.Data.DataView;
 
-                        foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                        foreach (IQuantityItem objQuantityItem in objQuantityItems)
                         {
                             // Items marked DELETE or DeletedLocally keep their order. The live
                             // ones take the order shown in the grid.
-                            if ((Converter.CastToString(m_objQuantityItem.Mode) != m_DELETE)
-                                && (Converter.CastToString(m_objQuantityItem.Mode) != m_DeletedLocally))
+                            if ((Converter.CastToString(objQuantityItem.Mode) != m_DELETE)
+                                && (Converter.CastToString(objQuantityItem.Mode) != m_DeletedLocally))
                             {
                                 string sFilterText = " gcQuantityItemKey = " +
                                                     Converter.CastToInt(
-                                                    m_objQuantityItem.QuantityItemKey);
+                                                    objQuantityItem.QuantityItemKey);
 
                                 System.Data.DataRow[] drSQuestion =
                                     dvQuantityItems.Table.Select(sFilterText);
 
                                 if (drSQuestion.Length > NullDefault.IntDefault)
                                 {
-                                    if (!m_objQuantityItem.DisplayOrder.Equals(
+                                    if (!objQuantityItem.DisplayOrder.Equals(
                                             Converter.CastToInt(
                                                 drSQuestion[NullDefault.IntDefault]
                                                 ["gcQIDisplayOrder"])))
                                     {
-                                        m_objQuantityItem.DisplayOrder =  
+                                        objQuantityItem.DisplayOrder =  
                                             Converter.CastToInt(drSQuestion[
                                                 NullDefault.IntDefault]["gcQIDisplayOrder"]);
 
                                         // An unchanged stored item that is moved is marked UPDATE.
-                                        if (Converter.CastToString(m_objQuantityItem.Mode).Equals(
+                                        if (Converter.CastToString(objQuantityItem.Mode).Equals(
                                             NullDefault.StringDefault))
                                         {
-                                            m_objQuantityItem.Mode = m_UPDATE;
-                                        }//End if (Converter.CastToString(m_objQuantityItem.Mode).Equals(
+                                            objQuantityItem.Mode = m_UPDATE;
+                                        }//End if (Converter.CastToString(objQuantityItem.Mode).Equals(
                                          //NullDefault.StringDefault))
-                                    }//End if (!m_objQuantityItem.DisplayOrder.Equals(
+                                    }//End if (!objQuantityItem.DisplayOrder.Equals(
                                      // Converter.CastToInt(
                                      //       drSQuestion[NullDefault.IntDefault]
                                      //       ["gcQIDisplayOrder"])))
 
                                 }// End if (drSQuestion.Length > 0)
                             }//End if ((Converter.CastToString(
-                        }//End foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                        }//End foreach (IQuantityItem objQuantityItem in objQuantityItems)
                     }//End if (objControlValue != null)
                     else
                     {
@@ -5578,7 +5578,7 @@ namespace Welririx.Billing
                             ResultSeverity.Error, "QuantityFieldItemTypeGrid objects are not found " +
                             "in SetRearrangedQuantityItemDisplayOrder().");
                     }//End else
-                }//End if (m_objQuantityItems != null)
+                }//End if (objQuantityItems != null)
                 else
                 {
                     //Null Object
@@ -5623,32 +5623,32 @@ namespace Welririx.Billing
             if (res.IsSuccess)
             {
                 //Get QuantityItem
-                IQuantityItemCollection m_objQuantityItems = CompList.GetByID(m_QUANTITYITEMS)
+                IQuantityItemCollection objQuantityItems = CompList.GetByID(m_QUANTITYITEMS)
                                                         as IQuantityItemCollection;
 
-                if (m_objQuantityItems != null)
+                if (objQuantityItems != null)
                 {
                     //Fill
-                    res += m_objQuantityItems.LoadQuantityItem(p_objQuantityField.QuantityFieldKey);
+                    res += objQuantityItems.LoadQuantityItem(p_objQuantityField.QuantityFieldKey);
 
                     if (res.IsSuccess)
                     {
                         //Fill Grid
-                        res += FillQuantityItemGrid(m_objQuantityItems,
+                        res += FillQuantityItemGrid(objQuantityItems,
                                                     NullDefault.IntDefault);
                     }//End if (res.IsSuccess)
 
                     //SET State For PromptType
-                    if ((m_objQuantityItems.Count > NullDefault.IntDefault)
+                    if ((objQuantityItems.Count > NullDefault.IntDefault)
                         && (res.IsSuccess))
                     {
                         // The prompt type is remembered only when items exist, so that a declined
                         // prompt type change can be put back.
                         this.SaveStateValue(m_SVPROMPTTYPE,
                         Converter.CastToString(p_objQuantityField.PromptType));
-                    }//End if ((m_objQuantityItems.Count > NullDefault.IntDefault)
+                    }//End if ((objQuantityItems.Count > NullDefault.IntDefault)
                      //   && (res.IsSuccess))
-                }//End  if (m_objQuantityItems != null)
+                }//End  if (objQuantityItems != null)
                 else
                 {
                     //Null object
@@ -5661,24 +5661,24 @@ namespace Welririx.Billing
             if (res.IsSuccess)
             {
                 //Get QuantityFieldHelps
-                IQuantityFieldHelpCollection m_objQuantityFieldHelps = NewComponent(
+                IQuantityFieldHelpCollection objQuantityFieldHelps = NewComponent(
                                                 m_QUANTITYFIELDHELPSMoniker, CurrentUser)
                                                 as IQuantityFieldHelpCollection;
 
-                if (m_objQuantityFieldHelps != null)
+                if (objQuantityFieldHelps != null)
                 {
                     //Fill
-                    res += m_objQuantityFieldHelps.LoadQuantityFieldHelp(
+                    res += objQuantityFieldHelps.LoadQuantityFieldHelp(
                                                 p_objQuantityField.QuantityFieldKey);
 
                     if (res.IsSuccess)
                     {
                         //Fill Grid
                         res += FillQuantityFieldHelpGridCollection(
-                                            m_objQuantityFieldHelps);
+                                            objQuantityFieldHelps);
                     }//End if (res.IsSuccess)
 
-                }//End if (m_objQuantityFieldHelps != null)
+                }//End if (objQuantityFieldHelps != null)
                 else
                 {
                     //NULL object
@@ -5691,14 +5691,14 @@ namespace Welririx.Billing
             if (res.IsSuccess)
             {
                 //Get QuantityFieldMoveOutHelps
-                IQuantityFieldMoveOutHelpCollection m_objQuantityFieldMoveOutHelps = NewComponent(
+                IQuantityFieldMoveOutHelpCollection objQuantityFieldMoveOutHelps = NewComponent(
                                                 m_QUANTITYFIELDMOVEOUTHELPSMoniker, CurrentUser)
                                                 as IQuantityFieldMoveOutHelpCollection;
 
-                if (m_objQuantityFieldMoveOutHelps != null)
+                if (objQuantityFieldMoveOutHelps != null)
                 {
                     //Fill
-                    res += m_objQuantityFieldMoveOutHelps.LoadQuantityFieldMoveOutHelp(
+                    res += objQuantityFieldMoveOutHelps.LoadQuantityFieldMoveOutHelp(
                                                 p_objQuantityField.QuantityFieldKey,
                                                 MoveOutHelpLines.ShowAtQuantityFieldLevel);
 
@@ -5706,10 +5706,10 @@ namespace Welririx.Billing
                     {
                         //Fill Grid
                         res += FillQuantityFieldMoveOutHelpGridCollection(
-                                            m_objQuantityFieldMoveOutHelps);
+                                            objQuantityFieldMoveOutHelps);
                     }//End if (res.IsSuccess)
 
-                }//End if (m_objQuantityFieldMoveOutHelps != null)
+                }//End if (objQuantityFieldMoveOutHelps != null)
                 else
                 {
                     //NULL object
@@ -5827,41 +5827,41 @@ namespace Welririx.Billing
                 bool bIsDefaultValidate = NullDefault.BoolDefault;
 
                 //Get QuantityItem
-                IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+                IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                        m_QUANTITYITEMS)
                                        as IQuantityItemCollection;
 
-                if (m_objQuantityItems != null)
+                if (objQuantityItems != null)
                 {
-                    IQuantityField m_objQuantityField = CompList.GetByID(
+                    IQuantityField objQuantityField = CompList.GetByID(
                                                   m_QUANTITYFIELD)
                                                   as IQuantityField;
 
-                    if (m_objQuantityField != null)
+                    if (objQuantityField != null)
                     {
                         //Initialize Integer
-                        int iDefaultQty = m_objQuantityField.DefaultQuantity;
+                        int iDefaultQty = objQuantityField.DefaultQuantity;
 
-                        int iMinQty = m_objQuantityField.MinimumQuantity;
+                        int iMinQty = objQuantityField.MinimumQuantity;
 
-                        int iMaxQty = m_objQuantityField.MaximumQuantity;
+                        int iMaxQty = objQuantityField.MaximumQuantity;
 
-                        string sMoveInPrompt = m_objQuantityField.MoveInPrompt;
+                        string sMoveInPrompt = objQuantityField.MoveInPrompt;
 
                         //Intialize string
                         string sMessage = NullDefault.StringDefault;
 
-                        foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                        foreach (IQuantityItem objQuantityItem in objQuantityItems)
                         {
-                            if (m_objQuantityItem.Mode != m_DELETE)
+                            if (objQuantityItem.Mode != m_DELETE)
                             {
                                 //Validate Is Default
-                                if (m_objQuantityItem.IsDefault == true)
+                                if (objQuantityItem.IsDefault == true)
                                 {
                                     bIsDefaultValidate = true;
-                                }//End if (m_objQuantityItem.IsDefault == true)
-                            }//End if (m_objQuantityItem.Mode != m_DELETE)
-                        }//End foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                                }//End if (objQuantityItem.IsDefault == true)
+                            }//End if (objQuantityItem.Mode != m_DELETE)
+                        }//End foreach (IQuantityItem objQuantityItem in objQuantityItems)
 
                         // A maximum of zero means no limit, so the minimum is checked against the
                         // maximum only when a maximum is set.
@@ -5902,9 +5902,9 @@ namespace Welririx.Billing
                                     // Text link and radio button fields need a default item, but
                                     // only when a move-in prompt is entered. When the grid has no
                                     // items, at least one is required.
-                                    if ((m_objQuantityField.PromptType
+                                    if ((objQuantityField.PromptType
                                             != MoveInItemPromptType.None)
-                                        && (m_objQuantityField.PromptType
+                                        && (objQuantityField.PromptType
                                             != MoveInItemPromptType.NumericFields))
                                     {
                                         //Oblect obtained from key
@@ -5953,9 +5953,9 @@ namespace Welririx.Billing
                                                 ResultSeverity.Error, "QuantityItemGrid object not found in " +
                                                 "ValidateUserInput().");
                                         }//End else
-                                    }//End if ((m_objQuantityField.PromptType
+                                    }//End if ((objQuantityField.PromptType
                                      //       != MoveInItemPromptType.None)
-                                     //   && (m_objQuantityField.PromptType
+                                     //   && (objQuantityField.PromptType
                                      //       != MoveInItemPromptType.NumericFields))
                                     else
                                     {
@@ -6010,7 +6010,7 @@ namespace Welririx.Billing
                                 }//End if (bIsDefaultValidate == false)
                             }//End else
                         }//End else
-                    }//End if (m_objQuantityField != null)
+                    }//End if (objQuantityField != null)
                     else
                     {
                         //NUll object
@@ -6018,7 +6018,7 @@ namespace Welririx.Billing
                             ResultSeverity.Error, "QuantityField object not found in " +
                             "ValidateUserInput().");
                     }//End else
-                }//End if (m_objQuantityItems != null)
+                }//End if (objQuantityItems != null)
                 else
                 {
                     //NUll object
@@ -6050,22 +6050,22 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //Get QuantityItems
-            IQuantityItemCollection m_objQuantityItems = CompList.GetByID(
+            IQuantityItemCollection objQuantityItems = CompList.GetByID(
                                    m_QUANTITYITEMS)
                                    as IQuantityItemCollection;
 
-            if (m_objQuantityItems != null)
+            if (objQuantityItems != null)
             {
-                IQuantityField m_objQuantityField = CompList.GetByID(
+                IQuantityField objQuantityField = CompList.GetByID(
                                               m_QUANTITYFIELD)
                                               as IQuantityField;
 
-                if (m_objQuantityField != null)
+                if (objQuantityField != null)
                 {
                     //Take Default Quantity, Max Quantity From QuantityField
-                    int iDefaultQty = m_objQuantityField.DefaultQuantity;
+                    int iDefaultQty = objQuantityField.DefaultQuantity;
 
-                    int iMaxQty = m_objQuantityField.MaximumQuantity;
+                    int iMaxQty = objQuantityField.MaximumQuantity;
 
                     //Intailize
                     int iTotalSumMin = NullDefault.IntDefault;
@@ -6075,18 +6075,18 @@ namespace Welririx.Billing
                     bool bMinMax = true;
 
                     //Foreach QuantityItem
-                    foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                    foreach (IQuantityItem objQuantityItem in objQuantityItems)
                     {
-                        if (m_objQuantityItem.Mode != m_DELETE)
+                        if (objQuantityItem.Mode != m_DELETE)
                         {
                             //Tallu Up Minimum QUantity
-                            iTotalSumMin = iTotalSumMin + m_objQuantityItem.MinumumQuantity;
+                            iTotalSumMin = iTotalSumMin + objQuantityItem.MinumumQuantity;
 
                             //Tally Up Default QUantity
-                            iTotalSumDefault = iTotalSumDefault + m_objQuantityItem.DefaultQuantity;
+                            iTotalSumDefault = iTotalSumDefault + objQuantityItem.DefaultQuantity;
 
                             //QuantityItem Maximum QUantity
-                            if ((m_objQuantityItem.MaximumQuantity > iMaxQty) &&
+                            if ((objQuantityItem.MaximumQuantity > iMaxQty) &&
                                 (iMaxQty != NullDefault.IntDefault))
                             {
                                 //Set Boolean
@@ -6108,10 +6108,10 @@ namespace Welririx.Billing
 
                                 //Break
                                 break;
-                            }//End if (m_objQuantityItem.MaximumQuantity > iMaxQty && iMaxQty != 0)
-                        }//End if (m_objQuantityItem.Mode != m_DELETE)
+                            }//End if (objQuantityItem.MaximumQuantity > iMaxQty && iMaxQty != 0)
+                        }//End if (objQuantityItem.Mode != m_DELETE)
 
-                    }//End foreach (IQuantityItem m_objQuantityItem in m_objQuantityItems)
+                    }//End foreach (IQuantityItem objQuantityItem in objQuantityItems)
 
                     if (res.IsSuccess)
                     {
@@ -6154,7 +6154,7 @@ namespace Welririx.Billing
                             }//End if (iDefaultQty != NullDefault.IntDefault && iTotalSumDefault > iDefaultQty)
                         }//End if (bMinMax == true)
                     }//End if (res.IsSuccess)
-                }//End if (m_objQuantityField != null)
+                }//End if (objQuantityField != null)
                 else
                 {
                     //Null object
@@ -6162,7 +6162,7 @@ namespace Welririx.Billing
                         ResultSeverity.Error, "QuantityField object not found in " +
                         "ValidateQuantityItemOnQuantityFieldSave().");
                 }//End else
-            }//End if (m_objQuantityItems != null)
+            }//End if (objQuantityItems != null)
             else
             {
                 //Null object
@@ -6188,19 +6188,19 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //Get QuantityItem Object
-            IQuantityItem m_objQuantityItem = CompList.GetByID(
+            IQuantityItem objQuantityItem = CompList.GetByID(
                                           m_QUANTITYITEM)
                                           as IQuantityItem;
 
-            if (m_objQuantityItem != null)
+            if (objQuantityItem != null)
             {
                 try
                 {
-                    int iDefaultQty = m_objQuantityItem.DefaultQuantity;
+                    int iDefaultQty = objQuantityItem.DefaultQuantity;
 
-                    int iMinQty = m_objQuantityItem.MinumumQuantity;
+                    int iMinQty = objQuantityItem.MinumumQuantity;
 
-                    int iMaxQty = m_objQuantityItem.MaximumQuantity;
+                    int iMaxQty = objQuantityItem.MaximumQuantity;
 
                     //Intialize string
                     string sMessage = NullDefault.StringDefault;
@@ -6244,9 +6244,9 @@ namespace Welririx.Billing
                                     res += new Result(this, AppletResultCodes.DEFAULTQUANTITYFailed,
                                             ResultSeverity.Error, sMessage);
                                 }//End if (res.IsSuccess)
-                            }//End Else If (m_objQuantityItem.DefaultQuantity > m_objQuantityItem.MaximumQuantity
-                             //    && m_objQuantityItem.MaximumQuantity != NullDefault.IntDefault)
-                        }//End if (m_objQuantityItem.DefaultQuantity != NullDefault.IntDefault)
+                            }//End Else If (objQuantityItem.DefaultQuantity > objQuantityItem.MaximumQuantity
+                             //    && objQuantityItem.MaximumQuantity != NullDefault.IntDefault)
+                        }//End if (objQuantityItem.DefaultQuantity != NullDefault.IntDefault)
                     }//End else
                 }//End try
                 catch
@@ -6254,7 +6254,7 @@ namespace Welririx.Billing
                     res += new Result(this, AppletResultCodes.FAILEDOperation,
                         ResultSeverity.Error, "User Inout is wrong in ValidateQuantityItemUserInput().");
                 }//End catch
-            }//End if (m_objQuantityItem != null)
+            }//End if (objQuantityItem != null)
             else
             {
                 //Null object
@@ -6289,25 +6289,25 @@ namespace Welririx.Billing
             try
             {
                 //New QuantityItem
-                IQuantityItem m_objQuantityItem = CompList.GetByID(
+                IQuantityItem objQuantityItem = CompList.GetByID(
                                               m_QUANTITYITEM)
                                               as IQuantityItem;
 
-                if (m_objQuantityItem != null)
+                if (objQuantityItem != null)
                 {
                     //Query
-                    bool iIsDefault = m_objQuantityItem.IsDefault;
+                    bool iIsDefault = objQuantityItem.IsDefault;
 
                     bool bIsDefaultPresent = NullDefault.BoolDefault;
 
                     int iExistingQBInfo = NullDefault.IntDefault;
 
                     //Get QuantityItems
-                    IQuantityItemCollection m_objQuantityItems= CompList.GetByID(
+                    IQuantityItemCollection objQuantityItems= CompList.GetByID(
                                                       m_QUANTITYITEMS)
                                                       as IQuantityItemCollection;
 
-                    if (m_objQuantityItems != null)
+                    if (objQuantityItems != null)
                     {
                         //Initailize
                         int iQuantityFieldKey = NullDefault.IntDefault;
@@ -6317,7 +6317,7 @@ namespace Welririx.Billing
 
                         if (res.IsSuccess)
                         {
-                            foreach (IQuantityItem QuantityItem in m_objQuantityItems)
+                            foreach (IQuantityItem QuantityItem in objQuantityItems)
                             {
                                 // The first live default item of this field is found.
                                 if ((QuantityItem.QuantityField.QuantityFieldKey == iQuantityFieldKey)
@@ -6328,10 +6328,10 @@ namespace Welririx.Billing
                                     iExistingQBInfo = QuantityItem.QuantityItemKey;
                                     break;
                                 }//End if (QuantityItem.QuantityField.QuantityFieldKey == iQuantityFieldKey)
-                            }//End foreach (IQuantityItem QuantityItem in m_objQuantityItems)
+                            }//End foreach (IQuantityItem QuantityItem in objQuantityItems)
                         }//End if (res.IsSuccess)
 
-                        if (m_objQuantityItem.Mode.Equals(m_ADD))
+                        if (objQuantityItem.Mode.Equals(m_ADD))
                         {
                             //Check For ISDEFAULT
                             if (bIsDefaultPresent)
@@ -6347,10 +6347,10 @@ namespace Welririx.Billing
                                            "Default Quantity Item");
                                 }//End if (iIsDefault)
                             }//End if (bIsDefaultPresent)
-                        }//End if (m_objQuantityItem.Mode.Equals("ADD"))
+                        }//End if (objQuantityItem.Mode.Equals("ADD"))
                         else
                         {
-                            if (m_objQuantityItem.Mode.Equals(m_UPDATE))
+                            if (objQuantityItem.Mode.Equals(m_UPDATE))
                             {
                                 int iQuantityItemKey = NullDefault.IntDefault;
 
@@ -6374,9 +6374,9 @@ namespace Welririx.Billing
                                         }//End if (iIsDefault)
                                     }//End if (bIsDefaultPresent)
                                 }//End if ((res.IsSuccess) 
-                            }//End if (m_objQuantityItem.Mode.Equals("UPDATE"))
+                            }//End if (objQuantityItem.Mode.Equals("UPDATE"))
                         }//End else
-                    }//End if (m_objQuantityItems != null)
+                    }//End if (objQuantityItems != null)
                     else
                     {
                         //Null object
@@ -6384,7 +6384,7 @@ namespace Welririx.Billing
                             ResultSeverity.Error, "QuantityItems object not found in " +
                             "ValidateIsDefault().");
                     }//End else
-                }//End if (m_objQuantityItem != null)
+                }//End if (objQuantityItem != null)
                 else
                 {
                     //Null object
