@@ -755,20 +755,20 @@ namespace Welririx.Billing
 
             if (gsKnowledgeBase!=null && gsKnowledgeBase.UpdatedRows.Count > 0)
             {
-                const string m_GCGARBAGEFIELDHELPKEY = "gcGarbageFieldHelpKey";
-                const string m_GCDISPLORDER = "gcDisplayOrder";
+                const string GCGARBAGEFIELDHELPKEY = "gcGarbageFieldHelpKey";
+                const string GCDISPLAYORDER = "gcDisplayOrder";
                 IGarbageFieldHelpCollection garbageFieldHelps = this.CompList.GetByID(m_GARBAGEFIELDHELPS) as IGarbageFieldHelpCollection;
 
                 if (garbageFieldHelps != null)
                 {
                     foreach (IGarbageFieldHelp currentGarbageFieldHelp in garbageFieldHelps)
                     {
-                            if (currentGarbageFieldHelp.GarbageFieldHelpKey == Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[m_GCGARBAGEFIELDHELPKEY].Value))
+                            if (currentGarbageFieldHelp.GarbageFieldHelpKey == Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[GCGARBAGEFIELDHELPKEY].Value))
                             {
                                 result += this.FillGarbageFieldHelp(currentGarbageFieldHelp, 
                                     gsKnowledgeBase.UpdatedRows[0], 
-                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[m_GCGARBAGEFIELDHELPKEY].Value),
-                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[m_GCDISPLORDER].Value), 
+                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[GCGARBAGEFIELDHELPKEY].Value),
+                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[GCDISPLAYORDER].Value), 
                                     Mode.UPDATE);
                             break;
                         }
@@ -798,20 +798,20 @@ namespace Welririx.Billing
 
             if (gsKnowledgeBase!=null && gsKnowledgeBase.UpdatedRows.Count > 0)
             {
-                const string m_GCGARBAGEFIELDMOVEOUTHELPKEY = "gcGarbageFieldMoveOutHelpKey";
-                const string m_GCDISPLORDER = "gcGFMoveOutDisplayOrder";
+                const string GCGARBAGEFIELDMOVEOUTHELPKEY = "gcGarbageFieldMoveOutHelpKey";
+                const string GCDISPLAYORDER = "gcGFMoveOutDisplayOrder";
                 IGarbageFieldMoveOutHelpCollection garbageFieldMoveOutHelps = this.CompList.GetByID(m_GARBAGEFIELDMOVEOUTHELPS) as IGarbageFieldMoveOutHelpCollection;
 
                 if (garbageFieldMoveOutHelps != null)
                 {
                     foreach (IGarbageFieldMoveOutHelp currentGarbageFieldMoveOutHelp in garbageFieldMoveOutHelps)
                     {
-                        if (currentGarbageFieldMoveOutHelp.GarbageFieldMoveOutHelpKey == Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[m_GCGARBAGEFIELDMOVEOUTHELPKEY].Value))
+                        if (currentGarbageFieldMoveOutHelp.GarbageFieldMoveOutHelpKey == Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[GCGARBAGEFIELDMOVEOUTHELPKEY].Value))
                             {
                                 result += this.FillGarbageFieldMoveOutHelp(currentGarbageFieldMoveOutHelp, 
                                     gsKnowledgeBase.UpdatedRows[0], 
-                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[m_GCGARBAGEFIELDMOVEOUTHELPKEY].Value),
-                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[m_GCDISPLORDER].Value), 
+                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[GCGARBAGEFIELDMOVEOUTHELPKEY].Value),
+                                    Converter.CastToInt(gsKnowledgeBase.UpdatedRows[0].Cells[GCDISPLAYORDER].Value), 
                                     Mode.UPDATE);
                             break;
                         }
@@ -2120,21 +2120,21 @@ namespace Welririx.Billing
 
             DataTable dataTableKnowledgeBase = new DataTable();
             
-            const string m_GCGARBAGEFIELDHELPKEY = "gcGarbageFieldHelpKey";
-            const string m_GCGARBAGEFIELDKEY = "gcGarbageFieldKey";
-            const string m_GCDISPLAYORDER = "gcDisplayOrder";
-            const string m_GCDESCRIPTIONCODE = "gcDescriptionCode";
-            const string m_GCLINKTEXT = "gcLinkText";
-            const string m_GCKNOWLEDGEBASE = "gcKnowledgeBase";
+            const string GCGARBAGEFIELDHELPKEY = "gcGarbageFieldHelpKey";
+            const string GCGARBAGEFIELDKEY = "gcGarbageFieldKey";
+            const string GCDISPLAYORDER = "gcDisplayOrder";
+            const string GCDESCRIPTIONCODE = "gcDescriptionCode";
+            const string GCLINKTEXT = "gcLinkText";
+            const string GCKNOWLEDGEBASE = "gcKnowledgeBase";
                 
             try
             {
-                dataTableKnowledgeBase.Columns.Add(new DataColumn(m_GCGARBAGEFIELDHELPKEY, typeof(Int32)));
-                dataTableKnowledgeBase.Columns.Add(new DataColumn(m_GCGARBAGEFIELDKEY, typeof(Int32)));
-                dataTableKnowledgeBase.Columns.Add(new DataColumn(m_GCDISPLAYORDER, typeof(Int32)));
-                dataTableKnowledgeBase.Columns.Add(new DataColumn(m_GCDESCRIPTIONCODE, typeof(Int32)));
-                dataTableKnowledgeBase.Columns.Add(new DataColumn(m_GCLINKTEXT, typeof(String)));
-                dataTableKnowledgeBase.Columns.Add(new DataColumn(m_GCKNOWLEDGEBASE, typeof(String)));
+                dataTableKnowledgeBase.Columns.Add(new DataColumn(GCGARBAGEFIELDHELPKEY, typeof(Int32)));
+                dataTableKnowledgeBase.Columns.Add(new DataColumn(GCGARBAGEFIELDKEY, typeof(Int32)));
+                dataTableKnowledgeBase.Columns.Add(new DataColumn(GCDISPLAYORDER, typeof(Int32)));
+                dataTableKnowledgeBase.Columns.Add(new DataColumn(GCDESCRIPTIONCODE, typeof(Int32)));
+                dataTableKnowledgeBase.Columns.Add(new DataColumn(GCLINKTEXT, typeof(String)));
+                dataTableKnowledgeBase.Columns.Add(new DataColumn(GCKNOWLEDGEBASE, typeof(String)));
 
                 foreach (IGarbageFieldHelp garbageFieldHelp in p_objGarbageFieldHelps)
                 {
@@ -2203,21 +2203,21 @@ namespace Welririx.Billing
 
             DataTable dataTableMoveOutKnowledge = new DataTable();
             
-            const string m_GCGARBAGEFIELDMOVEOUTHELPKEY = "gcGarbageFieldMoveOutHelpKey";
-            const string m_GCGARBAGEFIELDKEY = "gcMoveOutGarbageFieldKey";
-            const string m_GCDISPLAYORDER = "gcGFMoveOutDisplayOrder";
-            const string m_GCDESCRIPTIONCODE = "gcGFMoveOutDescriptionCode";
-            const string m_GCLINKTEXT = "gcGFMoveOutLinkText";
-            const string m_GCKNOWLEDGEBASE = "gcGFMoveOutKnowledgeBase";
+            const string GCGARBAGEFIELDMOVEOUTHELPKEY = "gcGarbageFieldMoveOutHelpKey";
+            const string GCGARBAGEFIELDKEY = "gcMoveOutGarbageFieldKey";
+            const string GCDISPLAYORDER = "gcGFMoveOutDisplayOrder";
+            const string GCDESCRIPTIONCODE = "gcGFMoveOutDescriptionCode";
+            const string GCLINKTEXT = "gcGFMoveOutLinkText";
+            const string GCKNOWLEDGEBASE = "gcGFMoveOutKnowledgeBase";
                 
             try
             {
-                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(m_GCGARBAGEFIELDMOVEOUTHELPKEY, typeof(Int32)));
-                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(m_GCGARBAGEFIELDKEY, typeof(Int32)));
-                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(m_GCDISPLAYORDER, typeof(Int32)));
-                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(m_GCDESCRIPTIONCODE, typeof(Int32)));
-                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(m_GCLINKTEXT, typeof(String)));
-                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(m_GCKNOWLEDGEBASE, typeof(String)));
+                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(GCGARBAGEFIELDMOVEOUTHELPKEY, typeof(Int32)));
+                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(GCGARBAGEFIELDKEY, typeof(Int32)));
+                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(GCDISPLAYORDER, typeof(Int32)));
+                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(GCDESCRIPTIONCODE, typeof(Int32)));
+                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(GCLINKTEXT, typeof(String)));
+                dataTableMoveOutKnowledge.Columns.Add(new DataColumn(GCKNOWLEDGEBASE, typeof(String)));
 
                 foreach (IGarbageFieldMoveOutHelp garbageFieldMoveOutHelp in p_objGarbageFieldMoveOutHelps)
                 {
@@ -2449,27 +2449,27 @@ namespace Welririx.Billing
 
             DataTable dataTableGarbageItems = new DataTable();
 
-            const string m_GCGARBAGEITEMKEY = "gcGarbageItemKey";
-            const string m_GCGARBAGEKEY = "gcGarbageKey";
-            const string m_GCITEMDISPLAYORDER = "gcItemDisplayOrder";
-            const string m_GCCAPACITY = "gcCapacity";
-            const string m_GCUOM = "gcUom";
-            const string m_GCDESCRIPTION = "gcDescription";
-            const string m_GCDEFAULT = "gcDefault";
-            const string m_GCMIN = "gcMin";
-            const string m_GCMAX = "gcMax";
+            const string GCGARBAGEITEMKEY = "gcGarbageItemKey";
+            const string GCGARBAGEKEY = "gcGarbageKey";
+            const string GCITEMDISPLAYORDER = "gcItemDisplayOrder";
+            const string GCCAPACITY = "gcCapacity";
+            const string GCUOM = "gcUom";
+            const string GCDESCRIPTION = "gcDescription";
+            const string GCDEFAULT = "gcDefault";
+            const string GCMIN = "gcMin";
+            const string GCMAX = "gcMax";
 
             try
             {
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCGARBAGEITEMKEY, typeof(Int32)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCGARBAGEKEY, typeof(Int32)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCITEMDISPLAYORDER, typeof(Int32)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCCAPACITY, typeof(Double)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCUOM, typeof(String)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCDESCRIPTION, typeof(String)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCDEFAULT, typeof(Int32)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCMIN, typeof(Int32)));
-                dataTableGarbageItems.Columns.Add(new DataColumn(m_GCMAX, typeof(Int32)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCGARBAGEITEMKEY, typeof(Int32)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCGARBAGEKEY, typeof(Int32)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCITEMDISPLAYORDER, typeof(Int32)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCCAPACITY, typeof(Double)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCUOM, typeof(String)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCDESCRIPTION, typeof(String)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCDEFAULT, typeof(Int32)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCMIN, typeof(Int32)));
+                dataTableGarbageItems.Columns.Add(new DataColumn(GCMAX, typeof(Int32)));
 
                 foreach (IGarbageItem garbageItem in p_objGarbageItems)
                 {
