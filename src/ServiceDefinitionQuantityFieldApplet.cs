@@ -561,7 +561,7 @@ namespace Welririx.Billing
                             //Check for null GridState object
                             if (gState != null)
                             {
-                                int iKnowldegeBaseKey = NullDefault.IntDefault;
+                                int iKnowledgeBaseKey = NullDefault.IntDefault;
                                 int iIncrementDisplayOrder = NullDefault.IntDefault;
 
                                 //Get IncrementedValue
@@ -575,7 +575,7 @@ namespace Welririx.Billing
                                     res += GetIncrementedValue(dtQuantityItemHelps,
                                             "gcDisplayOrder", iQuantityItemHelpKey,
                                             m_sQuantityItemKeyLocallyGenerated,
-                                            out iKnowldegeBaseKey);
+                                            out iKnowledgeBaseKey);
 
                                     try
                                     {
@@ -586,7 +586,7 @@ namespace Welririx.Billing
                                                                         iIncrementDisplayOrder,//QuantityItemHelpKey(locally generated);
                                                                         iQuantityItemHelpKey,//QuantityItemKey       
                                                                         Converter.CastToInt(gState.AddedRows[0].Cells["gcKnowledgeBaseKey"].Value),//KnowledgeBaseKey
-                                                                        iKnowldegeBaseKey,//DisplayOrder
+                                                                        iKnowledgeBaseKey,//DisplayOrder
                                                                         Converter.CastToString(gState.AddedRows[0].Cells["gcLinkText"].Value),//HelpLinkText  
                                                                         Converter.CastToString(gState.AddedRows[0].Cells["gcKnowledgeBaseDescription"].Value),//KnowledgeBase Description
                                                                         m_ADD);//Added Mode
@@ -1640,11 +1640,11 @@ namespace Welririx.Billing
                                                 m_QUANTITYITEM)
                                                 as IQuantityItem;
 
-                    bool iIsMoveInItemCheck = true;
+                    bool bIsMoveInItemCheck = true;
                     bool bMaxUnlimited = false;
 
                     // The totals check runs only when the field sets a minimum or a maximum.
-                    // Otherwise iIsMoveInItemCheck stays true and the save goes ahead.
+                    // Otherwise bIsMoveInItemCheck stays true and the save goes ahead.
                     if (objQuantityField.MinimumQuantity != NullDefault.IntDefault
                         || objQuantityField.MaximumQuantity != NullDefault.IntDefault)
                     {
@@ -1721,7 +1721,7 @@ namespace Welririx.Billing
 
                         //Validate Quantity Field
                         res += ValidateQuantityField(iMaxQty, iMinQty, bMaxUnlimited,
-                                out iIsMoveInItemCheck);
+                                out bIsMoveInItemCheck);
                     }//End if (objQuantityField.MinimumQuantity != NullDefault.IntDefault 
                     //     || objQuantityField.MaximumQuantity != NullDefault.IntDefault)
 
@@ -1729,7 +1729,7 @@ namespace Welririx.Billing
                     {
                         // When the totals fail, no save or close happens. The validation messages
                         // are already on the page and the result stays a success.
-                        if (iIsMoveInItemCheck == true)
+                        if (bIsMoveInItemCheck == true)
                         {
                             //Validation Passed - Save Quantity Item Info
                             res += PerformQuantityItemSave();
@@ -1768,7 +1768,7 @@ namespace Welririx.Billing
                                         "OnClickItemHelpSave().");
                                 }//End else
                             }//End if (res.IsSuccess)
-                        }//End if (iIsMoveInItemCheck == true)
+                        }//End if (bIsMoveInItemCheck == true)
                     }//End if (res.IsSuccess)
 
                 }//End if (ValidatePageControls())
@@ -2433,10 +2433,10 @@ namespace Welririx.Billing
                 GridState gsKnowledgeBase = p_objKnowledgeBase[0] as GridState;
 
                 //Get Key
-                int iKnowldegeBaseKey = Converter.CastToInt(gsKnowledgeBase.SelectedKey);
+                int iKnowledgeBaseKey = Converter.CastToInt(gsKnowledgeBase.SelectedKey);
 
                 // Keys of 1 or less are treated as no selection.
-                if (iKnowldegeBaseKey > 1)
+                if (iKnowledgeBaseKey > 1)
                 {
                     //Get Value
                     object selectedRow = gsKnowledgeBase.SelectedRows[0].Cells["KnowledgeBase.Description"].Value;
@@ -2453,7 +2453,7 @@ namespace Welririx.Billing
                         if (sControlName[NullDefault.IntDefault].Equals(m_QuantityFieldHelpGrid))
                         {
                             //Set Kbase key in hidden working textbox in Grid
-                            res += SetKnowledgeBaseKey(iKnowldegeBaseKey,
+                            res += SetKnowledgeBaseKey(iKnowledgeBaseKey,
                                     Converter.CastToString(sControlName[
                                     NullDefault.IntDefault]), "gcKnowledgeBaseKey");
                         }//End if (sControlName[NullDefault.IntDefault].Equals(m_QuantityFieldHelpGrid))
@@ -2461,7 +2461,7 @@ namespace Welririx.Billing
                             if (sControlName[NullDefault.IntDefault].Equals(m_QuantityItemHelpGrid))
                         {
                             //Set Kbase key in hidden working textbox in Grid
-                            res += SetKnowledgeBaseKey(iKnowldegeBaseKey,
+                            res += SetKnowledgeBaseKey(iKnowledgeBaseKey,
                                     Converter.CastToString(sControlName[
                                     NullDefault.IntDefault]), "gcKnowledgeBaseKey");
                         }//End if (sControlName[NullDefault.IntDefault].Equals(m_QuantityItemHelpGrid))
@@ -2469,12 +2469,12 @@ namespace Welririx.Billing
                             if (sControlName[NullDefault.IntDefault].Equals(m_QuantityFieldMoveOutHelpGrid))
                         {
                             //Set Kbase key in hidden working textbox in Grid
-                            res += SetKnowledgeBaseKey(iKnowldegeBaseKey,
+                            res += SetKnowledgeBaseKey(iKnowledgeBaseKey,
                                     Converter.CastToString(sControlName[
                                     NullDefault.IntDefault]), "gcQFMoveOutKnowledgeBaseKey");
                         }//End if (sControlName[NullDefault.IntDefault].Equals(m_QuantityFieldMoveOutHelpGrid))
                     }//End if (res.IsSuccess)
-                }//End if (iKnowldegeBaseKey > 1)
+                }//End if (iKnowledgeBaseKey > 1)
                 else
                 {
                     //Null object
@@ -6296,11 +6296,11 @@ namespace Welririx.Billing
                 if (objQuantityItem != null)
                 {
                     //Query
-                    bool iIsDefault = objQuantityItem.IsDefault;
+                    bool bIsDefault = objQuantityItem.IsDefault;
 
                     bool bIsDefaultPresent = NullDefault.BoolDefault;
 
-                    int iExistingQBInfo = NullDefault.IntDefault;
+                    int iExistingDefaultItemKey = NullDefault.IntDefault;
 
                     //Get QuantityItems
                     IQuantityItemCollection objQuantityItems= CompList.GetByID(
@@ -6325,7 +6325,7 @@ namespace Welririx.Billing
                                     && (QuantityItem.Mode != m_DELETE))
                                 {
                                     bIsDefaultPresent = true;
-                                    iExistingQBInfo = QuantityItem.QuantityItemKey;
+                                    iExistingDefaultItemKey = QuantityItem.QuantityItemKey;
                                     break;
                                 }//End if (QuantityItem.QuantityField.QuantityFieldKey == iQuantityFieldKey)
                             }//End foreach (IQuantityItem QuantityItem in objQuantityItems)
@@ -6336,7 +6336,7 @@ namespace Welririx.Billing
                             //Check For ISDEFAULT
                             if (bIsDefaultPresent)
                             {
-                                if (iIsDefault)
+                                if (bIsDefault)
                                 {
                                     res += DisplayMessageBox("ISDEFAULTSelection", 
                                             CmdShowMessageBox.MessageBoxType.Information_OK,
@@ -6345,7 +6345,7 @@ namespace Welririx.Billing
                                     res += new Result(this, AppletResultCodes.ISDEFAULTFailed,
                                            ResultSeverity.Error, "Can't Select more then one " +
                                            "Default Quantity Item");
-                                }//End if (iIsDefault)
+                                }//End if (bIsDefault)
                             }//End if (bIsDefaultPresent)
                         }//End if (objQuantityItem.Mode.Equals("ADD"))
                         else
@@ -6358,11 +6358,11 @@ namespace Welririx.Billing
 
                                 // When editing, the existing default is allowed if it is this same
                                 // item. Only a default on another item blocks this one.
-                                if ((res.IsSuccess) && (iExistingQBInfo != iQuantityItemKey))
+                                if ((res.IsSuccess) && (iExistingDefaultItemKey != iQuantityItemKey))
                                 {
                                     if (bIsDefaultPresent)
                                     {
-                                        if (iIsDefault)
+                                        if (bIsDefault)
                                         {
                                             res += DisplayMessageBox("ISDEFAULTSelection", 
                                             CmdShowMessageBox.MessageBoxType.Information_OK,
@@ -6371,7 +6371,7 @@ namespace Welririx.Billing
                                             res += new Result(this, AppletResultCodes.ISDEFAULTFailed,
                                                    ResultSeverity.Error, "Can't Select more then one " +
                                                "Default Quantity Item");
-                                        }//End if (iIsDefault)
+                                        }//End if (bIsDefault)
                                     }//End if (bIsDefaultPresent)
                                 }//End if ((res.IsSuccess) 
                             }//End if (objQuantityItem.Mode.Equals("UPDATE"))
