@@ -389,15 +389,15 @@ namespace Welririx.Billing
             {
                 Int32 intGarbageFieldKey = NullDefault.ShortDefault;
                 Boolean bDisplayOrderRearrange = NullDefault.BoolDefault;
-                Boolean bProceed = NullDefault.BoolDefault;
-                result += this.ValidateServiceRequest(out bProceed);
-                if (result.IsSuccess && !bProceed)
+                Boolean bInvalidUserInput = NullDefault.BoolDefault;
+                result += this.ValidateServiceRequest(out bInvalidUserInput);
+                if (result.IsSuccess && !bInvalidUserInput)
                 {
-                    Boolean bIsISDefault = true;
-                    result += this.ValidateSwapServiceRequest(out bIsISDefault);
+                    Boolean bProceedFurther = true;
+                    result += this.ValidateSwapServiceRequest(out bProceedFurther);
                     if (result.IsSuccess)
                     {
-                        if (bIsISDefault)
+                        if (bProceedFurther)
                         {
                             IGarbageItemCollection garbageItems = this.CompList.GetByID(m_GARBAGEITEMS) as IGarbageItemCollection;
 
@@ -417,13 +417,13 @@ namespace Welririx.Billing
                                         if ((MoveInItemPromptType)this.GetStateValue(m_SVPromptType) != 
                                                 MoveInItemPromptType.NumericField)
                                         {
-                                            result += this.ValidateISDefault(garbageItems, true, out bIsISDefault);
+                                            result += this.ValidateISDefault(garbageItems, true, out bProceedFurther);
                                         }
 
 
                                         if (result.IsSuccess)
                                         {
-                                            if (bIsISDefault)
+                                            if (bProceedFurther)
                                             {
                                                 result += this.ValidateContents(
                                                     Converter.CastToString(
@@ -435,10 +435,10 @@ namespace Welririx.Billing
                                                 // contents.
                                                 if (!result.IsNoDataFound)
                                                 {
-                                                    result += this.ValidateGarbageFieldQty(out bIsISDefault);
+                                                    result += this.ValidateGarbageFieldQty(out bProceedFurther);
                                                     if (result.IsSuccess)
                                                     {
-                                                        if(bIsISDefault)
+                                                        if(bProceedFurther)
                                                         {
                                                             IGarbageFieldHelpCollection garbageFieldHelps
                                                                 = this.CompList.GetByID(m_GARBAGEFIELDHELPS)
@@ -1152,24 +1152,24 @@ namespace Welririx.Billing
                 if (bDisplayOrderRearrange)
                 {
                     Int32 intDeletedDisplayOrder = NullDefault.IntDefault;
-                    Int32 intRearrangedKey = NullDefault.IntDefault;
+                    Int32 intGarbageItemKey = NullDefault.IntDefault;
 
                     IGarbageItem garbageItem = this.CompList.GetByID(m_GARBAGEITEM) as IGarbageItem;
 
                     if (garbageItem != null)
                     {
-                        intRearrangedKey = garbageItem.GarbageItemKey;
+                        intGarbageItemKey = garbageItem.GarbageItemKey;
                     }
 
                     foreach (IGarbageItem currentGarbageItem in garbageItems)
                     {
-                        if (currentGarbageItem.GarbageItemKey == intRearrangedKey && result.IsSuccess)
+                        if (currentGarbageItem.GarbageItemKey == intGarbageItemKey && result.IsSuccess)
                         {
                             // An item added in this session is removed from the collection
                             // outright, together with its pending help rows.
                             if (currentGarbageItem.ActionMode.Equals(Converter.CastToString(Mode.ADD)))
                             {
-                                result += this.DeleteGarbageItemHelps(intRearrangedKey);
+                                result += this.DeleteGarbageItemHelps(intGarbageItemKey);
                                 if (!result.IsSuccess)
                                 {
                                     break;
@@ -1182,7 +1182,7 @@ namespace Welririx.Billing
                             {
                                 bool blnLinkedToAddress = NullDefault.BoolDefault;
                                 ArrayList objList = new ArrayList();
-                                objList.Add(intRearrangedKey);
+                                objList.Add(intGarbageItemKey);
 
                                 // A saved item cannot be deleted while an address still refers to
                                 // it. In that case the user gets a message and the item is left
@@ -1199,7 +1199,7 @@ namespace Welririx.Billing
                                 }
                                 else
                                 {
-                                    result += this.DeleteGarbageItemHelps(intRearrangedKey);
+                                    result += this.DeleteGarbageItemHelps(intGarbageItemKey);
                                     if (!result.IsSuccess)
                                     {
                                         break;
@@ -1267,16 +1267,16 @@ namespace Welririx.Billing
                                             Int32 intGarbageItemKey = garbageItem.GarbageItemKey;
                                             Boolean bisEntryValid = true;
                                             Boolean bHasZeroMax = false;
-                                            Int32 intGarbageItemQty = NullDefault.IntDefault;
+                                            Int32 totalMaxQty = NullDefault.IntDefault;
                                             Int32 totalMinQty = NullDefault.IntDefault;
 
-                                            intGarbageItemQty += Converter.CastToInt(this.GetControlValueContaining(m_MAXIMUMQUANTITYEditbox));
+                                            totalMaxQty += Converter.CastToInt(this.GetControlValueContaining(m_MAXIMUMQUANTITYEditbox));
                                             totalMinQty += Converter.CastToInt(this.GetControlValueContaining(m_MINIMUMQUANTITYEditbox));
                                             // A maximum of zero means "no limit". Any zero maximum
                                             // marks the combined maximum as unlimited, so the
                                             // field's minimum is not compared against the summed
                                             // maximums.
-                                            if (intGarbageItemQty == NullDefault.IntDefault)
+                                            if (totalMaxQty == NullDefault.IntDefault)
                                             {
                                                 bHasZeroMax = true;
                                             }
@@ -1291,11 +1291,11 @@ namespace Welririx.Billing
                                                     {
                                                         if (currentGarbageItem.GarbageItemKey == intGarbageItemKey)
                                                         {
-                                                            IGarbageField currentGarbageField = this.CompList.GetByID(m_GARBAGEFIELD) as IGarbageField;
+                                                            IGarbageField garbageField = this.CompList.GetByID(m_GARBAGEFIELD) as IGarbageField;
                                                             // Total checks against the field apply only when the
                                                             // field has a minimum or maximum set. Both being
                                                             // zero means the field has no limits.
-                                                            if (currentGarbageField.MinimumQuantity != NullDefault.IntDefault || currentGarbageField.MaximumQuantity != NullDefault.IntDefault)
+                                                            if (garbageField.MinimumQuantity != NullDefault.IntDefault || garbageField.MaximumQuantity != NullDefault.IntDefault)
                                                             {
                                                                 foreach (IGarbageItem currentGarbageItemQty in garbageItems)
                                                                 {
@@ -1304,7 +1304,7 @@ namespace Welririx.Billing
                                                                     // adding its stored values would count it twice.
                                                                     if (currentGarbageItemQty.GarbageItemKey != intGarbageItemKey && currentGarbageItemQty.ActionMode != Converter.CastToString(Mode.DELETE))
                                                                     {
-                                                                        intGarbageItemQty += currentGarbageItemQty.MaximumQuantity;
+                                                                        totalMaxQty += currentGarbageItemQty.MaximumQuantity;
                                                                         totalMinQty += currentGarbageItemQty.MinimumQuantity;
                                                                         if (currentGarbageItemQty.MaximumQuantity == NullDefault.IntDefault)
                                                                         {
@@ -1312,7 +1312,7 @@ namespace Welririx.Billing
                                                                         }
                                                                     }
                                                                 }
-                                                                result += this.ValidateGarbageField(intGarbageItemQty, totalMinQty, bHasZeroMax, out bisEntryValid);
+                                                                result += this.ValidateGarbageField(totalMaxQty, totalMinQty, bHasZeroMax, out bisEntryValid);
                                                             }
                                                             if (result.IsSuccess)
                                                             {
@@ -1345,28 +1345,28 @@ namespace Welririx.Billing
                                                     }
                                                 }
                                                 intDisplayOrder++;
-                                                IGarbageField garbageFields = this.CompList.GetByID(m_GARBAGEFIELD) as IGarbageField;
+                                                IGarbageField garbageField = this.CompList.GetByID(m_GARBAGEFIELD) as IGarbageField;
 
-                                                if (garbageFields.MinimumQuantity != NullDefault.IntDefault || garbageFields.MaximumQuantity != NullDefault.IntDefault)
+                                                if (garbageField.MinimumQuantity != NullDefault.IntDefault || garbageField.MaximumQuantity != NullDefault.IntDefault)
                                                 {
                                                     // For a new item, the form values were added above
                                                     // and every item in the collection not flagged DELETE
                                                     // is added here. For example, existing maximums 3 and
                                                     // 4 plus a form maximum of 2 give a combined maximum of 9.
-                                                    foreach (IGarbageItem currentIGarbageItems in garbageItems)
+                                                    foreach (IGarbageItem currentGarbageItem in garbageItems)
                                                     {
-                                                        if (currentIGarbageItems.ActionMode == Converter.CastToString(Mode.DELETE)) continue;
+                                                        if (currentGarbageItem.ActionMode == Converter.CastToString(Mode.DELETE)) continue;
 
-                                                        intGarbageItemQty += currentIGarbageItems.MaximumQuantity;
-                                                        totalMinQty += currentIGarbageItems.MinimumQuantity;
+                                                        totalMaxQty += currentGarbageItem.MaximumQuantity;
+                                                        totalMinQty += currentGarbageItem.MinimumQuantity;
 
-                                                        if (currentIGarbageItems.MaximumQuantity == NullDefault.IntDefault)
+                                                        if (currentGarbageItem.MaximumQuantity == NullDefault.IntDefault)
                                                         {
                                                             bHasZeroMax = true;
                                                         }
                                                     }
                                                     
-                                                    result += this.ValidateGarbageField(intGarbageItemQty, totalMinQty, bHasZeroMax, out bisEntryValid);
+                                                    result += this.ValidateGarbageField(totalMaxQty, totalMinQty, bHasZeroMax, out bisEntryValid);
                                                 }
 
                                                 if (result.IsSuccess)
@@ -2807,10 +2807,10 @@ namespace Welririx.Billing
             try
             {
                 // Getting the data table
-                object objStatePromptType = this.GetStateValue(m_SVGarbageItemHelpTable);
-                if (objStatePromptType != null)
+                object objStateDataTable = this.GetStateValue(m_SVGarbageItemHelpTable);
+                if (objStateDataTable != null)
                 {
-                    DataTable dataTableGarbageItemHelp = (DataTable)objStatePromptType;
+                    DataTable dataTableGarbageItemHelp = (DataTable)objStateDataTable;
                     if (dataTableGarbageItemHelp.Rows.Count > NullDefault.IntDefault && dataTableGarbageItemHelp != null)
                     {
                         foreach (DataRow dataRow in dataTableGarbageItemHelp.Rows)
@@ -2931,15 +2931,15 @@ namespace Welririx.Billing
                         try
                         {
                             // Select the help citeria belongs to corresponding garbage item
-                            DataRow[] dataRow = dataTableGarbageItemHelps.Select("gcGarbageItemKey = '" + intGarbageItemKey + "'");
+                            DataRow[] dataRows = dataTableGarbageItemHelps.Select("gcGarbageItemKey = '" + intGarbageItemKey + "'");
 
                             // Clone the source data table to destination
                             DataTable dataTableDestination = new DataTable();
                             dataTableDestination = dataTableGarbageItemHelps.Clone();
 
-                            if (dataRow.Length > NullDefault.IntDefault)
+                            if (dataRows.Length > NullDefault.IntDefault)
                             {
-                                foreach (DataRow rowData in dataRow)
+                                foreach (DataRow rowData in dataRows)
                                 {
                                     // Rows removed in this session and rows flagged DELETE are
                                     // left out of the grid but stay in the state table for the
@@ -3409,10 +3409,10 @@ namespace Welririx.Billing
         {
             Result result = Result.Success;
 
-            IGarbageItemCollection garbageItem = this.CompList.GetByID(m_GARBAGEITEMS) as IGarbageItemCollection;
-            if (garbageItem != null)
+            IGarbageItemCollection garbageItems = this.CompList.GetByID(m_GARBAGEITEMS) as IGarbageItemCollection;
+            if (garbageItems != null)
             {
-                foreach (IGarbageItem currentGarbageItem in garbageItem)
+                foreach (IGarbageItem currentGarbageItem in garbageItems)
                 {
                     // RadioButtons Prompt type controls
 
@@ -3513,33 +3513,33 @@ namespace Welririx.Billing
             else
             {
                 IGarbageItemCollection garbageItems = this.CompList.GetByID(m_GARBAGEITEMS) as IGarbageItemCollection;
-                Int32 intGarbageItemQty = NullDefault.IntDefault;
+                Int32 totalMinQty = NullDefault.IntDefault;
                 bool hasZeroMax = false;
-                Int32 totalIGarItemDefaultQty = NullDefault.IntDefault;
+                Int32 totalDefaultQty = NullDefault.IntDefault;
                 // Totals the minimums and defaults of items that are not marked DELETE. It stops
                 // at the first item whose maximum or minimum exceeds the field's non-zero maximum.
-                foreach (IGarbageItem currentGarbageItems in garbageItems)
+                foreach (IGarbageItem currentGarbageItem in garbageItems)
                 {
-                    if (currentGarbageItems.ActionMode != Converter.CastToString(Mode.DELETE))
+                    if (currentGarbageItem.ActionMode != Converter.CastToString(Mode.DELETE))
                     {
-                        intGarbageItemQty += currentGarbageItems.MinimumQuantity;
-                        totalIGarItemDefaultQty += currentGarbageItems.DefaultQuantity;
+                        totalMinQty += currentGarbageItem.MinimumQuantity;
+                        totalDefaultQty += currentGarbageItem.DefaultQuantity;
 
                         // An item with a zero minimum sets this flag. It is passed as the skip
                         // flag, so the field-minimum comparison is left out whenever any item may
                         // be set to zero.
-                        if (currentGarbageItems.MinimumQuantity == 0)
+                        if (currentGarbageItem.MinimumQuantity == 0)
                         {
                             hasZeroMax = true;
                         }
-                        if (currentGarbageItems.MaximumQuantity > iMaxQuantity && iMaxQuantity != NullDefault.IntDefault)
+                        if (currentGarbageItem.MaximumQuantity > iMaxQuantity && iMaxQuantity != NullDefault.IntDefault)
                         {
                             result += this.DisplayMessage("InvalidMaxQty", NullDefault.StringDefault);
                             bproceed = false;
                             break;
                         }
 
-                        if (currentGarbageItems.MinimumQuantity > iMaxQuantity && iMaxQuantity != NullDefault.IntDefault)
+                        if (currentGarbageItem.MinimumQuantity > iMaxQuantity && iMaxQuantity != NullDefault.IntDefault)
                         {
                             result += this.DisplayMessage("InvalidMinZeroQty", NullDefault.StringDefault);
                             bproceed = false;
@@ -3556,7 +3556,7 @@ namespace Welririx.Billing
                         // Item totals are compared with the field limits here. For example, item
                         // minimums 1+2 against a field minimum of 5 show InvalidMinQtyLTGFMinimum
                         // unless an item minimum is zero.
-                        result += ValidateGarbageItemQty(hasZeroMax, iMinQuantity, iMaxQuantity, iDefaultQty, intGarbageItemQty, totalIGarItemDefaultQty, out bproceed);
+                        result += ValidateGarbageItemQty(hasZeroMax, iMinQuantity, iMaxQuantity, iDefaultQty, totalMinQty, totalDefaultQty, out bproceed);
 
                     }
 
@@ -3603,7 +3603,7 @@ namespace Welririx.Billing
         /// <summary>
         /// Method to override ValidateISDefault
         /// </summary>
-        private Result ValidateISDefault(IGarbageItemCollection p_objGarbageItems, bool sSaveCheck, out bool p_bProceedFurther)
+        private Result ValidateISDefault(IGarbageItemCollection p_objGarbageItems, bool bSaveCheck, out bool p_bProceedFurther)
         {
             Result result = Result.Success;
             Int32 intIsDefault = NullDefault.IntDefault;
@@ -3637,7 +3637,7 @@ namespace Welririx.Billing
                 }
             }
 
-            if (intIsDefault == NullDefault.IntDefault && sSaveCheck != false)
+            if (intIsDefault == NullDefault.IntDefault && bSaveCheck != false)
             {
                 IGarbageField garbageField = this.CompList.GetByID(m_GARBAGEFIELD) as IGarbageField;
 
@@ -3655,7 +3655,7 @@ namespace Welririx.Billing
                     result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "GarbageField Complist not found in ValidateISDefault().");
                 }
             }
-            else if (!sSaveCheck)
+            else if (!bSaveCheck)
             {
                 Boolean booChkDefaultIncrement = Converter.StringToBoolean(Converter.CastToString(this.GetControlValueContaining(this.GetDecoratedName(m_DEFAULTINCREMENTCheckbox))));
 
@@ -3725,7 +3725,7 @@ namespace Welririx.Billing
             Result result = Result.Success;
 
             // Starts false, so a blank request type on all three lookups counts as valid input.
-            Boolean bproceed = NullDefault.BoolDefault;
+            Boolean bInvalidUserInput = NullDefault.BoolDefault;
             p_bInValidUserInput = NullDefault.BoolDefault;
 
             IGarbageField garbageField = this.CompList.GetByID(m_GARBAGEFIELD) as IGarbageField;
@@ -3742,7 +3742,7 @@ namespace Welririx.Billing
                         // only when it comes back false.
                         if (result.IsNoDataFound)
                         {
-                            bproceed = true;
+                            bInvalidUserInput = true;
                             result += this.DisplayMessage("InvalidServiceRequest", this.GetDecoratedName(m_INCREMENTSERVICEEditbox));
                         }
                     }
@@ -3754,14 +3754,14 @@ namespace Welririx.Billing
 
                 // The decrement lookup runs only if the increment lookup passed. As a result, at
                 // most one InvalidServiceRequest message is shown per save.
-                if (!garbageField.DecrementRequestType.RequestType.Equals(NullDefault.StringDefault) && result.IsSuccess && !bproceed)
+                if (!garbageField.DecrementRequestType.RequestType.Equals(NullDefault.StringDefault) && result.IsSuccess && !bInvalidUserInput)
                 {
                     result += garbageField.DecrementRequestType.LoadByID();
                     if (result.IsSuccess)
                     {
                         if (result.IsNoDataFound)
                         {
-                            bproceed = true;
+                            bInvalidUserInput = true;
                             result += this.DisplayMessage("InvalidServiceRequest", this.GetDecoratedName(m_DECREMENTSERVICEEditbox));
                         }
                     }
@@ -3773,14 +3773,14 @@ namespace Welririx.Billing
 
                 // The swap lookup is likewise skipped once an earlier request type has been
                 // rejected or has failed to load.
-                if (!garbageField.SwapRequestType.RequestType.Equals(NullDefault.StringDefault) && result.IsSuccess && !bproceed)
+                if (!garbageField.SwapRequestType.RequestType.Equals(NullDefault.StringDefault) && result.IsSuccess && !bInvalidUserInput)
                 {
                     result += garbageField.SwapRequestType.LoadByID();
                     if (result.IsSuccess)
                     {
                         if (result.IsNoDataFound)
                         {
-                            bproceed = true;
+                            bInvalidUserInput = true;
                             result += this.DisplayMessage("InvalidServiceRequest", this.GetDecoratedName(m_SWAPSERVICEEditbox));
                         }
                     }
@@ -3794,7 +3794,7 @@ namespace Welririx.Billing
             {
                 result += new Result(this, ResultCodesApplet.NULLComponent, ResultSeverity.Error, "GarbageField Complist not found in ValidateServiceRequest().");
             }
-            p_bInValidUserInput = bproceed;
+            p_bInValidUserInput = bInvalidUserInput;
             return result;
         }
 
