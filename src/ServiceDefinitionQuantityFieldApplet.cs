@@ -4874,7 +4874,7 @@ namespace Welririx.Billing
                             "gcStatus <> 'DELETE' and " + 
                             "gcStatus <> 'DeletedLocally'";
 
-                        System.Data.DataRow[] drQuestion = p_dtQuantityItemHelp.Select(
+                        System.Data.DataRow[] drRows = p_dtQuantityItemHelp.Select(
                                                        sFilter, "gcDisplayOrder ASC");
 
                         //Oblect obtained from key
@@ -4887,7 +4887,7 @@ namespace Welririx.Billing
 
                             dvQuantityItemHelp = gState.DataSource as System.Data.DataView;
 
-                            foreach (System.Data.DataRow dr in drQuestion)
+                            foreach (System.Data.DataRow dr in drRows)
                             {
                                 string sFilterText = " gcQuantityItemHelpKey = " +
                                                         Converter.CastToInt(
@@ -4895,18 +4895,18 @@ namespace Welririx.Billing
 
                                 // The order the user set in the grid is copied into the state
                                 // table. An unchanged row that moves becomes UPDATE.
-                                System.Data.DataRow[] drSQuestion = 
+                                System.Data.DataRow[] drGridRows = 
                                     dvQuantityItemHelp.Table.Select(sFilterText);
 
-                                if (drSQuestion.Length > NullDefault.IntDefault
+                                if (drGridRows.Length > NullDefault.IntDefault
                                     && !dr["gcDisplayOrder"].Equals(
                                        Converter.CastToInt(
-                                       drSQuestion[NullDefault.IntDefault]
+                                       drGridRows[NullDefault.IntDefault]
                                        ["gcDisplayOrder"])))
                                 {
                                     dr.BeginEdit();
                                     dr["gcDisplayOrder"] = Converter.CastToInt(
-                                                          drSQuestion[
+                                                          drGridRows[
                                                           NullDefault.IntDefault]
                                                           ["gcDisplayOrder"]);
 
@@ -4917,7 +4917,7 @@ namespace Welririx.Billing
                                     }//End if (Converter.CastToString(dr["gcStatus"])
                                      // .Equals(NullDefault.StringDefault))
                                     dr.EndEdit();
-                                }// End if (drSQuestion.Length > 0)
+                                }// End if (drGridRows.Length > 0)
                             }//End foreach
                         }//End if (objControlValue != null)
                         else
@@ -4972,10 +4972,10 @@ namespace Welririx.Billing
                 string sFilter = p_sSearchColumn + " = " + p_iSearchKey + " and " + 
                     "gcStatus <> 'DELETE' and " + "gcStatus <> 'DeletedLocally'";
 
-                System.Data.DataRow[] drQuestion = p_dtSearchTable.Select(
+                System.Data.DataRow[] drRows = p_dtSearchTable.Select(
                                                sFilter, "gcDisplayOrder ASC");
 
-                foreach (System.Data.DataRow dr in drQuestion)
+                foreach (System.Data.DataRow dr in drRows)
                 {
                     //Increment Display Order By 1
                     iDisplayOrder = iDisplayOrder + 1;
@@ -4997,7 +4997,7 @@ namespace Welririx.Billing
                         dr.EndEdit();
                     }//End if(!dr["gcDisplayOrder"].Equals(iDisplayOrder))
 
-                }//End foreach (System.Data.DataRow dr in drQuestion)
+                }//End foreach (System.Data.DataRow dr in drRows)
 
                 //Save Object In State
                 this.SaveStateValue(p_svDataTable, p_dtSearchTable);
@@ -5042,10 +5042,10 @@ namespace Welririx.Billing
                 string sFilter = p_sSearchColumn + " = " + p_iSearchKey + " and " +
                     "gcStatus <> 'DELETE' and " + "gcStatus <> 'DeletedLocally'";
 
-                System.Data.DataRow[] drQuestion = p_dtSearchTable.Select(
+                System.Data.DataRow[] drRows = p_dtSearchTable.Select(
                                                sFilter, "gcQFMoveOutDisplayOrder ASC");
 
-                foreach (System.Data.DataRow dr in drQuestion)
+                foreach (System.Data.DataRow dr in drRows)
                 {
                     //Increment Display Order By 1
                     iDisplayOrder = iDisplayOrder + 1;
@@ -5064,7 +5064,7 @@ namespace Welririx.Billing
                         dr.EndEdit();
                     }//End if(!dr["gcQFMoveOutDisplayOrder"].Equals(iDisplayOrder))
 
-                }//End foreach (System.Data.DataRow dr in drQuestion)
+                }//End foreach (System.Data.DataRow dr in drRows)
 
                 //Save Object In State
                 this.SaveStateValue(p_svDataTable, p_dtSearchTable);
@@ -5311,13 +5311,13 @@ namespace Welririx.Billing
         /// <summary>
         /// Set Display Order For QuantityFieldHelp
         /// </summary>
-        /// <param name="p_dtQuantityItemHelp">
-        /// p_dtQuantityItemHelp
+        /// <param name="p_dtQuantityFieldHelp">
+        /// p_dtQuantityFieldHelp
         /// </param>
         /// <returns>
         /// Result  : SUCCESS Or FAILED
         /// </returns>
-        private Result SetDisplayOrderForQuantityFieldHelp(System.Data.DataTable p_dtQuantityItemHelp)
+        private Result SetDisplayOrderForQuantityFieldHelp(System.Data.DataTable p_dtQuantityFieldHelp)
         {
             Result res = Result.Success;
 
@@ -5331,13 +5331,13 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //Object
-                    DataView dvQuantityItemHelp = null;
+                    DataView dvQuantityFieldHelp = null;
 
                     //Setfilter and sort
                     string sFilter = "gcStatus <> 'DELETE' and " + 
                         "gcStatus <> 'DeletedLocally'";
 
-                    System.Data.DataRow[] drQuestion = p_dtQuantityItemHelp.Select(
+                    System.Data.DataRow[] drRows = p_dtQuantityFieldHelp.Select(
                                                    sFilter, "gcDisplayOrder ASC");
 
                     //Oblect obtained from key
@@ -5350,26 +5350,26 @@ namespace Welririx.Billing
 
                         // This is a direct cast, so a grid source that is not a DataView throws
                         // and the catch reports it.
-                        dvQuantityItemHelp = (System.Data.DataView)gState.DataSource;
+                        dvQuantityFieldHelp = (System.Data.DataView)gState.DataSource;
 
-                        foreach (System.Data.DataRow dr in drQuestion)
+                        foreach (System.Data.DataRow dr in drRows)
                         {
                             string sFilterText = " gcQuantityFieldHelpKey = " +
                                                     Converter.CastToInt(
                                                     dr["gcQuantityFieldHelpKey"]);
 
-                            System.Data.DataRow[] drSQuestion =
-                                dvQuantityItemHelp.Table.Select(sFilterText);
+                            System.Data.DataRow[] drGridRows =
+                                dvQuantityFieldHelp.Table.Select(sFilterText);
 
-                            if (drSQuestion.Length > NullDefault.IntDefault
+                            if (drGridRows.Length > NullDefault.IntDefault
                                 && !dr["gcDisplayOrder"].Equals(
                                    Converter.CastToInt(
-                                   drSQuestion[NullDefault.IntDefault]
+                                   drGridRows[NullDefault.IntDefault]
                                    ["gcDisplayOrder"])))
                             {
                                 dr.BeginEdit();
                                 dr["gcDisplayOrder"] = Converter.CastToInt(
-                                                      drSQuestion[
+                                                      drGridRows[
                                                       NullDefault.IntDefault]
                                                       ["gcDisplayOrder"]);
 
@@ -5380,7 +5380,7 @@ namespace Welririx.Billing
                                 }//End if (Converter.CastToString(dr["gcStatus"])
                                  // .Equals(NullDefault.StringDefault))
                                 dr.EndEdit();
-                            }// End if (drSQuestion.Length > 0)
+                            }// End if (drGridRows.Length > 0)
                         }//End foreach
                     }//End if (objControlValue != null)
                     else
@@ -5426,13 +5426,13 @@ namespace Welririx.Billing
                 if (res.IsSuccess)
                 {
                     //Object
-                    DataView dvQuantityItemHelp = null;
+                    DataView dvQuantityFieldMoveOutHelp = null;
 
                     //Setfilter and sort
                     string sFilter = "gcStatus <> 'DELETE' and " + 
                         "gcStatus <> 'DeletedLocally'";
 
-                    System.Data.DataRow[] drQuestion =
+                    System.Data.DataRow[] drRows =
                                     p_dtQuantityFieldMoveOutHelp.Select(sFilter,
                                     "gcQFMoveOutDisplayOrder ASC");
 
@@ -5444,26 +5444,26 @@ namespace Welririx.Billing
                         //Casting with GridState
                         GridState gState = objControlValue as GridState;
 
-                        dvQuantityItemHelp = (System.Data.DataView)gState.DataSource;
+                        dvQuantityFieldMoveOutHelp = (System.Data.DataView)gState.DataSource;
 
-                        foreach (System.Data.DataRow dr in drQuestion)
+                        foreach (System.Data.DataRow dr in drRows)
                         {
                             string sFilterText = " gcQuantityFieldMoveOutHelpKey = " +
                                                     Converter.CastToInt(
                                                     dr["gcQuantityFieldMoveOutHelpKey"]);
 
-                            System.Data.DataRow[] drSQuestion =
-                                dvQuantityItemHelp.Table.Select(sFilterText);
+                            System.Data.DataRow[] drGridRows =
+                                dvQuantityFieldMoveOutHelp.Table.Select(sFilterText);
 
-                            if (drSQuestion.Length > NullDefault.IntDefault
+                            if (drGridRows.Length > NullDefault.IntDefault
                                 && !dr["gcQFMoveOutDisplayOrder"].Equals(
                                    Converter.CastToInt(
-                                   drSQuestion[NullDefault.IntDefault]
+                                   drGridRows[NullDefault.IntDefault]
                                    ["gcQFMoveOutDisplayOrder"])))
                             {
                                 dr.BeginEdit();
                                 dr["gcQFMoveOutDisplayOrder"] = Converter.CastToInt(
-                                                      drSQuestion[
+                                                      drGridRows[
                                                       NullDefault.IntDefault]
                                                       ["gcQFMoveOutDisplayOrder"]);
 
@@ -5474,7 +5474,7 @@ namespace Welririx.Billing
                                 }//End if (Converter.CastToString(dr["gcStatus"])
                                  // .Equals(NullDefault.StringDefault))
                                 dr.EndEdit();
-                            }// End if (drSQuestion.Length > 0)
+                            }// End if (drGridRows.Length > 0)
                         }//End foreach
                     }//End if (objControlValue != null)
                     else
@@ -5541,18 +5541,18 @@ namespace Welririx.Billing
                                                     Converter.CastToInt(
                                                     objQuantityItem.QuantityItemKey);
 
-                                System.Data.DataRow[] drSQuestion =
+                                System.Data.DataRow[] drGridRows =
                                     dvQuantityItems.Table.Select(sFilterText);
 
-                                if (drSQuestion.Length > NullDefault.IntDefault)
+                                if (drGridRows.Length > NullDefault.IntDefault)
                                 {
                                     if (!objQuantityItem.DisplayOrder.Equals(
                                             Converter.CastToInt(
-                                                drSQuestion[NullDefault.IntDefault]
+                                                drGridRows[NullDefault.IntDefault]
                                                 ["gcQIDisplayOrder"])))
                                     {
                                         objQuantityItem.DisplayOrder =  
-                                            Converter.CastToInt(drSQuestion[
+                                            Converter.CastToInt(drGridRows[
                                                 NullDefault.IntDefault]["gcQIDisplayOrder"]);
 
                                         // An unchanged stored item that is moved is marked UPDATE.
@@ -5564,10 +5564,10 @@ namespace Welririx.Billing
                                          //NullDefault.StringDefault))
                                     }//End if (!objQuantityItem.DisplayOrder.Equals(
                                      // Converter.CastToInt(
-                                     //       drSQuestion[NullDefault.IntDefault]
+                                     //       drGridRows[NullDefault.IntDefault]
                                      //       ["gcQIDisplayOrder"])))
 
-                                }// End if (drSQuestion.Length > 0)
+                                }// End if (drGridRows.Length > 0)
                             }//End if ((Converter.CastToString(
                         }//End foreach (IQuantityItem objQuantityItem in objQuantityItems)
                     }//End if (objControlValue != null)
