@@ -347,7 +347,7 @@ namespace Welririx.Billing
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageField complist is null in InitView().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageField complist is null in InitView().");
             }
 
             if (result.IsSuccess)
@@ -461,9 +461,7 @@ namespace Welririx.Billing
                                                                     IGarbageField garbageField
                                                                         = this.CompList.GetByID(m_GARBAGEFIELD)
                                                                             as IGarbageField;
-                                                                    object objDataTable = this.GetStateValue(m_SVGarbageItemHelpTable);
-
-                                                                    DataTable dataTableGarbageItemHelps =  objDataTable as DataTable;
+                                                                    DataTable dataTableGarbageItemHelps = this.GetStateValue(m_SVGarbageItemHelpTable) as DataTable;
 
                                                                     if (dataTableGarbageItemHelps != null && garbageField != null)
                                                                     {
@@ -497,7 +495,7 @@ namespace Welririx.Billing
                                                                             }
                                                                             else
                                                                             {
-                                                                                result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldCollection complist is null in OnClickSave().");
+                                                                                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldCollection complist is null in OnClickSave().");
                                                                             }
                                                                         }
                                                                         else if (garbageField.ActionMode.Equals(Converter.CastToString(Mode.UPDATE)))
@@ -534,7 +532,7 @@ namespace Welririx.Billing
                                                             }
                                                             else
                                                             {
-                                                                result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickSave().");
+                                                                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickSave().");
                                                             }
                                                         }
                                                     }
@@ -647,13 +645,13 @@ namespace Welririx.Billing
                         }
                         else
                         {
-                            result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelp complist is null in OnClickAddGarbageFieldHelp().");
+                            result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelp complist is null in OnClickAddGarbageFieldHelp().");
                         }
                     }
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickAddGarbageFieldHelp().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickAddGarbageFieldHelp().");
                 }
             }
             else
@@ -728,13 +726,13 @@ namespace Welririx.Billing
                         }
                         else
                         {
-                            result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelp complist is null in OnClickAddMoveOutGarbageFieldHelp().");
+                            result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelp complist is null in OnClickAddMoveOutGarbageFieldHelp().");
                         }
                     }
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickAddMoveOutGarbageFieldHelp().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickAddMoveOutGarbageFieldHelp().");
                 }
             }
             else
@@ -776,7 +774,7 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickUpdateGarbageFieldHelp().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickUpdateGarbageFieldHelp().");
                 }
             }
             else
@@ -819,7 +817,7 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickUpdateMoveOutGarbageFieldHelp().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickUpdateMoveOutGarbageFieldHelp().");
                 }
             }
             else
@@ -886,7 +884,7 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickDeleteGarbageFieldHelp().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickDeleteGarbageFieldHelp().");
                 }
             }
             else
@@ -945,7 +943,7 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickDeleteMoveOutGarbageFieldHelp().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection complist is null in OnClickDeleteMoveOutGarbageFieldHelp().");
                 }
             }
             else
@@ -1000,7 +998,7 @@ namespace Welririx.Billing
                     }
                     else
                     {
-                        result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection complist is null in OnClickAddGarbageItem().");
+                        result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItemCollection complist is null in OnClickAddGarbageItem().");
                     }
                 }
                 else
@@ -1011,7 +1009,7 @@ namespace Welririx.Billing
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageItem complist is null in OnClickAddGarbageItem().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItem complist is null in OnClickAddGarbageItem().");
             }
             
             return result;
@@ -1047,12 +1045,12 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection complist is null in OnClickUpdateGarbageItem().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItemCollection complist is null in OnClickUpdateGarbageItem().");
                 }
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageItem complist is null in OnClickUpdateGarbageItem().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItem complist is null in OnClickUpdateGarbageItem().");
             }
 
             return result;
@@ -1094,7 +1092,7 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageItem complist is null in OnClickDeleteGarbageItem().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItem complist is null in OnClickDeleteGarbageItem().");
                 }
             }
             else
@@ -1208,7 +1206,7 @@ namespace Welririx.Billing
                                     intDeletedDisplayOrder = currentGarbageItem.DisplayOrder;
                                     // A saved item is only flagged DELETE; it is removed from
                                     // storage when the whole field is saved.
-                                    currentGarbageItem.ActionMode = (Converter.CastToString(Converter.CastToString(Converter.CastToString(Mode.DELETE))));
+                                    currentGarbageItem.ActionMode = Converter.CastToString(Mode.DELETE);
                                     break;
                                 }
                             }
@@ -1223,7 +1221,7 @@ namespace Welririx.Billing
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection complist is null in DeleteGarbageItem().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItemCollection complist is null in DeleteGarbageItem().");
             }
             return result;
         }
@@ -1494,7 +1492,7 @@ namespace Welririx.Billing
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection complist is null in OnCloseAddGarbageItem().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItemCollection complist is null in OnCloseAddGarbageItem().");
             }
             return result;
         }
@@ -1552,7 +1550,7 @@ namespace Welririx.Billing
                     }
                     else
                     {
-                        result += new Result(this, 0, ResultSeverity.Error, "GarbageItem complist is null in OnClickAddGarbageItemHelp().");
+                        result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItem complist is null in OnClickAddGarbageItemHelp().");
                     }
                 }
                 catch
@@ -2002,7 +2000,7 @@ namespace Welririx.Billing
                         }
                         else
                         {
-                            result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection CompList is null in AddGarbageField().");
+                            result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItemCollection CompList is null in AddGarbageField().");
                         }
                     }
                 }
@@ -2018,7 +2016,7 @@ namespace Welririx.Billing
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection or GarbageFieldMoveOutHelpCollection CompList is null in AddGarbageField().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection or GarbageFieldMoveOutHelpCollection CompList is null in AddGarbageField().");
             }
 
             return result;
@@ -2075,7 +2073,7 @@ namespace Welririx.Billing
                                         }
                                     }else
                                     {
-                                        result += new Result(this, 0, ResultSeverity.Error, "GarbageFieldHelpCollection CompList is null in UpdateGarbageField().");   
+                                        result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageFieldHelpCollection CompList is null in UpdateGarbageField().");   
                                     }
 
                                     if (result.IsSuccess)
@@ -2095,7 +2093,7 @@ namespace Welririx.Billing
                         }
                         else
                         {
-                            result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection CompList is null in UpdateGarbageField().");
+                            result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItemCollection CompList is null in UpdateGarbageField().");
                         }                        
                     }
                 }
@@ -2106,7 +2104,7 @@ namespace Welririx.Billing
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageField CompList is null in UpdateGarbageField().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageField CompList is null in UpdateGarbageField().");
             }
             return result;
         }
@@ -2567,12 +2565,12 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    result += new Result(this, 0, ResultSeverity.Error, "GarbageItemCollection complist is null in UpdateGarbageItem().");
+                    result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItemCollection complist is null in UpdateGarbageItem().");
                 }
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageItem complist is null in UpdateGarbageItem().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItem complist is null in UpdateGarbageItem().");
             }
             return result;
         }
@@ -3115,7 +3113,7 @@ namespace Welririx.Billing
                             }
                             else
                             {
-                                result += new Result(this, 0, ResultSeverity.Error, "GarbageField complist is null in RenderGarbageField().");
+                                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageField complist is null in RenderGarbageField().");
                             }
 
 
@@ -3148,7 +3146,7 @@ namespace Welririx.Billing
                         }
                         else
                         {
-                            result += new Result(this, 0, ResultSeverity.Error, "GarbageItem complist is null in RenderGarbageField().");
+                            result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageItem complist is null in RenderGarbageField().");
                         }
                     result += base.Page.AddCommand(new CmdSetFocus(m_CAPACITYEditbox));
 
@@ -3397,7 +3395,7 @@ namespace Welririx.Billing
             }
             else
             {
-                result += new Result(this, 0, ResultSeverity.Error, "GarbageField complist is null in ClearGarbageFieldPromptValues().");
+                result += new Result(this, ResultCodesApplet.NULLCompList, ResultSeverity.Error, "GarbageField complist is null in ClearGarbageFieldPromptValues().");
             }
             return result;
         }
