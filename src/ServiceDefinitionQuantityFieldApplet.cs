@@ -2301,15 +2301,15 @@ namespace Welririx.Billing
                 else
                 {
                     //Rest PromptType
-                    object o = this.GetStateValue(m_SVPROMPTTYPE);
+                    object objPromptType = this.GetStateValue(m_SVPROMPTTYPE);
 
-                    if (o != null)
+                    if (objPromptType != null)
                     {
                         // On "No" the prompt type is put back to the value saved in state. A saved
                         // value that does not parse makes Enum.Parse throw.
                         objQuantityField.PromptType = (MoveInItemPromptType)Enum.Parse(
-                            typeof(MoveInItemPromptType), Converter.CastToString(o));
-                    }//End if (o != null)
+                            typeof(MoveInItemPromptType), Converter.CastToString(objPromptType));
+                    }//End if (objPromptType != null)
                 }//End else
 
             }//End if (objQuantityField != null)
@@ -2352,11 +2352,11 @@ namespace Welririx.Billing
                     if (dvQuantityItems != null && dvQuantityItems.Count > NullDefault.IntDefault)
                     {
                         //Promt
-                        object o = objQuantityField.PromptType;
+                        object objPromptType = objQuantityField.PromptType;
 
                         // The prompt type is boxed into an object, so this check never sees null
                         // and the else branch cannot run.
-                        if (o != null)
+                        if (objPromptType != null)
                         {
                             res += DisplayMessageBox("PROMPTTypeSelection",
                                    CmdShowMessageBox.MessageBoxType.Information_Yes_No, m_PromptTypeWarning);
@@ -2372,9 +2372,9 @@ namespace Welririx.Billing
                     else
                     {
                         //Prompt
-                        object o = objQuantityField.PromptType;
+                        object objPromptType = objQuantityField.PromptType;
 
-                        if (o != null)
+                        if (objPromptType != null)
                         {
                             //Reset already selected values.
                             res += ResetValueForPromptType();
@@ -2382,9 +2382,9 @@ namespace Welririx.Billing
                             if (res.IsSuccess)
                             {
                                 //Reset PromptType
-                                res += RendersQuantityField(o);
+                                res += RendersQuantityField(objPromptType);
                             }//End if (res.IsSuccess)
-                        }//End if (o != null)
+                        }//End if (objPromptType != null)
                         else
                         {
                             res += new Result(this, AppletResultCodes.FAILEDOperation,
@@ -2439,10 +2439,10 @@ namespace Welririx.Billing
                 if (iKnowledgeBaseKey > 1)
                 {
                     //Get Value
-                    object selectedRow = gsKnowledgeBase.SelectedRows[0].Cells["KnowledgeBase.Description"].Value;
+                    object objKnowledgeBaseDescription = gsKnowledgeBase.SelectedRows[0].Cells["KnowledgeBase.Description"].Value;
 
                     //Set value for View context
-                    res += SetControlValueContaining(VContext.SourceID, selectedRow);
+                    res += SetControlValueContaining(VContext.SourceID, objKnowledgeBaseDescription);
 
                     if (res.IsSuccess)
                     {
@@ -2501,13 +2501,13 @@ namespace Welririx.Billing
             Result res = Result.Success;
 
             //GetPromptType
-            object o = p_objQuantityField.PromptType;
+            object objPromptType = p_objQuantityField.PromptType;
 
-            if (o != null)
+            if (objPromptType != null)
             {
                 //Rendering PromptType
-                res += RendersQuantityField(o);
-            }//End if (o != null)
+                res += RendersQuantityField(objPromptType);
+            }//End if (objPromptType != null)
             else
             {
                 res += new Result(this, AppletResultCodes.NULLComponent,
@@ -3287,24 +3287,24 @@ namespace Welririx.Billing
         {
             Result res = Result.Success;
 
-            DropDownBox pt = FindControl(m_PROMPTTYPEDropDownBox)
+            DropDownBox ddPromptType = FindControl(m_PROMPTTYPEDropDownBox)
                                     as DropDownBox;
 
-            if (pt != null)
+            if (ddPromptType != null)
             {
                 // Adding attribute Types
-                pt.Items.Add(new DropDownItem(m_TextLinks,
+                ddPromptType.Items.Add(new DropDownItem(m_TextLinks,
                     Converter.CastToString(MoveInItemPromptType.TextLinks),
                     NullDefault.StringDefault));
 
-                pt.Items.Add(new DropDownItem(m_RadioButtons,
+                ddPromptType.Items.Add(new DropDownItem(m_RadioButtons,
                     Converter.CastToString(MoveInItemPromptType.RadioButtons),
                     NullDefault.StringDefault));
 
-                pt.Items.Add(new DropDownItem(m_NumericFields,
+                ddPromptType.Items.Add(new DropDownItem(m_NumericFields,
                     Converter.CastToString(MoveInItemPromptType.NumericFields),
                     NullDefault.StringDefault));
-            }//End if (pt != null)
+            }//End if (ddPromptType != null)
 
             return res;
         }//End Fill DropDownBox PromptType
@@ -4378,7 +4378,7 @@ namespace Welririx.Billing
 
             if (objStateValue != null)
             {
-                DropDownBox pt = FindControl(m_PROMPTTYPEDropDownBox)
+                DropDownBox ddPromptType = FindControl(m_PROMPTTYPEDropDownBox)
                                     as DropDownBox;
 
                 // The item page marker shows the item page. Any other saved value renders nothing.
