@@ -735,7 +735,7 @@ namespace Welririx.Billing
 
 						if(l_dtSFPromptQuestion != null)
 						{
-							bool	l_bIsValidDefaultValue = NullDefault.BoolDefault;
+							bool	l_bDefaultOptionExists = NullDefault.BoolDefault;
 
 							// A missing checkbox control counts as an error. An unticked box skips
 							// the duplicate-default check.
@@ -747,7 +747,7 @@ namespace Welririx.Billing
 									// already default makes the save fail with the
 									// repeated-default message. Only one default option is
 									// allowed.
-									l_eResult += ValidateDefaultOption(l_dtSFPromptQuestion, out l_bIsValidDefaultValue);
+									l_eResult += ValidateDefaultOption(l_dtSFPromptQuestion, out l_bDefaultOptionExists);
 								}
 							}
 							else
@@ -759,7 +759,7 @@ namespace Welririx.Billing
 							if(l_eResult.IsSuccess)
 							{
 								//Check whether the default Option is already selected
-								if(!l_bIsValidDefaultValue)
+								if(!l_bDefaultOptionExists)
 								{
 									try 
 									{
@@ -1829,18 +1829,18 @@ namespace Welririx.Billing
 
 			if(p_objKnowledgeBase != null && p_objKnowledgeBase.Length > 0 && p_objKnowledgeBase[0] is GridState)
 			{
-				GridState	l_Grid = (GridState)p_objKnowledgeBase[0];
-				int	l_iKey = Converter.CastToInt(l_Grid.SelectedKey);
+				GridState	l_gsKnowledgeBase = (GridState)p_objKnowledgeBase[0];
+				int	l_iKey = Converter.CastToInt(l_gsKnowledgeBase.SelectedKey);
 
 				// Only a selected key above 1 is accepted. Any other key is reported as an error,
 				// and no value is set.
 				if(l_iKey > 1)
 				{
-					object l_iValue = l_Grid.SelectedRows[0].Cells["KnowledgeBase.Description"].Value;
+					object l_oDescription = l_gsKnowledgeBase.SelectedRows[0].Cells["KnowledgeBase.Description"].Value;
 
 					// The description is written to the control that raised the request. The key
 					// is then written to that grid's key column.
-					l_eResult += SetControlValueContaining(base.VContext.SourceID, l_iValue);
+					l_eResult += SetControlValueContaining(base.VContext.SourceID, l_oDescription);
 
 					// Checked if the KnowledgeBase description is set.
 					if (l_eResult.IsSuccess && l_eResult.IsSuccess)
@@ -1887,7 +1887,7 @@ namespace Welririx.Billing
 		private Result ValidateDefaultOption(DataTable p_dtPromptQuestion, out bool p_bDefaultOptionExists)
 		{
 			Result		l_eResult	   = Result.Success;
-			bool		l_bIsValidDefault = false;
+			bool		l_bDefaultOptionExists = false;
 			
 			int l_iKey = NullDefault.IntDefault;
 			
@@ -1920,14 +1920,14 @@ namespace Welririx.Billing
 							&& Converter.CastToString(l_drPromptQuestion["gcActionMode"]) != Converter.CastToString(eActionMode.DELETE)
 							)
 						{
-							l_bIsValidDefault = true;
+							l_bDefaultOptionExists = true;
 							break;
 						}
 					}
 				}
 			}
 			
-			p_bDefaultOptionExists = l_bIsValidDefault;
+			p_bDefaultOptionExists = l_bDefaultOptionExists;
 
 			if(!l_eResult.IsSuccess)
 			{
@@ -2108,14 +2108,14 @@ namespace Welririx.Billing
 
 				if(l_dtSFPromptQuestion != null)
 				{
-					DataRow l_drPromopQuestion = l_dtSFPromptQuestion.Rows.Find(Converter.CastToInt(GetStateValue(m_SVRBOPTIONKEYFOREXISTINGROW)));
-					if(l_drPromopQuestion != null)
+					DataRow l_drPromptQuestion = l_dtSFPromptQuestion.Rows.Find(Converter.CastToInt(GetStateValue(m_SVRBOPTIONKEYFOREXISTINGROW)));
+					if(l_drPromptQuestion != null)
 					{
-						l_eResult += SetControlValueContaining(m_OPTIONTEXTEditBox, l_drPromopQuestion["gcOptionText"]);
-						l_eResult += SetControlValueContaining(m_OPTIONVALUEEditBox, Converter.CastToString(l_drPromopQuestion["gcOptionValue"]));
+						l_eResult += SetControlValueContaining(m_OPTIONTEXTEditBox, l_drPromptQuestion["gcOptionText"]);
+						l_eResult += SetControlValueContaining(m_OPTIONVALUEEditBox, Converter.CastToString(l_drPromptQuestion["gcOptionValue"]));
 						// The string "Y" is turned into a checkbox state, and any other value
 						// means unchecked.
-						l_eResult += SetControlValueContaining(m_DEFAULTOPTIONCheckBox, Convert.ToBoolean(Converter.CastToString(l_drPromopQuestion["gcDefault"]) == "Y" ? 1 : 0));
+						l_eResult += SetControlValueContaining(m_DEFAULTOPTIONCheckBox, Convert.ToBoolean(Converter.CastToString(l_drPromptQuestion["gcDefault"]) == "Y" ? 1 : 0));
 					}
 					else
 					{
@@ -2132,16 +2132,16 @@ namespace Welririx.Billing
 				if(l_eResult.IsSuccess)
 				{
 					//Load the Service Field RBOption Help links to the grid
-					DataTable	lobjSFRBOptionHelp	= null;
+					DataTable	l_dtSFRBoptionHelpDisplay	= null;
 
-					l_eResult += LoadServiceFieldRBOptionHelpGrid(out lobjSFRBOptionHelp);
+					l_eResult += LoadServiceFieldRBOptionHelpGrid(out l_dtSFRBoptionHelpDisplay);
 
 					if(l_eResult.IsSuccess)
 					{
 						object l_oPQGrid = FindControl(m_PROMPTQUESTIONOPTIONHELPLINKSGrid);
 						if (l_oPQGrid!=null)
 						{
-							((Grid)l_oPQGrid).AddData(lobjSFRBOptionHelp);
+							((Grid)l_oPQGrid).AddData(l_dtSFRBoptionHelpDisplay);
 						}
 					}
 				}
@@ -2184,17 +2184,17 @@ namespace Welririx.Billing
 			{
 				try
 				{
-					foreach (IServiceFieldRBOption l_objServiceFieldHelp in p_objServiceFieldRBOptions)
+					foreach (IServiceFieldRBOption l_objServiceFieldRBOption in p_objServiceFieldRBOptions)
 					{
 						// The argument order must match CreatePromptQuestionDataTable: text,
 						// value, default, order, key, action mode. Rows loaded from the store
 						// start as NONE.
 						l_dtTemp.Rows.Add(
-							l_objServiceFieldHelp.OptionText,
-							l_objServiceFieldHelp.Value,
-							((l_objServiceFieldHelp.IsDefault) ? "Y" : "N"),
-							l_objServiceFieldHelp.DisplayOrder,
-							l_objServiceFieldHelp.ServiceFieldRBOptionKey,
+							l_objServiceFieldRBOption.OptionText,
+							l_objServiceFieldRBOption.Value,
+							((l_objServiceFieldRBOption.IsDefault) ? "Y" : "N"),
+							l_objServiceFieldRBOption.DisplayOrder,
+							l_objServiceFieldRBOption.ServiceFieldRBOptionKey,
 							eActionMode.NONE);
 					}
 				}
@@ -2506,63 +2506,63 @@ namespace Welririx.Billing
 				foreach(DataTable l_dtOrder in p_dsServiceField.Tables)
 				{
 					//to check all the tables which have display order and link key columns
-					string	l_iLinkKey = NullDefault.StringDefault;
-					string	l_iDisplayOrder = NullDefault.StringDefault;
+					string	l_sLinkKey = NullDefault.StringDefault;
+					string	l_sDisplayOrder = NullDefault.StringDefault;
 					DataRow[] l_drfound;
 
 					// Each ordered table is named here together with its order column. Tables not
 					// named here are skipped.
 					if(l_dtOrder.TableName.Equals(m_SVSERVICEFIELDPROMPTQUESTIONDataTable))//Prompt Question option
 					{
-						l_iLinkKey		= "gcPromptQuestionOrder";
-						l_iDisplayOrder = "gcPromptQuestionOrder";
+						l_sLinkKey		= "gcPromptQuestionOrder";
+						l_sDisplayOrder = "gcPromptQuestionOrder";
 					}
 					else if(l_dtOrder.TableName.Equals(m_SVSERVICEFIELDHELPLINKSDataTable))//Help Links
 					{
-						l_iLinkKey		= "gcDisplayOrder";
-						l_iDisplayOrder = "gcDisplayOrder";
+						l_sLinkKey		= "gcDisplayOrder";
+						l_sDisplayOrder = "gcDisplayOrder";
 					} 
 					else if(l_dtOrder.TableName.Equals(m_SVMOVEOUTHELPDataTable))//Move Out-Help Links
 					{
-						l_iLinkKey		= "gcMoveOutDisplayOrder";
-						l_iDisplayOrder = "gcMoveOutDisplayOrder";
+						l_sLinkKey		= "gcMoveOutDisplayOrder";
+						l_sDisplayOrder = "gcMoveOutDisplayOrder";
 					} 
 					else if(l_dtOrder.TableName.Equals(m_SVSERVICEFIELDRBOPTIONHELPDataTable))//Prompt Option help links
 					{
-						l_iLinkKey		= "gcRBHelpDisplayOrder";
-						l_iDisplayOrder = "gcRBHelpDisplayOrder";
+						l_sLinkKey		= "gcRBHelpDisplayOrder";
+						l_sDisplayOrder = "gcRBHelpDisplayOrder";
 					} 
 
-					if(!l_iLinkKey.Equals(NullDefault.StringDefault))
+					if(!l_sLinkKey.Equals(NullDefault.StringDefault))
 					{
 						//Get all undeleted rows sorted by display order from the tables
 						if(l_dtOrder.TableName.Equals(m_SVSERVICEFIELDRBOPTIONHELPDataTable))
 						{
 							//Get the Service Field
-							IServiceField lobjSF = base.CompList.GetByID(m_SERVICEFIELD) as IServiceField;
+							IServiceField l_objSF = base.CompList.GetByID(m_SERVICEFIELD) as IServiceField;
 							//Sort the table for those which has Service field as the selected one.
-							l_drfound = lobjSF == null ? null : l_dtOrder.Select("gcActionMode <> '" + eActionMode.DELETE + "' AND gcRBHelpRBOKey = '" + lobjSF.ServiceFieldKey + "'", l_iDisplayOrder + " ASC");
+							l_drfound = l_objSF == null ? null : l_dtOrder.Select("gcActionMode <> '" + eActionMode.DELETE + "' AND gcRBHelpRBOKey = '" + l_objSF.ServiceFieldKey + "'", l_sDisplayOrder + " ASC");
 						}
 						else
 						{
-							l_drfound = l_dtOrder.Select("gcActionMode <> '" + eActionMode.DELETE + "'", l_iDisplayOrder + " ASC");
+							l_drfound = l_dtOrder.Select("gcActionMode <> '" + eActionMode.DELETE + "'", l_sDisplayOrder + " ASC");
 						}
 						// Rows not marked DELETE are renumbered in their current order, one step
 						// at a time starting after NullDefault.IntDefault. This closes gaps such
 						// as 2, 5, 9.
-						int iDisplayOrder = NullDefault.IntDefault;
-						foreach(DataRow l_drSFPromptQ in l_drfound)
+						int l_iDisplayOrder = NullDefault.IntDefault;
+						foreach(DataRow l_drOrder in l_drfound)
 						{
-							iDisplayOrder ++;
-							if(!l_drSFPromptQ[l_iDisplayOrder].Equals(iDisplayOrder))
+							l_iDisplayOrder ++;
+							if(!l_drOrder[l_sDisplayOrder].Equals(l_iDisplayOrder))
 							{
 								//Set the new DisplayOrder			
-								l_drSFPromptQ[l_iDisplayOrder] = iDisplayOrder;
+								l_drOrder[l_sDisplayOrder] = l_iDisplayOrder;
 								// Only rows still in NONE are promoted to UPDATE. ADD rows stay
 								// ADD, so they are still inserted.
-								if(l_drSFPromptQ["gcActionMode"].Equals(Converter.CastToString(eActionMode.NONE)))
+								if(l_drOrder["gcActionMode"].Equals(Converter.CastToString(eActionMode.NONE)))
 								{						
-									l_drSFPromptQ["gcActionMode"] = eActionMode.UPDATE;
+									l_drOrder["gcActionMode"] = eActionMode.UPDATE;
 								}
 							}
 						}
@@ -2599,16 +2599,16 @@ namespace Welririx.Billing
 				
 				int l_iDisplayOrder = NullDefault.IntDefault;
 
-				foreach(DataRow l_drSFPromptQ in l_drfound)
+				foreach(DataRow l_drRBOptionHelp in l_drfound)
 				{
 					l_iDisplayOrder++;
-					if(!l_drSFPromptQ["gcRBHelpDisplayOrder"].Equals(l_iDisplayOrder))
+					if(!l_drRBOptionHelp["gcRBHelpDisplayOrder"].Equals(l_iDisplayOrder))
 					{
 						//Set the new DisplayOrder			
-						l_drSFPromptQ["gcRBHelpDisplayOrder"] = l_iDisplayOrder;
-						if(l_drSFPromptQ["gcActionMode"].Equals(Converter.CastToString(eActionMode.NONE)))
+						l_drRBOptionHelp["gcRBHelpDisplayOrder"] = l_iDisplayOrder;
+						if(l_drRBOptionHelp["gcActionMode"].Equals(Converter.CastToString(eActionMode.NONE)))
 						{						
-							l_drSFPromptQ["gcActionMode"] = eActionMode.UPDATE;
+							l_drRBOptionHelp["gcActionMode"] = eActionMode.UPDATE;
 						}
 					}
 				}
@@ -3218,15 +3218,15 @@ namespace Welririx.Billing
 					object l_oSFGrid = this.FindControl(m_PROMPTQUESTIONOPTIONGrid);
 					if (l_oSFGrid!=null)
 					{
-						DataTable lobjSFPromptQuestion = null;
+						DataTable l_dtSFPromptQuestion = null;
 
-						l_eResult += LoadPropmtOptionQuestionDataTable(l_objSFRBOptions, out lobjSFPromptQuestion);
+						l_eResult += LoadPropmtOptionQuestionDataTable(l_objSFRBOptions, out l_dtSFPromptQuestion);
 						
 						if( l_eResult.IsSuccess)
 						{
 							//To save the session data
-							this.SaveStateValue(m_SVSERVICEFIELDPROMPTQUESTIONDataTable, lobjSFPromptQuestion);
-							l_eResult += ((Grid)l_oSFGrid).AddData(lobjSFPromptQuestion);
+							this.SaveStateValue(m_SVSERVICEFIELDPROMPTQUESTIONDataTable, l_dtSFPromptQuestion);
+							l_eResult += ((Grid)l_oSFGrid).AddData(l_dtSFPromptQuestion);
 						}
 					}
 				}
