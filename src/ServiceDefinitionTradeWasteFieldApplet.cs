@@ -81,10 +81,10 @@ namespace Welririx.Billing
                 }
                 // Instantiate another instance of component TradeWasteField
                 // to hold the sub category fileds.
-                ITradeWasteField tradeWatseFieldSubCat = NewComponent("Welririx.Billing.TradeWasteField", CurrentUser) as ITradeWasteField;
-                if (tradeWatseFieldSubCat != null)
+                ITradeWasteField tradeWasteFieldSubCat = NewComponent("Welririx.Billing.TradeWasteField", CurrentUser) as ITradeWasteField;
+                if (tradeWasteFieldSubCat != null)
                 {
-                    CompList.Add(tradeWatseFieldSubCat, m_SUBCATTRADEWASTEFIELD);
+                    CompList.Add(tradeWasteFieldSubCat, m_SUBCATTRADEWASTEFIELD);
                 }
                 else
                 {
@@ -230,13 +230,13 @@ namespace Welririx.Billing
         public Result OnClickTradeWasteFieldClose()
         {
             Result result = Result.Success;
-            DataTable dt = GetStateValue(m_SVSUBCATEGORYDataTable) as DataTable;
-            if (dt != null)
+            DataTable dtSubCat = GetStateValue(m_SVSUBCATEGORYDataTable) as DataTable;
+            if (dtSubCat != null)
             {
                 // This rolls back every row change made since the last AcceptChanges, so
                 // cancelling leaves the parent's list as it was when the popup opened.
-                dt.RejectChanges();
-                SaveStateValue(m_SVSUBCATEGORYDataTable, dt);
+                dtSubCat.RejectChanges();
+                SaveStateValue(m_SVSUBCATEGORYDataTable, dtSubCat);
                 result += CloseView(false, false, new object[0]);
             }
             return result;
@@ -809,7 +809,7 @@ namespace Welririx.Billing
         /// count is above NullDefault.IntDefault, the flag is set and a message is shown. The flag
         /// is left unchanged otherwise.
         /// </summary>
-        private Result IsTWFieldBiengUsed(ref bool p_bIsTWFieldBiengUsed, DataRow drDeletedRow)
+        private Result IsTWFieldBiengUsed(ref bool p_bIsTWFieldBeingUsed, DataRow drDeletedRow)
         {
             Result result = Result.Success;
             IAccountTWFieldCollection accountTwFieldCol = NewComponent("Welririx.Billing.AccountTWFieldCollection", CurrentUser) as IAccountTWFieldCollection;
@@ -823,7 +823,7 @@ namespace Welririx.Billing
                     {
                         // Any linked account field blocks the delete. The grid is refreshed so the
                         // row the user removed on screen is shown again.
-                        p_bIsTWFieldBiengUsed = true;
+                        p_bIsTWFieldBeingUsed = true;
                         result += DisplayMessage("TWFieldBeingUsed", NullDefault.StringDefault, null);
                         if (result.IsSuccess)
                         {
@@ -846,16 +846,16 @@ namespace Welririx.Billing
         private Result VerifyAndAddWasteType(ITradeWasteField p_objTradeWasteField)
         {
             Result result = Result.Success;
-            ITradeWasteTypeCollection tradWasteTypeColl = NewComponent("Welririx.Billing.TradeWasteTypeCollection", CurrentUser) as ITradeWasteTypeCollection;
-            if (tradWasteTypeColl != null)
+            ITradeWasteTypeCollection tradeWasteTypeColl = NewComponent("Welririx.Billing.TradeWasteTypeCollection", CurrentUser) as ITradeWasteTypeCollection;
+            if (tradeWasteTypeColl != null)
             {
-                tradWasteTypeColl.Code = p_objTradeWasteField.TradeWasteType.Code;
+                tradeWasteTypeColl.Code = p_objTradeWasteField.TradeWasteType.Code;
                 // Load the collection to verify the existence of record.
-                result += tradWasteTypeColl.Load();
+                result += tradeWasteTypeColl.Load();
                 if (result.IsSuccess)
                 {
                     // means no data was found.
-                    if (tradWasteTypeColl.Count < 1)
+                    if (tradeWasteTypeColl.Count < 1)
                     {
                         // The type record is added only when no stored type has this code, so an
                         // existing type is reused instead of being duplicated.
@@ -875,19 +875,19 @@ namespace Welririx.Billing
         /// Otherwise the flag is set to false and a validation message is placed on the main or sub
         /// category code box.
         /// </summary>
-        private Result VerifyAndUpdateWasteType(ITradeWasteField p_objTradeWasteField, bool p_bIsSubCateGoryPage, ref bool p_bIsValidData)
+        private Result VerifyAndUpdateWasteType(ITradeWasteField p_objTradeWasteField, bool p_bIsSubCategoryPage, ref bool p_bIsValidData)
         {
             Result result = Result.Success;
-            ITradeWasteTypeCollection tradWasteTypeColl = NewComponent("Welririx.Billing.TradeWasteTypeCollection", CurrentUser) as ITradeWasteTypeCollection;
-            if (tradWasteTypeColl != null)
+            ITradeWasteTypeCollection tradeWasteTypeColl = NewComponent("Welririx.Billing.TradeWasteTypeCollection", CurrentUser) as ITradeWasteTypeCollection;
+            if (tradeWasteTypeColl != null)
             {
-                tradWasteTypeColl.Code = p_objTradeWasteField.TradeWasteType.Code;
+                tradeWasteTypeColl.Code = p_objTradeWasteField.TradeWasteType.Code;
                 // Load the collection to verify the existence of record.
-                result += tradWasteTypeColl.Load();
+                result += tradeWasteTypeColl.Load();
                 if (result.IsSuccess)
                 {
                     // If Data found
-                    if(tradWasteTypeColl.Count > 0)
+                    if(tradeWasteTypeColl.Count > 0)
                     {
                         p_bIsValidData = true;
                         result += p_objTradeWasteField.TradeWasteType.Update();
@@ -895,7 +895,7 @@ namespace Welririx.Billing
                     else
                     {
                         p_bIsValidData = false;
-                        if (p_bIsSubCateGoryPage)
+                        if (p_bIsSubCategoryPage)
                        {
                            result += DisplayMessage("InValidTradeWasteType", GetDecoratedName(m_TWSUBCATTYPEEditBox), null);
                        }
@@ -921,20 +921,20 @@ namespace Welririx.Billing
         private Result EnableDisableTradeWasteTypeEditBoxes(bool p_bIsSubCategoryPage, bool p_bEnable)
         {
             Result result = Result.Success;
-            string bPrefix = NullDefault.StringDefault;
+            string sPrefix = NullDefault.StringDefault;
             if (p_bIsSubCategoryPage)
             {
-                bPrefix = "SubCat";
+                sPrefix = "SubCat";
             }
             // Each box is found by the "eb" + prefix + suffix naming pattern. Renaming a control
             // on the page stops it from being toggled.
-            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + bPrefix + "Title"), "enabled", p_bEnable));
-            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + bPrefix + "Effective"), "enabled", p_bEnable));
-            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + bPrefix + "Expire"), "enabled", p_bEnable));
-            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + bPrefix + "MinReading"), "enabled", p_bEnable));
-            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + bPrefix + "EPACategory"), "enabled", p_bEnable));
-            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + bPrefix + "DisposalArea"), "enabled", p_bEnable));
-            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + bPrefix + "Description"), "enabled", p_bEnable));
+            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + sPrefix + "Title"), "enabled", p_bEnable));
+            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + sPrefix + "Effective"), "enabled", p_bEnable));
+            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + sPrefix + "Expire"), "enabled", p_bEnable));
+            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + sPrefix + "MinReading"), "enabled", p_bEnable));
+            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + sPrefix + "EPACategory"), "enabled", p_bEnable));
+            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + sPrefix + "DisposalArea"), "enabled", p_bEnable));
+            result += base.Page.AddCommand(new CmdSetControlAttribute(GetDecoratedName("eb" + sPrefix + "Description"), "enabled", p_bEnable));
             return result;
         }
 
