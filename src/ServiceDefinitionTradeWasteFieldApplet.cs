@@ -769,8 +769,7 @@ namespace Welririx.Billing
                 // The grid shows only the children of the given parent ID and hides rows marked
                 // "DELETE". For example, with ID 5 the filter is "gcChildTWParentID = 5 AND
                 // gcStatus <> 'DELETE'".
-                string sFilter = "gcChildTWParentID = " + p_iTWFieldID + " AND gcStatus <> 'DELETE'";
-                dtSubCat.DefaultView.RowFilter = sFilter;
+                dtSubCat.DefaultView.RowFilter = "gcChildTWParentID = " + p_iTWFieldID + " AND gcStatus <> 'DELETE'";
                 result += BindSubCatGrid(dtSubCat.DefaultView);
             }
             return result;
@@ -984,8 +983,7 @@ namespace Welririx.Billing
                                 {
                                     // This assumes exactly one row carries the key being edited.
                                     // The first match is the one updated.
-                                    DataRow[] dr = dtSubCat.Select("gcChildTradeWasteFieldKey = " + tradeWasteField.TradeWasteFieldKey);
-                                    DataRow rowToUpdate = dr[0];
+                                    DataRow rowToUpdate = dtSubCat.Select("gcChildTradeWasteFieldKey = " + tradeWasteField.TradeWasteFieldKey)[0];
                                     string sStatus = Converter.CastToString(rowToUpdate["gcStatus"]);
                                     rowToUpdate["gcTradeWasteTypeCode"] = tradeWasteField.TradeWasteType.Code;
                                     rowToUpdate["gcTradeWasteTypeTitle"] = tradeWasteField.TradeWasteType.Title;
