@@ -1843,7 +1843,7 @@ namespace Welririx.Billing
 					l_eResult += SetControlValueContaining(base.VContext.SourceID, l_oDescription);
 
 					// Checked if the KnowledgeBase description is set.
-					if (l_eResult.IsSuccess && l_eResult.IsSuccess)
+					if (l_eResult.IsSuccess)
 					{
 						// The grid ID is the part of SourceID before the first '!'. For example,
 						// "gdHelpLinks!row!col" becomes "gdHelpLinks".
