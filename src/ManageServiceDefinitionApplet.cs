@@ -579,11 +579,11 @@ namespace Welririx.Billing
 		{
 			Result l_result = Result.Success;
 			// Service Definition
-			string m_STRSERVICECLASSKEY = NullDefault.StringDefault;
+			string l_strServiceClassKey = NullDefault.StringDefault;
 			// District
-			string m_STRDISTRICTKEY = NullDefault.StringDefault;
+			string l_strDistrictKey = NullDefault.StringDefault;
 			// AccountClass
-			string m_STRACCOUNTCLASSKEY = NullDefault.StringDefault;
+			string l_strAccountClassKey = NullDefault.StringDefault;
 
 			string l_strNodeId = NullDefault.StringDefault;
 			bool l_blnIsAddService = true;
@@ -599,7 +599,7 @@ namespace Welririx.Billing
 				l_strNodeIDs = l_strNodeId.Split("@".ToCharArray());
 				if(l_strNodeIDs.Length > 0)
 				{
-					m_STRSERVICECLASSKEY = l_strNodeIDs[0];
+					l_strServiceClassKey = l_strNodeIDs[0];
 				}
 
 				// The suffix checks run from most specific to least. An id ending in
@@ -610,17 +610,17 @@ namespace Welririx.Billing
 					// An account class node only opens the account class branch, so the
 					// add-service flag is cleared and no service option is created directly under
 					// it.
-					m_STRACCOUNTCLASSKEY = m_ACCOUNTCLASS;
+					l_strAccountClassKey = m_ACCOUNTCLASS;
 					l_blnIsAddService = false;
 				}
 				else if(l_strNodeId.EndsWith(m_ACCOUNTDISTRICT))
 				{
-					m_STRACCOUNTCLASSKEY = m_ACCOUNTCLASS;
+					l_strAccountClassKey = m_ACCOUNTCLASS;
 					if (l_strNodeIDs.Length > 0)
 					{
 						// For an account-district node the district key is the segment just before
 						// the suffix, e.g. "Water@D1@ACCOUNTDISTRICT" gives "D1".
-						m_STRDISTRICTKEY = l_strNodeIDs[l_strNodeIDs.Length - 2];
+						l_strDistrictKey = l_strNodeIDs[l_strNodeIDs.Length - 2];
 						l_blnIsAddService = false;
 					}
 				}
@@ -629,7 +629,7 @@ namespace Welririx.Billing
 					// "SERVICEDISTRICT" is a sentinel used only inside this method. It sends a
 					// click on a plain district node to AddDistrictNode instead of adding a
 					// service option.
-					m_STRDISTRICTKEY = "SERVICEDISTRICT";
+					l_strDistrictKey = "SERVICEDISTRICT";
 				}
 				else if ( l_strNodeIDs.Length > 1 )
 				{
@@ -640,21 +640,21 @@ namespace Welririx.Billing
 					// service is also treated as belonging to the account class branch.
 					if(l_strtemp == m_DISTRICT)
 					{
-						m_STRDISTRICTKEY = l_strNodeIDs[l_strNodeIDs.Length - 1];
-						m_STRACCOUNTCLASSKEY = m_ACCOUNTCLASS;
+						l_strDistrictKey = l_strNodeIDs[l_strNodeIDs.Length - 1];
+						l_strAccountClassKey = m_ACCOUNTCLASS;
 					}
 				}
 				
 				// The root node carries no service key, so clicking it adds nothing.
 				if(l_result.IsSuccess && l_strNodeId != m_ROOTNodeId)
 				{
-					if(m_STRDISTRICTKEY == "SERVICEDISTRICT")
+					if(l_strDistrictKey == "SERVICEDISTRICT")
 					{
-						l_result += AddDistrictNode(l_strNodeId,m_STRSERVICECLASSKEY);
+						l_result += AddDistrictNode(l_strNodeId,l_strServiceClassKey);
 					}
 					else
 					{
-						l_result += AddServiceOptionForServiceDefinition(l_strNodeId,m_STRSERVICECLASSKEY,m_STRDISTRICTKEY,m_STRACCOUNTCLASSKEY,l_blnIsAddService);
+						l_result += AddServiceOptionForServiceDefinition(l_strNodeId,l_strServiceClassKey,l_strDistrictKey,l_strAccountClassKey,l_blnIsAddService);
 					}
 				}
 			}
