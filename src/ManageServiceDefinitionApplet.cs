@@ -508,8 +508,8 @@ namespace Welririx.Billing
 		{
 			Result l_result = Result.Success;
 
-			IServiceOptions l_objServiceDefinition = this.CompList.GetByID(m_SERVICEOPTION) as IServiceOptions;
-			if (l_objServiceDefinition != null)
+			IServiceOptions l_objServiceOption = this.CompList.GetByID(m_SERVICEOPTION) as IServiceOptions;
+			if (l_objServiceOption != null)
 			{
 				// Unsaved changes on the current page trigger the "NODEChange" prompt, and the
 				// action is carried out in the confirm handler. A clean page renders straight
@@ -520,7 +520,7 @@ namespace Welririx.Billing
 				}
 				else
 				{
-					l_result += RenderServiceOptionPage(l_objServiceDefinition, false, false);
+					l_result += RenderServiceOptionPage(l_objServiceOption, false, false);
 				}
 			}
 			else
@@ -553,10 +553,10 @@ namespace Welririx.Billing
 			// compared without regard to case, goes ahead.
 			if (Converter.CastToString(objYesNo[0]).ToUpper() == "YES")
 			{
-				IServiceOptions l_objServiceDefinition = this.CompList.GetByID(m_SERVICEOPTION) as IServiceOptions;
-				if (l_objServiceDefinition != null)
+				IServiceOptions l_objServiceOption = this.CompList.GetByID(m_SERVICEOPTION) as IServiceOptions;
+				if (l_objServiceOption != null)
 				{
-					l_result += RenderServiceOptionPage(l_objServiceDefinition, false, false);
+					l_result += RenderServiceOptionPage(l_objServiceOption, false, false);
 				}
 				else
 				{
@@ -829,13 +829,13 @@ namespace Welririx.Billing
 								object l_objIdentifier = GetStateValue(m_SVSERVICEDEFINITIONCATEGORY);
 								if (l_objIdentifier != null)
 								{
-									string l_srtIdentifier = Converter.CastToString(l_objIdentifier);
+									string l_strIdentifier = Converter.CastToString(l_objIdentifier);
 
-									if (l_srtIdentifier.Equals(m_ADDRESSBASED))
+									if (l_strIdentifier.Equals(m_ADDRESSBASED))
 									{
 										l_objServiceDefinition.ServiceCategory = ServiceDefinitionCategory.AddressBased;
 									}
-									else if (l_srtIdentifier.Equals(m_ACCOUNTBASED))
+									else if (l_strIdentifier.Equals(m_ACCOUNTBASED))
 									{
 										l_objServiceDefinition.ServiceCategory = ServiceDefinitionCategory.AccountBased;
 									}
