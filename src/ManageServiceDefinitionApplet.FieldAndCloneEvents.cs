@@ -557,7 +557,7 @@ namespace Welririx.Billing
 						// class code rather than the option's own class.
 						l_strClassCode = "EXCLUDECLASS";
 					}
-					else if (l_strNodeAction == m_CLONEACCLOUNTCLASS)
+					else if (l_strNodeAction == m_CLONEACCOUNTCLASS)
 					{
 						l_strMessage = "DuplicateCloneAccountClass";
 						l_strClassCode = l_ISO.Class.Code;
@@ -645,7 +645,7 @@ namespace Welririx.Billing
 
 				// Save State
 				if (res.IsSuccess)
-					this.SaveStateValue(m_SVNODEAction, m_CLONEACCLOUNTCLASS);
+					this.SaveStateValue(m_SVNODEAction, m_CLONEACCOUNTCLASS);
 			}
 
 			return res;
@@ -662,7 +662,7 @@ namespace Welririx.Billing
 				res += RenderServiceClonePage("Clone Account Class");
 
 				// Save State
-				this.SaveStateValue(m_SVNODEAction, m_CLONEACCLOUNTCLASS);
+				this.SaveStateValue(m_SVNODEAction, m_CLONEACCOUNTCLASS);
 			}
 
 			return res;

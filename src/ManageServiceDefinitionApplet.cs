@@ -118,7 +118,7 @@ namespace Welririx.Billing
 		private const string m_MODIFYDISTRICT = "MODIFYDISTRICT";
 		private const string m_DELETE = "DELETE";
 		private const string m_CLONEDISTRICT = "CloneDistrict";
-		private const string m_CLONEACCLOUNTCLASS = "CloneAccountClass";
+		private const string m_CLONEACCOUNTCLASS = "CloneAccountClass";
 		private const string m_CLONEDEFAULT = "CloneDefaultClass";
 		private const string m_ADDDEFAULT = "ADDDEFAULT";
 		private const string M_ADDSERVICEOPTIONS = "ADDSERVICEOPTIONS"; // Constant for the state value to indicate user has choosed "Service Definition > Create Service Definition > Add..."
