@@ -42,8 +42,7 @@ namespace Welririx.Billing
 							{
 								// The state value holds the last saved asset type. The service
 								// option goes back to it when its fields are still in use.
-								ServiceDefinitionAssetType l_newAsset = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
-								l_ISO.AssetType = l_newAsset;
+								l_ISO.AssetType = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
 
 								if (l_ISO.AssetType == ServiceDefinitionAssetType.TRWaste_Garbage)
 									res += DisplayMessage("AssetTypeGarbageField", NullDefault.StringDefault, null);
@@ -119,8 +118,7 @@ namespace Welririx.Billing
 					{
 						// On "No", the asset type is rolled back to the last saved state value and
 						// the dropdown is reset to match it.
-						ServiceDefinitionAssetType l_savedAsset = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
-						l_ISO.AssetType = l_savedAsset;
+						l_ISO.AssetType = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
 
 						res += Page.AddCommand(new CmdSetControlValue(GetDecoratedName(m_ASSETTYPEDropDownBox), Converter.CastToString(l_ISO.AssetType)));
 
@@ -494,8 +492,7 @@ namespace Welririx.Billing
 					}
 					else
 					{
-						ServiceDefinitionType l_ServType = (ServiceDefinitionType)GetStateValue(m_SVSERVICEType);
-						l_ISO.ServiceType = l_ServType;
+						l_ISO.ServiceType = (ServiceDefinitionType)GetStateValue(m_SVSERVICEType);
 					}
 				}
 				else

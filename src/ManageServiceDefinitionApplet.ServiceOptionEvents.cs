@@ -838,8 +838,7 @@ namespace Welririx.Billing
 						if (result.IsSuccess)
 						{
 							// change back sth to old value
-							ServiceDefinitionAssetType asssetType = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
-							serviceOptions.AssetType = asssetType;
+							serviceOptions.AssetType = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
 							result = result + this.Page.AddCommand(new CmdSetControlValue(GetDecoratedName(m_ASSETTYPEDropDownBox), Converter.CastToString(serviceOptions.AssetType)));
 
 							// enable consumption graph, historical usage only if the asset type is meter
