@@ -454,29 +454,28 @@ namespace Welririx.Billing
 
 					if(funcResult.IsSuccess)
 					{
-						string sNodeSeleted = NullDefault.StringDefault;
-						funcResult += GetSelectedNodeId(out sNodeSeleted);
+						string sNodeSelected = NullDefault.StringDefault;
+						funcResult += GetSelectedNodeId(out sNodeSelected);
 						if(funcResult.IsSuccess)
 						{
-							if(sNodeSeleted.Length > 0)
+							if(sNodeSelected.Length > 0)
 							{ 
 								// The two category root nodes are not numeric keys, so only real
 								// definition nodes are loaded before the category is worked out.
-								if(!(sNodeSeleted.Equals(m_ADDRESSBASED) || sNodeSeleted.Equals(m_ACCOUNTBASED)))
+								if(!(sNodeSelected.Equals(m_ADDRESSBASED) || sNodeSelected.Equals(m_ACCOUNTBASED)))
 								{
-									int serviceDefinitionKey = Converter.CastToInt(sNodeSeleted);
-									objServiceDefinition.ServiceDefinitionKey = serviceDefinitionKey;
+									objServiceDefinition.ServiceDefinitionKey = Converter.CastToInt(sNodeSelected);
 									funcResult += objServiceDefinition.LoadByKey();
 								}
 								if(funcResult.IsSuccess)
 								{
 									// When a root node is selected, the definition object was
 									// never loaded, so the node id itself decides the category.
-									if(objServiceDefinition.ServiceCategory == ServiceDefinitionCategory.Address ||sNodeSeleted.Equals(m_ADDRESSBASED))
+									if(objServiceDefinition.ServiceCategory == ServiceDefinitionCategory.Address ||sNodeSelected.Equals(m_ADDRESSBASED))
 									{									
 										SaveStateValue(m_SVSERVICEDEFINITIONCATEGORY,m_ADDRESSBASED);
 									}
-									else if(objServiceDefinition.ServiceCategory == ServiceDefinitionCategory.Account ||sNodeSeleted.Equals(m_ACCOUNTBASED))
+									else if(objServiceDefinition.ServiceCategory == ServiceDefinitionCategory.Account ||sNodeSelected.Equals(m_ACCOUNTBASED))
 									{
 										SaveStateValue(m_SVSERVICEDEFINITIONCATEGORY,m_ACCOUNTBASED);
 									}

@@ -578,10 +578,10 @@ namespace Welririx.Billing
 					{
 						if (l_strNodeAction == m_CLONEDISTRICT)
 						{
-							object oldDistictKey = null;
-							GetSessionStateValue(m_SVSERVICEData, "str", out oldDistictKey);
+							object oldDistrictKey = null;
+							GetSessionStateValue(m_SVSERVICEData, "str", out oldDistrictKey);
 
-							String origDistrict = Converter.CastToString(oldDistictKey);
+							String origDistrict = Converter.CastToString(oldDistrictKey);
 
 							// Loads the options of the original district, which was saved in the
 							// service-data state, as the source of the district clone.
