@@ -264,9 +264,9 @@ namespace Welririx.Billing
             // remain are marked DELETE so they can be removed when the tables are saved.
             DataRow[] l_drRows = l_dtChildDataTable.Select("gcStatus = 'ADD'");
 
-            foreach (DataRow ldrRow in l_drRows)
+            foreach (DataRow l_drRow in l_drRows)
             {
-              l_dtChildDataTable.Rows.Remove(ldrRow);
+              l_dtChildDataTable.Rows.Remove(l_drRow);
             }
 
             foreach (DataRow l_drRow in l_dtChildDataTable.Rows)
@@ -848,13 +848,13 @@ namespace Welririx.Billing
       // value is still assigned below.
       if (l_DecoratedID != NullDefault.StringDefault)
       {
-        int l_index1 = l_DecoratedID.IndexOf(p_ControlName);
+        int l_iIndex = l_DecoratedID.IndexOf(p_ControlName);
 
         // Only a match after position 0 is trimmed. A match at position 0 means there is no
         // prefix, and the whole decorated name is returned unchanged.
-        if (l_index1 > 0)
+        if (l_iIndex > 0)
         {
-          l_DecoratedID = l_DecoratedID.Substring(0, l_index1);
+          l_DecoratedID = l_DecoratedID.Substring(0, l_iIndex);
         }
       }
       else
