@@ -98,30 +98,30 @@ namespace Welririx.Billing
 
         this.SaveStateValue(m_SVTRADEWASTEMASTERDataTable, l_dtMasterDataTable);
 
-        string l_DecoratedID = NullDefault.StringDefault;
+        string l_sDecoratorPrefix = NullDefault.StringDefault;
 
-        string l_DecoratorID = NullDefault.StringDefault;
+        string l_sDecoratedUccID = NullDefault.StringDefault;
 
         if (l_Result.IsSuccess)
         {
           // GetDecoratorID returns the naming prefix in front of the service edit box. When no
           // prefix was found, the result equals the bare control name, and the user control ID is
           // used unprefixed.
-          l_Result += GetDecoratorID(m_SERVICEEditBox, out l_DecoratedID);
+          l_Result += GetDecoratorID(m_SERVICEEditBox, out l_sDecoratorPrefix);
 
-          if (l_DecoratedID == m_SERVICEEditBox)
+          if (l_sDecoratorPrefix == m_SERVICEEditBox)
           {
-            l_DecoratorID = m_GARBAGEFIELDUcc;
+            l_sDecoratedUccID = m_GARBAGEFIELDUcc;
           }
           else
           {
-            l_DecoratorID = l_DecoratedID + m_GARBAGEFIELDUcc;
+            l_sDecoratedUccID = l_sDecoratorPrefix + m_GARBAGEFIELDUcc;
           }
         }
 
         if (l_Result.IsSuccess)
         {
-          l_Result += SwapView(l_DecoratorID, this.PagePath + "/ServiceDefinitionTradeWasteTypeGrid.ascx");
+          l_Result += SwapView(l_sDecoratedUccID, this.PagePath + "/ServiceDefinitionTradeWasteTypeGrid.ascx");
         }
 
         if (l_Result.IsSuccess)
@@ -295,18 +295,18 @@ namespace Welririx.Billing
             l_Result += this.Page.AddCommand(new CmdSetControlAttribute(this.GetDecoratedName("chkFixedCharge"), "enabled", true));
             {
               {
-                string l_DecoratedID = NullDefault.StringDefault;
+                string l_sDecoratorPrefix = NullDefault.StringDefault;
 
-                string l_DecoratorID = NullDefault.StringDefault;
-                l_Result += GetDecoratorID(m_SERVICEEditBox, out l_DecoratedID);
+                string l_sDecoratedUccID = NullDefault.StringDefault;
+                l_Result += GetDecoratorID(m_SERVICEEditBox, out l_sDecoratorPrefix);
 
-                if (l_DecoratedID == m_SERVICEEditBox)
+                if (l_sDecoratorPrefix == m_SERVICEEditBox)
                 {
-                  l_DecoratorID = m_GARBAGEFIELDUcc;
+                  l_sDecoratedUccID = m_GARBAGEFIELDUcc;
                 }
                 else
                 {
-                  l_DecoratorID = l_DecoratedID + m_GARBAGEFIELDUcc;
+                  l_sDecoratedUccID = l_sDecoratorPrefix + m_GARBAGEFIELDUcc;
                 }
 
                 {
@@ -318,15 +318,15 @@ namespace Welririx.Billing
                     // type. Asset types other than Garbage and Quantity get the blank page.
                     if (l_objServiceOption.AssetType == ServiceDefinitionAssetType.Garbage)
                     {
-                      l_Result += SwapView(l_DecoratorID, PagePath + m_GARBAGEFIELDGRIDAscx);
+                      l_Result += SwapView(l_sDecoratedUccID, PagePath + m_GARBAGEFIELDGRIDAscx);
                     }
                     else if (l_objServiceOption.AssetType == ServiceDefinitionAssetType.Quantity)
                     {
-                      l_Result += SwapView(l_DecoratorID, PagePath + m_QUANTITYFIELDGRIDAscx);
+                      l_Result += SwapView(l_sDecoratedUccID, PagePath + m_QUANTITYFIELDGRIDAscx);
                     }
                     else
                     {
-                      l_Result += SwapView(l_DecoratorID, PagePath + m_SERVICEDEFINITIONBlankPage);
+                      l_Result += SwapView(l_sDecoratedUccID, PagePath + m_SERVICEDEFINITIONBlankPage);
                     }
 
                     l_Result += this.ShowHideTradeWasteSection(l_objServiceOption);
