@@ -31,20 +31,20 @@ namespace Welririx.Billing
             Result l_rResult = Result.Success;
             if (p_objServiceOptions.IsTradeWaste)
             {
-                string l_sGFTradeWasteControl;
+                string l_sDecoratorPrefix;
                 string l_sPageToSwap = NullDefault.StringDefault;
-                l_rResult += GetDecoratorID(m_SERVICEEditBox, out l_sGFTradeWasteControl);
+                l_rResult += GetDecoratorID(m_SERVICEEditBox, out l_sDecoratorPrefix);
                 if (l_rResult.IsSuccess)
                 {
                     // A decorator ID equal to the plain edit box name means the applet is not
                     // nested, so the page ID is used without a prefix.
-                    if (l_sGFTradeWasteControl == m_SERVICEEditBox)
+                    if (l_sDecoratorPrefix == m_SERVICEEditBox)
                     {
                         l_sPageToSwap = m_GARBAGEFIELDUcc;
                     }
                     else
                     {
-                        l_sPageToSwap = l_sGFTradeWasteControl + m_GARBAGEFIELDUcc;
+                        l_sPageToSwap = l_sDecoratorPrefix + m_GARBAGEFIELDUcc;
                     }
                     // Shared by both delete calls below, so it ends true if either the quantity or
                     // the garbage check finds existing fields.
@@ -93,8 +93,7 @@ namespace Welririx.Billing
                     {
                         // Restores the asset type held in state, so the one just chosen is dropped
                         // when existing fields block the switch.
-                        ServiceDefinitionAssetType l_sdAssetType = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
-                        p_objServiceOptions.AssetType = l_sdAssetType;
+                        p_objServiceOptions.AssetType = (ServiceDefinitionAssetType)GetStateValue(m_SVASSETType);
                         // Only Garbage and Garden have a message; other asset types are reset
                         // silently.
                         if (p_objServiceOptions.AssetType == ServiceDefinitionAssetType.Garbage)
@@ -195,14 +194,14 @@ namespace Welririx.Billing
         private Result ValidateAndDeleteAllTradeWasteFields()
         {
             Result l_rResult = Result.Success;
-            DataTable l_dtServiceDefTradeWasteScedules = GetStateValue(m_SVTRADEWASTECHILDDataTable) as DataTable;
-            if (l_dtServiceDefTradeWasteScedules != null)
+            DataTable l_dtChildDataTable = GetStateValue(m_SVTRADEWASTECHILDDataTable) as DataTable;
+            if (l_dtChildDataTable != null)
             {
                 GridState l_gsTradeWasteState = GetControlValueContaining("gdTradeWasteType") as GridState;
                 if (l_gsTradeWasteState != null)
                 {
                     bool l_bIsTradeWasteFieldInUse = NullDefault.BoolDefault;
-                    foreach (DataRow l_dataRow in l_dtServiceDefTradeWasteScedules.Rows)
+                    foreach (DataRow l_dataRow in l_dtChildDataTable.Rows)
                     {
                         // Reset for each row so the flag left after the loop belongs only to the
                         // row that stopped it, or is false if none did.
