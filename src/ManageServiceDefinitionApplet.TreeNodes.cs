@@ -180,19 +180,19 @@ namespace Welririx.Billing
             Result resultReturned = Result.Success;
             if (p_sSelectedNodeId != NullDefault.StringDefault)
             {
-                string[] arrOfStrings = p_sSelectedNodeId.Split('@');
-                if (arrOfStrings.Length > 0)
+                string[] sNodeIdSegments = p_sSelectedNodeId.Split('@');
+                if (sNodeIdSegments.Length > 0)
                 {
                     // Example: "12@DISTRICT@NORTH@DEFAULT" gives the parent "12@DISTRICT@NORTH".
                     // The last segment and its leading "@" are removed.
-                    p_sParentNodeId = p_sSelectedNodeId.Remove(p_sSelectedNodeId.Length - arrOfStrings[arrOfStrings.Length - 1].Length - 1, arrOfStrings[arrOfStrings.Length - 1].Length + 1);
-                    p_sServiceDefinitionKey = arrOfStrings[0];
-                    if (p_sSelectedNodeId.EndsWith(m_DEFAULT) && arrOfStrings.Length > 2)
+                    p_sParentNodeId = p_sSelectedNodeId.Remove(p_sSelectedNodeId.Length - sNodeIdSegments[sNodeIdSegments.Length - 1].Length - 1, sNodeIdSegments[sNodeIdSegments.Length - 1].Length + 1);
+                    p_sServiceDefinitionKey = sNodeIdSegments[0];
+                    if (p_sSelectedNodeId.EndsWith(m_DEFAULT) && sNodeIdSegments.Length > 2)
                     {
                         // The district is the next-to-last segment, "NORTH" in the example above.
                         // For "12@DEFAULT" there are only two segments, so the ref argument is
                         // left as passed in.
-                        p_sServiceDistrict = arrOfStrings[arrOfStrings.Length - 2];
+                        p_sServiceDistrict = sNodeIdSegments[sNodeIdSegments.Length - 2];
                     }
                 }
             }
@@ -249,22 +249,22 @@ namespace Welririx.Billing
 			Result resultReturned = Result.Success;
 
 			//To display right click menu for clone & remove button for default tree node inside account class
-			TreeNodeWeb trNodeAccountClass = new TreeNodeWeb(p_sNodeId, p_sNodeName);
+			TreeNodeWeb trNodeStatic = new TreeNodeWeb(p_sNodeId, p_sNodeName);
 			if (p_sMenuMessage == "Clone Default")
 			{
-				resultReturned += AddContextMenuAndEventName(trNodeAccountClass, "Clone Default", "OnClickCloneDefault");
-				resultReturned += AddContextMenuAndEventName(trNodeAccountClass, "Remove Default", "OnClickRemoveDefault");
+				resultReturned += AddContextMenuAndEventName(trNodeStatic, "Clone Default", "OnClickCloneDefault");
+				resultReturned += AddContextMenuAndEventName(trNodeStatic, "Remove Default", "OnClickRemoveDefault");
 			}
 			else
 			{
-				resultReturned += AddContextMenuAndEventName(trNodeAccountClass, p_sMenuMessage, p_sEventName);
+				resultReturned += AddContextMenuAndEventName(trNodeStatic, p_sMenuMessage, p_sEventName);
 			}
 			if (resultReturned.IsSuccess)
 			{
 				//need to check if there are children nodes
-				trNodeAccountClass.MightHaveChildren = p_bHasChildren;
-                trNodeAccountClass.IconUrl = p_sImageUrl;
-				resultReturned += this.Page.AddCommand(new CmdAddTreeNode(m_TREESERVICEDEFINITIONSetupId, p_sParentNodeId, trNodeAccountClass));
+				trNodeStatic.MightHaveChildren = p_bHasChildren;
+                trNodeStatic.IconUrl = p_sImageUrl;
+				resultReturned += this.Page.AddCommand(new CmdAddTreeNode(m_TREESERVICEDEFINITIONSetupId, p_sParentNodeId, trNodeStatic));
 			}
 			return resultReturned;
 		}
@@ -356,12 +356,12 @@ namespace Welririx.Billing
 		        string sSelectedNodeId = NullDefault.StringDefault;
                 string sServiceDefinitionKey = NullDefault.StringDefault;
                 string sDistrict = NullDefault.StringDefault;
-                string sTempString = NullDefault.StringDefault;
+                string sParentNodeId = NullDefault.StringDefault;
 
                 resultReturned += GetSelectedNodeId(out sSelectedNodeId);
                 if (resultReturned.IsSuccess)
                 {
-                    resultReturned += GetSelectedDefaultNodeDetails(sSelectedNodeId, ref sTempString, ref sServiceDefinitionKey, ref sDistrict);
+                    resultReturned += GetSelectedDefaultNodeDetails(sSelectedNodeId, ref sParentNodeId, ref sServiceDefinitionKey, ref sDistrict);
                 }
 
                 if (resultReturned.IsSuccess)
@@ -451,7 +451,7 @@ namespace Welririx.Billing
 						string oldExpireService = NullDefault.StringDefault;
 						foreach (IServiceOptions sOption in objServiceOptions)
 						{
-							TreeNodeWeb trNodeTemp;
+							TreeNodeWeb trNodeAccountClass;
 							if (sOption.ExpireDate < DateTime.Today && sOption.ExpireDate != NullDefault.DateTimeDefault)
 							{
 								oldExpireService = this.Page.ImagePath + "none";
@@ -465,25 +465,25 @@ namespace Welririx.Billing
 							{
 								// A district account class appends the option key to the container
 								// id: "12@DISTRICT@NORTH@ACCOUNTDISTRICT@55".
-								trNodeTemp = new TreeNodeWeb(p_iServiceDefinitionKey + "@DISTRICT@" + p_sServiceDistrict + "@ACCOUNTDISTRICT@" + sOption.ServiceOptionsKey, sOption.Class.Code);
-								resultReturned += AddContextMenuAndEventName(trNodeTemp, "Clone Account Class", "OnClickCloneAccountClass");
-								resultReturned += AddContextMenuAndEventName(trNodeTemp, "Remove Account Class", "OnClickRemoveAccountClass");
+								trNodeAccountClass = new TreeNodeWeb(p_iServiceDefinitionKey + "@DISTRICT@" + p_sServiceDistrict + "@ACCOUNTDISTRICT@" + sOption.ServiceOptionsKey, sOption.Class.Code);
+								resultReturned += AddContextMenuAndEventName(trNodeAccountClass, "Clone Account Class", "OnClickCloneAccountClass");
+								resultReturned += AddContextMenuAndEventName(trNodeAccountClass, "Remove Account Class", "OnClickRemoveAccountClass");
 							}
 							else
 							{
 								// A definition-level account class uses "12@ACCOUNTCLASS@55". The
 								// node text is the class code.
-								trNodeTemp = new TreeNodeWeb(p_iServiceDefinitionKey + "@ACCOUNTCLASS@" + sOption.ServiceOptionsKey, sOption.Class.Code);
-								resultReturned += AddContextMenuAndEventName(trNodeTemp, "Clone Account Class", "OnClickCloneAccountClass");
-								resultReturned += AddContextMenuAndEventName(trNodeTemp, "Remove Account Class", "OnClickRemoveAccountClass");
+								trNodeAccountClass = new TreeNodeWeb(p_iServiceDefinitionKey + "@ACCOUNTCLASS@" + sOption.ServiceOptionsKey, sOption.Class.Code);
+								resultReturned += AddContextMenuAndEventName(trNodeAccountClass, "Clone Account Class", "OnClickCloneAccountClass");
+								resultReturned += AddContextMenuAndEventName(trNodeAccountClass, "Remove Account Class", "OnClickRemoveAccountClass");
 							}
 							if (resultReturned.IsSuccess)
 							{
 								// On this path p_bHaveChildren is always false, so leaves never
 								// show an expander.
-								trNodeTemp.MightHaveChildren = p_bHaveChildren;
-								trNodeTemp.IconUrl = "page";
-								resultReturned += this.Page.AddCommand(new CmdAddTreeNode(m_TREESERVICEDEFINITIONSetupId, p_sParentNodeId, trNodeTemp));
+								trNodeAccountClass.MightHaveChildren = p_bHaveChildren;
+								trNodeAccountClass.IconUrl = "page";
+								resultReturned += this.Page.AddCommand(new CmdAddTreeNode(m_TREESERVICEDEFINITIONSetupId, p_sParentNodeId, trNodeAccountClass));
 							}
 						}
 
