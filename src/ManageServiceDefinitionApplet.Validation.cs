@@ -295,24 +295,24 @@ namespace Welririx.Billing
         private Result ValidateDistrictForAddressService(IServiceOptionsCollection p_objServiceOptions, out bool p_bRecordInAddressTemplateService, out bool p_bRecordInAddressService, out bool p_bRecordInAccountService)
         {
             Result result = Result.Success;
-            bool bRecordInAddressServiceTemplateService = NullDefault.BoolDefault;
             bool bRecordInAddressService = NullDefault.BoolDefault;
+            bool bRecordInAddressTemplateService = NullDefault.BoolDefault;
             bool bRecordInAccountService = NullDefault.BoolDefault;
             foreach (IServiceOptions serviceOption in p_objServiceOptions)
             {
-                bRecordInAddressServiceTemplateService = NullDefault.BoolDefault;
                 bRecordInAddressService = NullDefault.BoolDefault;
+                bRecordInAddressTemplateService = NullDefault.BoolDefault;
                 bRecordInAccountService = NullDefault.BoolDefault;
-                result += ValidateServiceOptionForAddressService(serviceOption.ServiceOptionsKey, out bRecordInAddressService, out bRecordInAddressServiceTemplateService, out bRecordInAccountService);
+                result += ValidateServiceOptionForAddressService(serviceOption.ServiceOptionsKey, out bRecordInAddressTemplateService, out bRecordInAddressService, out bRecordInAccountService);
                 // Also stops when a lookup fails, because later results would be added to a failed
                 // result.
-                if (result.IsSuccess && (bRecordInAddressServiceTemplateService || bRecordInAddressService || bRecordInAccountService))
+                if (result.IsSuccess && (bRecordInAddressService || bRecordInAddressTemplateService || bRecordInAccountService))
                 {
                     break;
                 }
             }
-            p_bRecordInAddressService = bRecordInAddressServiceTemplateService;
-            p_bRecordInAddressTemplateService = bRecordInAddressService;
+            p_bRecordInAddressService = bRecordInAddressService;
+            p_bRecordInAddressTemplateService = bRecordInAddressTemplateService;
             p_bRecordInAccountService = bRecordInAccountService;
             return result;
         }
@@ -530,11 +530,11 @@ namespace Welririx.Billing
             Result result = Result.Success;
             bool bValidNode = true;
             int iServiceOptionKey = NullDefault.IntDefault, iServiceDefinitionKey = NullDefault.IntDefault;
-            string sSelectedNodeId = NullDefault.StringDefault;
+            string sServiceDistrict = NullDefault.StringDefault;
             bool bShowSave = true;
             if (!p_bHasServiceOptionKey)
             {
-                result += GetServiceAndServiceOptionKey(NullDefault.StringDefault, out iServiceDefinitionKey, out iServiceOptionKey, out sSelectedNodeId);
+                result += GetServiceAndServiceOptionKey(NullDefault.StringDefault, out iServiceDefinitionKey, out iServiceOptionKey, out sServiceDistrict);
             }
             else
             {
@@ -661,8 +661,7 @@ namespace Welririx.Billing
                 {
                     if (p_sSelectedNodeId.EndsWith(m_DEFAULT))
                     {
-                        string str = p_sSelectedNodeId.Remove(p_sSelectedNodeId.Length - m_DEFAULT.Length, m_DEFAULT.Length);
-                        nodeIds = str.Split('@');
+                        nodeIds = p_sSelectedNodeId.Remove(p_sSelectedNodeId.Length - m_DEFAULT.Length, m_DEFAULT.Length).Split('@');
                         iServiceOptionKey = Converter.CastToInt(nodeIds[nodeIds.Length - 1]);
                     }
                     else if (Converter.CastToString(nodeIds[nodeIds.Length - 2]).EndsWith(m_ACCOUNTCLASS) || Converter.CastToString(nodeIds[nodeIds.Length - 2]).EndsWith(m_ACCOUNTCLASS))
