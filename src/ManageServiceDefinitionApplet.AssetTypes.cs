@@ -503,15 +503,15 @@ namespace Welririx.Billing
 		private Result RemoveSelectedDistrict()
 		{
 			Result funcResult = Result.Success;
-			int iServiceKey = NullDefault.IntDefault;
-			int iServiceOptionsKey= NullDefault.IntDefault;
+			int iServiceOptionKey = NullDefault.IntDefault;
+			int iServiceDefinitionKey= NullDefault.IntDefault;
 			string sNodeID = NullDefault.StringDefault;
-			string sClassCode = NullDefault.StringDefault;
+			string sServiceDistrict = NullDefault.StringDefault;
 
 			funcResult += GetSelectedNodeId(out sNodeID);
 			if(funcResult.IsSuccess)
 			{
-				funcResult += GetServiceAndServiceOptionKey(sNodeID, out iServiceOptionsKey, out iServiceKey, out sClassCode);
+				funcResult += GetServiceAndServiceOptionKey(sNodeID, out iServiceDefinitionKey, out iServiceOptionKey, out sServiceDistrict);
 			}			
 			if(funcResult.IsSuccess)
 			{
@@ -520,7 +520,7 @@ namespace Welririx.Billing
 				{
 					// EXCLUDECLASS with the node's class code selects the district options to be
 					// deleted. The reference check below runs on this same set.
-					funcResult += LoadServiceOptions(objServiceOptions, Converter.CastToString(iServiceOptionsKey), sClassCode, "EXCLUDECLASS");
+					funcResult += LoadServiceOptions(objServiceOptions, Converter.CastToString(iServiceDefinitionKey), sServiceDistrict, "EXCLUDECLASS");
 					bool bRfoundAddressTemplateService = NullDefault.BoolDefault;
 					bool bRfoundAddressService = NullDefault.BoolDefault;
 					bool bRfoundAccountService = NullDefault.BoolDefault;
@@ -557,7 +557,7 @@ namespace Welririx.Billing
 								// The cached district table, the tree node, the save button and
 								// the blank view are updated only after the delete succeeds,
 								// keeping the tree in step with the store.
-								funcResult += UpdateDistrictDataTable(NullDefault.StringDefault,sClassCode,iServiceOptionsKey,sClassCode);
+								funcResult += UpdateDistrictDataTable(NullDefault.StringDefault,sServiceDistrict,iServiceDefinitionKey,sServiceDistrict);
 							}
 							if(funcResult.IsSuccess)
 							{
