@@ -22,17 +22,17 @@ namespace Welririx.Billing
 
             // The current grid rows, including any order the user changed, are read into a table
             // and saved back through the collection.
-            IGarbageFieldCollection GarbageFieldCollection = NewComponent(m_GARBAGEFIELDS_Moniker, CurrentUser) as IGarbageFieldCollection;
+            IGarbageFieldCollection objGarbageFields = NewComponent(m_GARBAGEFIELDS_Moniker, CurrentUser) as IGarbageFieldCollection;
 
-            if (GarbageFieldCollection != null)
+            if (objGarbageFields != null)
             {
-                DataTable DataTable = new DataTable();
+                DataTable dtGarbageFields = new DataTable();
                 // This is saved only if reading the grid succeeded.
-                result += GetAssetTypeDataTable(ref DataTable, "grdGarbageField");
+                result += GetAssetTypeDataTable(ref dtGarbageFields, "grdGarbageField");
 
                 if (result.IsSuccess)
                 {
-                    result += GarbageFieldCollection.ModifyGarbageFields(DataTable);
+                    result += objGarbageFields.ModifyGarbageFields(dtGarbageFields);
                 }
             }
             else
@@ -47,16 +47,16 @@ namespace Welririx.Billing
         {
             Result result = Result.Success;
 
-            IQuantityFieldCollection QuantityFieldCollection = NewComponent(m_QUANTITYFIELDS_Moniker, CurrentUser) as IQuantityFieldCollection;
+            IQuantityFieldCollection objQuantityFields = NewComponent(m_QUANTITYFIELDS_Moniker, CurrentUser) as IQuantityFieldCollection;
 
-            if (QuantityFieldCollection != null)
+            if (objQuantityFields != null)
             {
-                DataTable DataTable = new DataTable();
-                result += GetAssetTypeDataTable(ref DataTable, "grdQuantityField");
+                DataTable dtQuantityFields = new DataTable();
+                result += GetAssetTypeDataTable(ref dtQuantityFields, "grdQuantityField");
 
                 if (result.IsSuccess)
                 {
-                    result += QuantityFieldCollection.ModifyQuantityFields(DataTable);
+                    result += objQuantityFields.ModifyQuantityFields(dtQuantityFields);
                 }
             }
             else
@@ -169,32 +169,32 @@ namespace Welririx.Billing
         private Result FillQuantityFieldGrid(int p_iServiceOptionKey, bool p_bIsRefresh)
         {
             Result result = Result.Success;
-            IQuantityFieldCollection QuantityFieldCollection = NewComponent(m_QUANTITYFIELDS_Moniker, CurrentUser) as IQuantityFieldCollection;
-            DataTable DataTable = new DataTable();
-            result += CreateAssetTypeDataTableSchema(DataTable);
+            IQuantityFieldCollection objQuantityFields = NewComponent(m_QUANTITYFIELDS_Moniker, CurrentUser) as IQuantityFieldCollection;
+            DataTable dtQuantityFields = new DataTable();
+            result += CreateAssetTypeDataTableSchema(dtQuantityFields);
 
-            if (QuantityFieldCollection != null)
+            if (objQuantityFields != null)
             {
-                result += LoadQuantityFields(QuantityFieldCollection, p_iServiceOptionKey);
+                result += LoadQuantityFields(objQuantityFields, p_iServiceOptionKey);
                 if (result.IsSuccess)
                 {
                     int iDisplayOrder = NullDefault.IntDefault;
-                    foreach (IQuantityField QuantityField in QuantityFieldCollection)
+                    foreach (IQuantityField objQuantityField in objQuantityFields)
                     {
                         // The counter is seeded from the first loaded field's DisplayOrder plus
                         // one, and each later row gets the next number. For example, stored orders
                         // 4, 9 and 12 become 5, 6 and 7 if the counter starts at zero.
                         if (iDisplayOrder == 0)
                         {
-                            iDisplayOrder = QuantityField.DisplayOrder + 1;
+                            iDisplayOrder = objQuantityField.DisplayOrder + 1;
                         }
                         // The quantity fields share the asset type schema, but they have no
                         // contents, so the last column gets the empty default.
-                        DataTable.Rows.Add(new object[] { iDisplayOrder, QuantityField.QuantityFieldKey, QuantityField.Title, QuantityField.Description, NullDefault.StringDefault });
+                        dtQuantityFields.Rows.Add(new object[] { iDisplayOrder, objQuantityField.QuantityFieldKey, objQuantityField.Title, objQuantityField.Description, NullDefault.StringDefault });
                         iDisplayOrder++;
                     }
                     // Rows are accepted so the grid sees them as loaded data rather than new rows.
-                    DataTable.AcceptChanges();
+                    dtQuantityFields.AcceptChanges();
                 }
             }
             else
@@ -209,11 +209,11 @@ namespace Welririx.Billing
                 // error.
                 if (p_bIsRefresh)
                 {
-                    GridState GridState = GetControlValueContaining("grdQuantityField") as GridState;
-                    if (GridState != null)
+                    GridState gridState = GetControlValueContaining("grdQuantityField") as GridState;
+                    if (gridState != null)
                     {
-                        GridState.ClearData();
-                        GridState.AddData(DataTable);
+                        gridState.ClearData();
+                        gridState.AddData(dtQuantityFields);
                     }
                     else
                     {
@@ -222,10 +222,10 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    Grid Grid = FindControl("grdQuantityField") as Grid;
-                    if (Grid != null)
+                    Grid grdFields = FindControl("grdQuantityField") as Grid;
+                    if (grdFields != null)
                     {
-                        Grid.AddData(DataTable);
+                        grdFields.AddData(dtQuantityFields);
                     }
                 }
             }
@@ -235,29 +235,29 @@ namespace Welririx.Billing
         private Result FillGarbageFieldGrid(int p_iServiceOptionKey, bool p_bIsRefresh)
         {
             Result result = Result.Success;
-            IGarbageFieldCollection GarbageFieldCollection = NewComponent(m_GARBAGEFIELDS_Moniker, CurrentUser) as IGarbageFieldCollection;
-            DataTable DataTable = new DataTable();
-            result += CreateAssetTypeDataTableSchema(DataTable);
+            IGarbageFieldCollection objGarbageFields = NewComponent(m_GARBAGEFIELDS_Moniker, CurrentUser) as IGarbageFieldCollection;
+            DataTable dtGarbageFields = new DataTable();
+            result += CreateAssetTypeDataTableSchema(dtGarbageFields);
 
-            if (GarbageFieldCollection != null)
+            if (objGarbageFields != null)
             {
-                result += LoadGarbageFields(GarbageFieldCollection, p_iServiceOptionKey);
+                result += LoadGarbageFields(objGarbageFields, p_iServiceOptionKey);
                 if (result.IsSuccess)
                 {
                     int iDisplayOrder = NullDefault.IntDefault;
-                    foreach (IGarbageField GarbageField in GarbageFieldCollection)
+                    foreach (IGarbageField objGarbageField in objGarbageFields)
                     {
                         // The renumbering is the same as for quantity fields. For example, a first
                         // stored order of 2 gives grid orders 3, 4, 5 and so on.
                         if (iDisplayOrder == 0)
                         {
-                            iDisplayOrder = GarbageField.DisplayOrder + 1;
+                            iDisplayOrder = objGarbageField.DisplayOrder + 1;
                         }
                         // The garbage fields fill the last schema column with their Contents.
-                        DataTable.Rows.Add(new object[] { iDisplayOrder, GarbageField.GarbageFieldKey, GarbageField.Title, GarbageField.Description, GarbageField.Contents });
+                        dtGarbageFields.Rows.Add(new object[] { iDisplayOrder, objGarbageField.GarbageFieldKey, objGarbageField.Title, objGarbageField.Description, objGarbageField.Contents });
                         iDisplayOrder++;
                     }
-                    DataTable.AcceptChanges();
+                    dtGarbageFields.AcceptChanges();
                 }
             }
             else
@@ -269,11 +269,11 @@ namespace Welririx.Billing
             {
                 if (p_bIsRefresh)
                 {
-                    GridState GridState = GetControlValueContaining("grdGarbageField") as GridState;
-                    if (GridState != null)
+                    GridState gridState = GetControlValueContaining("grdGarbageField") as GridState;
+                    if (gridState != null)
                     {
-                        result += GridState.ClearData();
-                        GridState.AddData(DataTable, false);
+                        result += gridState.ClearData();
+                        gridState.AddData(dtGarbageFields, false);
                     }
                     else
                     {
@@ -282,10 +282,10 @@ namespace Welririx.Billing
                 }
                 else
                 {
-                    Grid Grid = FindControl("grdGarbageField") as Grid;
-                    if (Grid != null)
+                    Grid grdFields = FindControl("grdGarbageField") as Grid;
+                    if (grdFields != null)
                     {
-                        Grid.AddData(DataTable, false);
+                        grdFields.AddData(dtGarbageFields, false);
                     }
                 }
             }
@@ -305,9 +305,9 @@ namespace Welririx.Billing
 
                 foreach (string sServiceType in sServiceTypes)
                 {
-                    ServiceDefinitionType ServiceDefinitionType = (ServiceDefinitionType)Enum.Parse(typeof(ServiceDefinitionType), sServiceType);
+                    ServiceDefinitionType eServiceType = (ServiceDefinitionType)Enum.Parse(typeof(ServiceDefinitionType), sServiceType);
                     // Trade is never offered as a service type here.
-                    if (!ServiceDefinitionType.Equals(ServiceDefinitionType.Trade))
+                    if (!eServiceType.Equals(ServiceDefinitionType.Trade))
                     {
                         ddlServiceType.Items.Add(new DropDownItem(sServiceType, sServiceType ,NullDefault.StringDefault));
                     }
@@ -487,13 +487,13 @@ namespace Welririx.Billing
             // choice, nothing changes.
             if (p_objWASetup != null && p_objWASetup.Length > 0 && p_objWASetup[0] is GridState)
             {
-                GridState GridState = p_objWASetup[0] as GridState;
+                GridState gridState = p_objWASetup[0] as GridState;
                 IServiceOptions objServiceOption = CompList.GetByID(m_SERVICEOPTION) as IServiceOptions;
                 if (objServiceOption != null)
                 {
                     // The key and node name are taken from the first selected row only.
-                    objServiceOption.WinterAverageSetup.WASetupKey = Converter.CastToInt(GridState.SelectedRows[0].Cells["WASetup.WASetupKey"].Value);
-                    objServiceOption.WinterAverageSetup.NodeName = Converter.CastToString(GridState.SelectedRows[0].Cells["WASetup.NodeName"].Value);
+                    objServiceOption.WinterAverageSetup.WASetupKey = Converter.CastToInt(gridState.SelectedRows[0].Cells["WASetup.WASetupKey"].Value);
+                    objServiceOption.WinterAverageSetup.NodeName = Converter.CastToString(gridState.SelectedRows[0].Cells["WASetup.NodeName"].Value);
                 }
                 else
                 {
@@ -646,17 +646,17 @@ namespace Welririx.Billing
                     object objDataTable = GetStateValue(m_SVTRADEWASTECHILDDataTable);
                     if (objDataTable is DataTable)
                     {
-                        DataTable DataTable = objDataTable as DataTable;
+                        DataTable dtTradeWasteFields = objDataTable as DataTable;
                         int iTradeWasteFieldKey = Converter.CastToInt(p_objUpdatedTradeWasteTypeKeys[0]);
                         // The row is looked up by its child key, but the child applet is opened
                         // with that row's gcTradeWasteFieldID. The two columns hold different
                         // keys.
-                        DataRow[] drSelected = DataTable.Select("gcChildTradeWasteFieldKey = " + iTradeWasteFieldKey);
+                        DataRow[] drSelected = dtTradeWasteFields.Select("gcChildTradeWasteFieldKey = " + iTradeWasteFieldKey);
                         if (drSelected.Length > 0)
                         {
                             // Changes are accepted before the table is passed to the child applet,
                             // so the applet starts from a table with no pending row changes.
-                            DataTable.AcceptChanges();
+                            dtTradeWasteFields.AcceptChanges();
                             // The rate and the whole state table are passed along so the child
                             // applet can edit rows in the same table this page keeps in state.
                             result += CallChildApplet(m_TRADEWASTEFIELDApplet, new EventDelegate(OnCloseTradeWasteField), Converter.CastToInt(drSelected[0]["gcTradeWasteFieldID"]), objServiceOption.TradeWasteRate, objDataTable);
@@ -681,24 +681,24 @@ namespace Welririx.Billing
             object objDataTable = GetStateValue(m_SVTRADEWASTECHILDDataTable);
             if(objDataTable is DataTable)
             {
-                GridState GridState = GetControlValueContaining("gdTradeWasteType") as GridState;
+                GridState gridState = GetControlValueContaining("gdTradeWasteType") as GridState;
 
-                if(GridState != null)
+                if(gridState != null)
                 {
                     // Only the first deleted key from the grid state is handled, and a key equal
                     // to NullDefault.IntDefault is ignored.
-                    int iDeletedKey = Converter.CastToInt(GridState.DeletedKeys[0]);
+                    int iDeletedKey = Converter.CastToInt(gridState.DeletedKeys[0]);
                     if(iDeletedKey != NullDefault.IntDefault)
                     {
-                        DataTable DataTable = objDataTable as DataTable;
+                        DataTable dtTradeWasteFields = objDataTable as DataTable;
 
                         // A trade waste type can only be removed once every child row under it
                         // (rows whose gcTradeWasteParentKey is this key) is already marked DELETE;
                         // otherwise the user is told child rows exist and the grid is rebuilt.
-                        DataRow[] drNotDeleted = DataTable.Select("gcTradeWasteParentKey = " + iDeletedKey + " AND  gcStatus <> 'DELETE'");
+                        DataRow[] drNotDeleted = dtTradeWasteFields.Select("gcTradeWasteParentKey = " + iDeletedKey + " AND  gcStatus <> 'DELETE'");
                         if(drNotDeleted.Length == NullDefault.IntDefault)
                         {
-                            DataRow drTradeWasteType = DataTable.Select("gcChildTradeWasteFieldKey = " + iDeletedKey)[0];
+                            DataRow drTradeWasteType = dtTradeWasteFields.Select("gcChildTradeWasteFieldKey = " + iDeletedKey)[0];
                             
                             if(drTradeWasteType != null)
                             {
@@ -718,7 +718,7 @@ namespace Welririx.Billing
                                     // save can remove them.
                                     if (Converter.CastToString(drTradeWasteType["gcStatus"]) == m_ADD)
                                     {
-                                        DataTable.Rows.Remove(drTradeWasteType);
+                                        dtTradeWasteFields.Rows.Remove(drTradeWasteType);
                                     }
                                     else
                                     {
