@@ -664,7 +664,7 @@ namespace Welririx.Billing
                         nodeIds = p_sSelectedNodeId.Remove(p_sSelectedNodeId.Length - m_DEFAULT.Length, m_DEFAULT.Length).Split('@');
                         iServiceOptionKey = Converter.CastToInt(nodeIds[nodeIds.Length - 1]);
                     }
-                    else if (Converter.CastToString(nodeIds[nodeIds.Length - 2]).EndsWith(m_ACCOUNTCLASS) || Converter.CastToString(nodeIds[nodeIds.Length - 2]).EndsWith(m_ACCOUNTCLASS))
+                    else if (Converter.CastToString(nodeIds[nodeIds.Length - 2]).EndsWith(m_ACCOUNTCLASS))
                     {
                         iServiceOptionKey = Converter.CastToInt(nodeIds[nodeIds.Length - 1]);
                     }
