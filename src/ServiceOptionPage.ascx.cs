@@ -20,7 +20,7 @@ namespace Welririx.Billing
         protected Welririx.UI.Web.Controls.GroupArea gaOptions;
         protected Welririx.UI.Web.Controls.DropDownBox ddAvailiability;
         protected Welririx.UI.Web.Controls.DropDownBox ddAsset;
-        protected Welririx.UI.Web.Controls.CheckBox chkDefaultToTenant;
+        protected Welririx.UI.Web.Controls.CheckBox chkForTenant;
         protected Welririx.UI.Web.Controls.CheckBox chkConsumptionGraph;
         protected Welririx.UI.Web.Controls.CheckBox chkOutputHistoricalUsage;
         protected Welririx.UI.Web.Controls.EditBox ebMoveInRequest;
