@@ -3884,8 +3884,7 @@ namespace Welririx.Billing
 		public struct AppletResultCodes
 		{
 			/// <summary>
-			/// These codes are stored as the result code, cast to long, in the Result values this
-			/// applet builds.
+			/// These codes are stored as the result code in the Result values this applet builds.
 			/// </summary>
 			public const long NULLComponent               = 0;
 			public const long FAILEDOperation             = 1;
